@@ -1,0 +1,68 @@
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace GarlaNia.DES {
+	#region CheckStateValidatorAction Class
+	/// <summary>
+	/// The ValidatorAction component for validating the built-in Valid Condition CheckState.
+	/// </summary>
+	public class CheckStateValidatorAction: BaseOneFldValidatorAction {
+		#region Constructors
+
+		/// <summary>
+		/// Default Constructor 
+		/// </summary>
+		public CheckStateValidatorAction() : base() { }
+
+		/// <summary>
+		/// Constructor that is passed the Control that owns this
+		/// </summary>
+		/// <remarks>The Control must be in the Controls' collection 
+		/// of the Page, or any other class that derives from
+		/// <see cref="ValidationManager"/>.</remarks>
+		public CheckStateValidatorAction(Control pOwner) : base(pOwner) { }
+
+		/// <summary>
+		/// Constructor that is passed the Control that owns this, the Enabler, the ErrorFormatter and the error messages.
+		/// </summary>
+		public CheckStateValidatorAction(Control pOwner, BaseCondition pEnabler, BaseErrorFormatter pErrorFormatter, string pErrorMessage, string pSummaryErrorMessage)
+			: base(pOwner, null, pEnabler, pErrorFormatter, pErrorMessage, pSummaryErrorMessage) { }
+		
+		/// <summary>
+		/// Constructor that is passed the Control that owns this, the Enabler, the ErrorFormatter, the error messages,
+		/// their lookup IDs and the group.
+		/// </summary>
+		public CheckStateValidatorAction(Control pOwner, BaseCondition pEnabler, BaseErrorFormatter pErrorFormatter, string pErrorMessage, string pSummaryErrorMessage, string pErrorMessageLookupID, string pSummaryErrorMessageLookupID, string pGroup)
+			: base(pOwner, null, pEnabler, pErrorFormatter, pErrorMessage, pSummaryErrorMessage, pErrorMessageLookupID, pSummaryErrorMessageLookupID, pGroup) { }
+		#endregion
+
+		#region Properties
+
+		/// <summary>
+		/// Returns false for every instance. The condition type is fixed to the CheckStateCondition
+		/// from CreateCondition, and the constructors pass null as the condition to the base.
+		/// </summary>
+		public override bool CanSetCondition {
+			get {
+				return false;
+			}
+		}  // CanSetCondition
+
+		#endregion
+
+		#region Methods
+
+		/// <summary>
+		/// Create the valid condition that works with this type of ValidatorAction.
+		/// </summary>
+		/// <returns></returns>
+		protected override BaseCondition CreateCondition() {
+			// Builds a new CheckStateCondition on each call. Nothing is cached in this class.
+			return new CheckStateCondition(); 
+		}  // CreateCondition
+		#endregion
+	}  // CheckStateValidatorAction
+	#endregion
+
+}  // GarlaNia.DES
