@@ -305,7 +305,7 @@ namespace GarlaNia.DES {
       get {
         // Either the current or the obsolete event name counts, since both back the same
         // notification.
-        return i != null || j != null;
+        return fMonthViewChangedEvent != null || fOnMonthViewChangedEvent != null;
       } // get
     } // HasViewChangedEvent
 	
@@ -316,8 +316,8 @@ namespace GarlaNia.DES {
     Category("PostBacks and CallBacks")
     ]
     public event GarlaNia.DES.MonthViewChangedEventHandler MonthViewChanged {
-      add { i += value; }
-      remove { i -= value; }
+      add { fMonthViewChangedEvent += value; }
+      remove { fMonthViewChangedEvent -= value; }
     }
     /// <value>
     /// Old event name for compatiblity.
@@ -325,8 +325,8 @@ namespace GarlaNia.DES {
     [ Obsolete ("New property name  MonthViewChanged. This event still works."),
     EditorBrowsable(EditorBrowsableState.Never), Browsable(false)]
     public event MonthViewChangedEventHandler OnMonthViewChanged {
-      add { j += value; }
-      remove { j -= value; }
+      add { fOnMonthViewChangedEvent += value; }
+      remove { fOnMonthViewChangedEvent -= value; }
     }
 	/// <value>Called when one of the Commands is invoked.
 	/// </value>		
@@ -335,8 +335,8 @@ namespace GarlaNia.DES {
 	Category("PostBacks and CallBacks")
 	]
     public event CommandEventHandler Command {
-      add { k += value; }
-      remove { k -= value; }
+      add { fCommandEvent += value; }
+      remove { fCommandEvent -= value; }
     }
 
 	/// <summary>

@@ -223,7 +223,7 @@ namespace GarlaNia.DES {
             lKeys.AddCommandKeys(GetLookedUpSpecialCommandKeys(), (int)CalendarCommand.SpecialDate);
             if (this.Parent is BasePopupToggle)
                lKeys.AddCommandKeys(GetLookedUpCloseCommandKeys(), (int)CalendarCommand.Close);
-            if (HelpButtonHorzPlacement != GarlaNia.DES.FooterRowHorzPlacement.None)
+            if (HelpButtonHorzPlacement != HeaderButtonHorzPlacement.None)
                lKeys.AddCommandKeys(GetLookedUpHelpCommandKeys(), (int)CalendarCommand.Help);
 
             if (this.EnableMonthYearPicker && lBrowser.SupportsMonthYearPicker && SupportsClientSideScripts())
@@ -242,7 +242,7 @@ namespace GarlaNia.DES {
             pScriptBuilder.RegisterValue("MMSp", MultipleMonthsSeparator);
             pScriptBuilder.RegisterTrueAsOne("MMFSDF", MultiMonthFullSpecialDateFormatting);
          }
-         if (this.CurrentDatePlacement != CurrentDatePlacement.None)
+         if (this.CurrentDatePlacement != FooterRowPlacement.None)
             ClientSideCultureInfo.AddDateFormatToScriptBuilder(this.CurrentDateFormat, "CurDPat", "CurDFmt", pScriptBuilder, fDESPage.CultureInfo.DateTimeFormat);
          pScriptBuilder.RegisterValue("SelCell", fSelCIdFromFillInMonth);
 
@@ -283,7 +283,7 @@ namespace GarlaNia.DES {
             string lDateFormatter = this.DayCellFormatter.GetClientSideObject(lSD);
             if (lDateFormatter.Length > 0)
                pScriptBuilder.RegisterValueFromCode("DCFmtter", lDateFormatter);
-            if (ExpandedDateFormatter.Format != ExpandedDateFormat.None)
+            if (ExpandedDateFormatter.Format != DayCellFormatType.None)
                pScriptBuilder.RegisterValue("ExPU", 1);
             lDateFormatter = this.ExpandedDateFormatter.GetClientSideObject(lSD);
             if (lDateFormatter.Length > 0)
@@ -313,7 +313,7 @@ namespace GarlaNia.DES {
 
          TrueBrowser lBrowser = fDESPage.Browser;
          pScriptFileManager.Register(ScriptFileManager.ScriptFiles.Calendar);
-         if (fDESPage.EnableButtonImageEffects != EnableModes.Disabled)
+         if (fDESPage.EnableButtonImageEffects != EnableButtonImageEffects.None)
             pScriptFileManager.Register(ScriptFileManager.ScriptFiles.Effects);
          pScriptFileManager.Register(ScriptFileManager.ScriptFiles.DateTimeCommon);
          if (fSupportsKeyCommandsB) 

@@ -13,11 +13,6 @@ namespace GarlaNia.DES {
     /// BaseCalendar is the base control class that implements the functionality common to 
     /// Popup and Inline Calendar controls
     /// </summary>
-    [System.ComponentModel.Designer(typeof(GarlaNia.DES.CalendarDesigner))]
-    [System.ComponentModel.DefaultEvent("DateChanged")]
-    [CategoryOrder("Control ID|Week Rows|Week Rows - Day Cell Layout|Week Rows - Day Cell Style|Overall Appearance|Header|Header - Month Navigation|Header - Month and Year|Header - Other Commands|Day Header|Command Area Appearance|Command Area Buttons|Current Date View|Footer|Multiple Months View|Week Number Column|Context Menu|Data|Special Dates|Month Viewed|Behavior|Shared Control|Postbacks and Callbacks|Client-Side Hooks|Commands|Keyboard|Accessibility")]
-    [ParseChildren(true), PersistChildren(false)]
-    [ControlBuilder(typeof(CalendarControlBuilder))]
     public abstract partial class BaseCalendar : BasePopupPanel, IPostBackEventHandler, IRenderAtDesignTime, IExpandedPropertiesEditor, IMouseOverEffect, IClientSideCreatesHTML, ICallbackEventHandler {
         protected virtual void SetupWeekRows() {
             // Nothing is built unless the server creates the HTML; otherwise the week rows stay as

@@ -248,7 +248,7 @@ namespace GarlaNia.DES {
     /// </summary>
     protected virtual void SetupContextMenu() {
       if (!fInDesignModeB) {
-        if (SupportsContextMenu() && (this.EnableContextMenu || this.HelpButtonHorzPlacement != HelpButtonHorzPlacement.None)
+        if (SupportsContextMenu() && (this.EnableContextMenu || this.HelpButtonHorzPlacement != HeaderButtonHorzPlacement.None)
                         ) {
           // customize it                  
           BaseMenu sharedMenu = (BaseMenu)BasePopupPanel.GetSharedControl(fContextMenu);
@@ -313,7 +313,7 @@ namespace GarlaNia.DES {
           if (EnableContextMenu)
             sharedMenu.ClickList.Add(this,MouseButtonType.Right, this.ClientID,null);
 
-          if (this.HelpButtonHorzPlacement != HelpButtonHorzPlacement.None)
+          if (this.HelpButtonHorzPlacement != HeaderButtonHorzPlacement.None)
             sharedMenu.ClickList.Add(this.FindControl(this.ID + "_Help"), MouseButtonType.Left, this.ClientID, null);
         } else {
           // Without script or context-menu support, or with neither the menu nor Help enabled, the
@@ -366,7 +366,7 @@ namespace GarlaNia.DES {
     /// </summary>
     protected virtual void SetupExpandedFormatterPopup() {
       // The popup is created only when client script can be output and a format is chosen.
-      if (CanOutputClientSideScripts() && this.ExpandedDateFormatter.Format != ExpandedDateFormat.None) {
+      if (CanOutputClientSideScripts() && this.ExpandedDateFormatter.Format != DayCellFormatType.None) {
         ExpandedDateFormatPopup detailPopup = new ExpandedDateFormatPopup(ExpandedDateFormatter);
         detailPopup.ID = ID + "_Exp";
         this.Controls.Add(detailPopup);
@@ -454,7 +454,7 @@ namespace GarlaNia.DES {
     /// </summary>
     /// <returns></returns>
     protected virtual int DefaultDayCellWidth() {
-      int totalWidth = this.WeekRowsCellSpacing + this.cDefaultDayCellColWidth;
+      int totalWidth = this.WeekRowsCellSpacing + cDefaultDayCellColWidth;
       if (!fInDesignModeB) {
         SpecialDates specialDates = (SpecialDates)this.SpecialDatesConnection.ControlInstance;
         if (specialDates != null)
@@ -486,8 +486,8 @@ namespace GarlaNia.DES {
         } // end switch
         // Header text width can only widen the cell, never shrink it below the spacing plus
         // default width. Example: Short format, 3 characters × 8 = 24.
-        if (colWidth * this.cDefaultCharWidthInDayHeader > totalWidth)
-          totalWidth = colWidth * this.cDefaultCharWidthInDayHeader;
+        if (colWidth * cDefaultCharWidthInDayHeader > totalWidth)
+          totalWidth = colWidth * cDefaultCharWidthInDayHeader;
       } // end if
       return totalWidth;
     } // end method
@@ -502,10 +502,10 @@ namespace GarlaNia.DES {
         string title = this.GetLookedUpWeekNumberColTitle();
         // The week-number column grows only when its title is wider than the default width. It is
         // 0 when week numbers are hidden.
-        if (title.Length * this.cDefaultCharWidthInDayHeader > this.cDefaultWeekNumberColWidth)
-          totalWidth = title.Length * this.cDefaultCharWidthInDayHeader;
+        if (title.Length * cDefaultCharWidthInDayHeader > cDefaultWeekNumberColWidth)
+          totalWidth = title.Length * cDefaultCharWidthInDayHeader;
         else
-          totalWidth = this.cDefaultWeekNumberColWidth;
+          totalWidth = cDefaultWeekNumberColWidth;
       } // end if
       return totalWidth;
     } // end function
@@ -918,12 +918,12 @@ namespace GarlaNia.DES {
                   break;
               } // end switch
             } // end if
-            if (this.OnMonthViewChanged != null)
-              this.OnMonthViewChanged(this, new MonthViewChangedEventArgs(
+            if (this.fOnMonthViewChangedEvent != null)
+              this.fOnMonthViewChangedEvent(this, new MonthViewChangedEventArgs(
                                           this, this.fLastMonthViewed, this.fLastYearViewed,
                                           lastMonthViewed, lastYearViewed));
-            if (this.MonthViewChanged != null)
-              this.MonthViewChanged(this, new MonthViewChangedEventArgs(
+            if (this.fMonthViewChangedEvent != null)
+              this.fMonthViewChangedEvent(this, new MonthViewChangedEventArgs(
                                         this, this.fLastMonthViewed, this.fLastYearViewed,
                                         lastMonthViewed, lastYearViewed));
             // Records that the view-change event already fired in this request.
@@ -941,8 +941,8 @@ namespace GarlaNia.DES {
     /// </summary>
     /// <param name="pE"></param>
     public virtual void OnCommand(CommandEventArgs pE) {
-      if (this.Command != null)
-        this.Command(this, pE);
+      if (this.fCommandEvent != null)
+        this.fCommandEvent(this, pE);
     }
 
     /// <summary>

@@ -49,10 +49,10 @@ namespace GarlaNia.DES
       }
       if (lInvoke)
       {
-        if (MonthViewChanged != null)
-          MonthViewChanged(this, new MonthViewChangedEventArgs(this, lViewing.Month, lViewing.Year, lViewing.Month, lViewing.Year));
-        if (OnMonthViewChanged != null)
-          OnMonthViewChanged(this, new MonthViewChangedEventArgs(this, lViewing.Month, lViewing.Year, lViewing.Month, lViewing.Year));
+        if (fMonthViewChangedEvent != null)
+          fMonthViewChangedEvent(this, new MonthViewChangedEventArgs(this, lViewing.Month, lViewing.Year, lViewing.Month, lViewing.Year));
+        if (fOnMonthViewChangedEvent != null)
+          fOnMonthViewChangedEvent(this, new MonthViewChangedEventArgs(this, lViewing.Month, lViewing.Year, lViewing.Month, lViewing.Year));
 
         // The key is empty when the special dates were cleared or none are connected, so only a
         // cache-checked run adds its result to the cache.

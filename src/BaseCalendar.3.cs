@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.ComponentModel;
 using System.Drawing.Design;
-using GarlaNia.DES.Globalization;
 
 
 namespace GarlaNia.DES

@@ -11,7 +11,6 @@ using System.Text.RegularExpressions;
 using System.Drawing.Design;
  
 using GarlaNia.DES;
-using GarlaNia.VAM;
 
 
 namespace GarlaNia.DES {

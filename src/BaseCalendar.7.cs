@@ -6,9 +6,6 @@ using System.Web.UI.WebControls;
 using System.Drawing.Design;
 using System.Globalization;
 
-using GarlaNia.DES.Globalization;
-using GarlaNia.DES.Validation;
-using GarlaNia.DES.Util;
 
 
 

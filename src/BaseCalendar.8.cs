@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using System.Web.Script.Serialization;
 using System.Globalization;
 #if NET45
 using System.Web.ModelBinding;

@@ -142,6 +142,7 @@ namespace GarlaNia.DES
         /// </summary>
         bool fFiredOnSelectedDateChanged=false;
         EventHandler fDayCreatedEvent, fHeaderCreatedEvent;
+        MonthViewChangedEventHandler fMonthViewChangedEvent;
         MonthViewChangedEventHandler fOnMonthViewChangedEvent;
         MonthViewChangedEventHandler fOnMonthViewChangedReRenderEvent;
         CommandEventHandler fCommandEvent;

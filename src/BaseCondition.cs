@@ -9,7 +9,6 @@ using System.Web.UI.Design;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Microsoft.Win32;
-using GarlaNia.DES.Globalization;
 
 namespace GarlaNia.DES
 {
@@ -33,6 +32,34 @@ namespace GarlaNia.DES
   /// </remarks>
   public abstract class BaseCondition : BaseCA, ICloneable, IDESTypeConverter, IGetDataConnections
   {
+    #region Evaluation results
+    /// <summary>
+    /// EvaluateCondition result: the condition matches.
+    /// </summary>
+    public const int EVALUATE_TRUE = 1;
+    /// <summary>
+    /// EvaluateCondition result: the condition does not match.
+    /// </summary>
+    public const int EVALUATE_FALSE = 0;
+    /// <summary>
+    /// EvaluateCondition result: the condition cannot evaluate, such as when its data is
+    /// missing or cannot be converted.
+    /// </summary>
+    public const int EVALUATE_NOTSUPPORTED = -1;
+    /// <summary>
+    /// EvaluateCondition result: the condition matches. Same as EVALUATE_TRUE.
+    /// </summary>
+    public const int IsEvaluatedTrue = EVALUATE_TRUE;
+    /// <summary>
+    /// EvaluateCondition result: the condition does not match. Same as EVALUATE_FALSE.
+    /// </summary>
+    public const int IsEvaluatedFalse = EVALUATE_FALSE;
+    /// <summary>
+    /// EvaluateCondition result: the condition cannot evaluate. Same as EVALUATE_NOTSUPPORTED.
+    /// </summary>
+    public const int IsEvaluatedUnknown = EVALUATE_NOTSUPPORTED;
+    #endregion
+
     #region Fields
     /// <summary>
     /// Controls the evaluation process when this object is a base condition (also used 

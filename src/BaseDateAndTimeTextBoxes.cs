@@ -252,7 +252,7 @@ namespace GarlaNia.DES
 		public bool xAutoAbsPositionModeB
 		{
 			get { return true; }
-			set { ContainerMode = (value ? ContainerMode.Auto : ContainerMode.Disabled); }
+			set { ContainerMode = (value ? ContainerMode.Auto : ContainerMode.None); }
 		}
 
 		#region Help Button
@@ -1286,7 +1286,7 @@ namespace GarlaNia.DES
 				// The popup's inner controls must exist before its panel is registered as a shared
 				// control.
 				fPopupControl.EnsureChildControls_Internal(); // let the popup load interior controls too.
-				BasePopupPanel.GetSharedControl(fPopupControl.PopupPanel);
+				BasePopupPanel.GetSharedControl((BasePopupPanel)fPopupControl.PopupPanel);
 			}
 			if (EnableContextMenu)
 			{

@@ -807,7 +807,7 @@ namespace GarlaNia.DES
 			// leaves null if it has no target control.
 			if (HttpContext.Current != null && Enabled && fAction != null) 
 			{
-				DESPageAPI lPage = Globals.Page;
+				DESPage lPage = Globals.Page;
 				lPage.AJAXManager.ControlInAJAXUpdate(this);
 				StyleSheetManager.Current.Include(StyleSheetFiles.InteractivePages);
 				AJAXManager lAM = AJAXManager.Current;

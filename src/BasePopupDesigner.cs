@@ -51,7 +51,7 @@ namespace GarlaNia.DES
         {
           // clear all dynamically added controls
           if (((BasePopupToggle)pControl).PopupPanel != null)
-            ((BasePopupToggle)pControl).PopupPanel.Controls.Clear();
+            ((BasePopupPanel)((BasePopupToggle)pControl).PopupPanel).Controls.Clear();
 
           ((BasePopupToggle)pControl).fDesignModeHidesPopupsB = ! ShowPanelInDesignMode;
           // The hide flag is set to true again afterwards, even if rendering throws, so the panel

@@ -51,7 +51,7 @@ namespace GarlaNia.DES
       // AJAX:
       protected bool fInAJAXUpdate = false;
       protected bool fPreLoadedForAJAX = false;
-      private InAJAXUpdateModified fInAJAXUpdateModified = InAJAXUpdateModified.None;
+      private InAJAXUpdateModified fInAJAXUpdateModified = InAJAXUpdateModified.No;
       #endregion
 
       #region abstract methods
@@ -791,7 +791,7 @@ namespace GarlaNia.DES
          {
             pScript.RegisterValue("HPos", Convert.ToInt16(pPopup.HorizPosition));
          }
-         if (pPopup.VertPosition != VertPosition.BelowControl)
+         if (pPopup.VertPosition != VertPosition.PopupBelow)
          {
             pScript.RegisterValue("VPos", Convert.ToInt16(pPopup.VertPosition));
          }

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using GarlaNia.VAM;
 
 namespace GarlaNia.DES
 {

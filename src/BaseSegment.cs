@@ -564,13 +564,13 @@ namespace GarlaNia.DES
 		public virtual void DefineJavascript(ScriptBuilder pScriptBuilder) {
 			pScriptBuilder.StartObject();
 			pScriptBuilder.RegisterValue("SN", fSegmentNumber);
-			// Formatting texts are sent to the script only when validators use both text parsing
-			// and JavaScript; otherwise the script is given empty strings.
-			if (fParent.ValidatorsUse == ValidatorsUseEnum.TextParsingAndJavaScript)
+			// Formatting texts are sent to the script only when validators use Text, which
+			// includes them; with TextNoSeparators the script is given empty strings.
+			if (fParent.ValidatorsUse == ValidatorsUse.Text)
 				pScriptBuilder.RegisterValue("TB", this.FormattingTextBefore);
 			else
 				pScriptBuilder.RegisterValue("TB", "");
-			if (fParent.ValidatorsUse == ValidatorsUseEnum.TextParsingAndJavaScript)
+			if (fParent.ValidatorsUse == ValidatorsUse.Text)
 				pScriptBuilder.RegisterValue("TA", this.FormattingTextAfter);
 			else
 				pScriptBuilder.RegisterValue("TA", "");

@@ -1359,7 +1359,7 @@ namespace GarlaNia.DES {
           if (CausesValidation)
             lAPBValidates = GarlaNia.DES.AutoPostBackValidates.ValidationGroup;
           else
-            lAPBValidates = AutoPostBackValidates ? GarlaNia.DES.AutoPostBackValidates.CausingValidationOnly :
+            lAPBValidates = AutoPostBackValidates ? GarlaNia.DES.AutoPostBackValidates.Control :
                                        GarlaNia.DES.AutoPostBackValidates.No;
         }
         fDESPage.ExtendAutoPostBack(this, lAPBValidates, ValidationGroup, AutoPostBackTracksFocus, InAJAXUpdate );

@@ -310,7 +310,7 @@ namespace GarlaNia.DES
             // Figure out our Culture and date and time format of the page
             if (fDecimalMode == BaseTimeTextBox.TimeDecimalMode.TimeSeparator)
                lText = lText.Replace(".", lCul.DateTimeFormat.TimeSeparator[0].ToString());
-            else if (fDecimalMode == BaseTimeTextBox.TimeDecimalMode.No &&
+            else if (fDecimalMode == BaseTimeTextBox.TimeDecimalMode.NotUsed &&
                lText.IndexOf(".") > -1)
                throw new System.ArgumentException("Time value of [" + lText + "] contains a decimal character. Decimal character is not allowed.");
 
@@ -439,7 +439,7 @@ namespace GarlaNia.DES
             {
                // Outside Decimal mode a second period is not rejected here; it stays in the text
                // and fails later.
-               if (fDecimalMode == BaseTimeTextBox.TimeDecimalMode.No)
+               if (fDecimalMode == BaseTimeTextBox.TimeDecimalMode.NotUsed)
                   throw new System.ArgumentException("Decimal character not allowed.");
                else if (lAllowDecimal)
                {

@@ -8,7 +8,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Text;
-using US = GarlaNia.DES.UtilityMethods;
 
 namespace GarlaNia.DES
 {
@@ -1386,7 +1385,7 @@ namespace GarlaNia.DES
         fInAJAXUpdateModified = value;
       }
     }
-    private InAJAXUpdateModified fInAJAXUpdateModified = null;
+    private InAJAXUpdateModified fInAJAXUpdateModified;
     #endregion
 
     #region Methods of IExpandedPropertiesEditor

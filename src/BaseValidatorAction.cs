@@ -1010,7 +1010,7 @@ namespace GarlaNia.DES
       // JavaScript text, so it can write both registered values and free-form script.
       ErrorFormatter.DefineProperties(this, pScriptBuilder.fJavaScript);
       // The following is for hiliting fields       
-      if (OtherStyles != OtherStyles.None)
+      if (OtherStyles != OtherStyles.Normal)
         pScriptBuilder.RegisterValue("OStl", 1);
       // HLF builds a JavaScript array of objects such as {FID:'ctl00_Name',Txt:1}. Controls that
       // cannot be resolved are left out, and nothing is written when no controls remain.

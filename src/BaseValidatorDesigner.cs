@@ -233,7 +233,7 @@ namespace GarlaNia.DES
               "ControlIDToEvaluate", "ControlID To Evaluate", "Condition", "The control whose value will be evaluated."));
 
           // The second control ID is shown only when its OrderedPropertyTabRules importance is
-          // None or Recommended, or when the attribute or property is absent.
+          // Required or Recommended, or when the attribute or property is absent.
           if (fControl is BaseTwoFldValidator)
           { // query OrderedPropertyTabRules SecondControlIDToEvaluate property to decide if it should be visible
             bool lVisible = true;
@@ -247,7 +247,7 @@ namespace GarlaNia.DES
                 // Only the first matching attribute is read, and inherited attributes are
                 // included.
                 OrderedPropertyTabImportance lValue = ((OrderedPropertyTabRulesAttribute)lAttr[0]).fImportance;
-                lVisible = lValue == OrderedPropertyTabImportance.None
+                lVisible = lValue == OrderedPropertyTabImportance.Required
                   || lValue == OrderedPropertyTabImportance.Recommended;
               }
             }

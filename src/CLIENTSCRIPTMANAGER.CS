@@ -29,6 +29,18 @@ namespace GarlaNia.DES {
   /// </remarks>
 
   public class ClientScriptManager {
+    /// <summary>
+    /// Group numbers for the pGroup parameter of RegisterClientScriptBlock and
+    /// RegisterStartupScript, also used as the sort order of AJAXManager.AddScriptToCallback.
+    /// </summary>
+    public sealed class BlockOrder {
+      /// <summary>
+      /// After the scripts that define and initialize the page's arrays and objects, such as the
+      /// actions (group 40). The same as AJAXManager.cLastOrder.
+      /// </summary>
+      public const int RegisterAfterArrays = AJAXManager.cLastOrder;
+    }
+
     protected DESPage fDESPage;
     protected RegisteredScriptsList fClientScriptBlock;
     protected RegisteredScriptsList fStartupScript;

@@ -1,4 +1,3 @@
-using GarlaNia.VAM;
 
 namespace GarlaNia.DES
 {

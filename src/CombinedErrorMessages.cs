@@ -4,7 +4,6 @@ namespace GarlaNia.DES
     using System.Web;
     using System.Web.UI.WebControls;
     using System.Web.UI;
-    using Design;
     using System.ComponentModel;
     using System.Drawing.Design;
     using System.Collections;
@@ -50,7 +49,7 @@ namespace GarlaNia.DES
         protected ViewStateMgr fViewStateMgr = null;
 
         // AJAX related
-        private InAJAXUpdateModified fInAJAXUpdateModified = null;
+        private InAJAXUpdateModified fInAJAXUpdateModified;
 
 
         [
@@ -322,7 +321,7 @@ namespace GarlaNia.DES
             {
                 foreach (ValidatorControlConnection lC in Validators)
                 {
-                    if (lC.ControlInstance != null && !lC.ControlInstance.IsValid)
+                    if (lC.ControlInstance != null && !((BaseValidator)lC.ControlInstance).IsValid)
                         return false;
                 }
                 return true;
@@ -547,7 +546,7 @@ namespace GarlaNia.DES
                     foreach (ValidatorControlConnection lCon in Validators)
                     {
                         if (lCon.ControlInstance != null)
-                            lCon.ControlInstance.PrepareActionAndCondition();
+                            ((BaseValidator)lCon.ControlInstance).PrepareActionAndCondition();
                     }
 
                     fAction.CreateClientSideObject(fOutputInitFunction, "");

@@ -11,6 +11,222 @@ namespace GarlaNia.DES
 {
   
   /// <summary>
+  /// A property of a control, condition or action that refers to another control, either by
+  /// its ID (<see cref="ControlID">ControlID</see>) or by its instance
+  /// (<see cref="ControlInstance">ControlInstance</see>). Subclasses limit which controls are
+  /// valid through <see cref="IsValidControl">IsValidControl</see>.
+  /// </summary>
+  public class ControlConnection : BaseDataConnection, ICloneable, INamingObject {
+    protected string fControlID = "";
+    protected internal Control fControlInstance = null;
+    protected Control fOwner = null;
+    protected internal bool fAllowNoControl = true;
+    protected string fPropertyName = "";
+    protected INamingObject fParentNamingObject = null;
+
+    /// <summary>
+    /// Constructor for a connection that is not yet attached to an owner, such as an item
+    /// created while parsing a collection in the markup. The owner assigns Owner, AllowNoControl
+    /// and PropertyName when it takes the item.
+    /// </summary>
+    public ControlConnection() {
+    }
+
+    /// <summary>
+    /// Constructor.
+    /// </summary>
+    /// <param name="pOwner">Control that "owns" this connection. The search for ControlID starts
+    /// from its naming container.</param>
+    /// <param name="pAllowNoControl">True when the control may be left unassigned.</param>
+    /// <param name="pPropertyName">Name of the property, used in error messages.</param>
+    /// <param name="pParentNamingObject">The DES object containing this connection. Its GetName
+    /// prefixes PropertyName in error messages. May be null.</param>
+    public ControlConnection(
+      Control pOwner,
+      bool pAllowNoControl,
+      string pPropertyName,
+      INamingObject pParentNamingObject
+      ) {
+      fOwner = pOwner;
+      fAllowNoControl = pAllowNoControl;
+      fPropertyName = pPropertyName != null ? pPropertyName : "";
+      fParentNamingObject = pParentNamingObject;
+    }
+
+    /// <summary>
+    /// The ID of the control. Setting it drops any control instance held, so the next read of
+    /// ControlInstance looks the control up again.
+    /// </summary>
+    [DefaultValue(""), NotifyParentProperty(true),
+     Editor(typeof(ControlConnectionTypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
+    public virtual string ControlID {
+      get { return fControlID; }
+      set {
+        fControlID = value != null ? value : "";
+        fControlInstance = null;
+      }
+    }
+
+    /// <summary>
+    /// The control instance. When none was assigned, it is found from ControlID
+    /// (see <see cref="GetInstance">GetInstance</see>). Returns null when ControlID is empty
+    /// or the control cannot be found.
+    /// </summary>
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public virtual Control ControlInstance {
+      get { return GetInstance(true); }
+      set { fControlInstance = value; }
+    }
+
+    /// <summary>
+    /// The control that owns this connection. ControlID is searched for from its naming container.
+    /// </summary>
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public Control Owner {
+      get { return fOwner; }
+      set { fOwner = value; }
+    }
+
+    /// <summary>
+    /// The name of the property that holds this connection, used in error messages.
+    /// </summary>
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public string PropertyName {
+      get { return fPropertyName; }
+      set { fPropertyName = value != null ? value : ""; }
+    }
+
+    /// <summary>
+    /// The DES object that contains this connection. Its GetName prefixes PropertyName in
+    /// error messages.
+    /// </summary>
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public INamingObject ParentNamingObject {
+      get { return fParentNamingObject; }
+      set { fParentNamingObject = value; }
+    }
+
+    /// <summary>
+    /// When true, the control may be left unassigned.
+    /// </summary>
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public bool AllowNoControl {
+      get { return fAllowNoControl; }
+    }
+
+    /// <summary>
+    /// Returns the control instance. When none is held and ControlID is assigned, the control is
+    /// looked up from the Owner: first in the Owner's naming container and each naming container
+    /// outward to the page; if not found there, in the naming containers below, such as the rows
+    /// of a Repeater, DataGrid or GridView, taking the first row that has it. A found control is
+    /// kept until ControlID changes.
+    /// </summary>
+    /// <param name="pValidate">When true, a found control that IsValidControl rejects is reported
+    /// through ValidateControlException. When false, it is ignored.</param>
+    /// <returns>The control or null when there is no ControlID, no Owner, no such control
+    /// or the control is not valid.</returns>
+    public Control GetInstance(bool pValidate) {
+      if (fControlInstance == null && fControlID.Length > 0 && fOwner != null) {
+        Control lControl = Globals.FindControlByID(fOwner, fControlID);
+        if (lControl == null) {
+          Control lRoot = fOwner;
+          while (lRoot.Parent != null)
+            lRoot = lRoot.Parent;
+          lControl = FindInNamingContainers(lRoot, fControlID);
+        }
+        if (lControl != null) {
+          // Held before the check so ValidateControlException can read ControlInstance.
+          fControlInstance = lControl;
+          if (!IsValidControl(lControl)) {
+            try {
+              if (pValidate)
+                ValidateControlException(lControl);
+            }
+            finally {
+              fControlInstance = null;
+            }
+          }
+        }
+      }
+      return fControlInstance;
+    }
+
+    /// <summary>
+    /// Searches the naming containers below pParent, depth first, for a control with pID.
+    /// </summary>
+    private static Control FindInNamingContainers(Control pParent, string pID) {
+      if (!pParent.HasControls())
+        return null;
+      foreach (Control lChild in pParent.Controls) {
+        Control lFound = null;
+        if (lChild is INamingContainer)
+          lFound = lChild.FindControl(pID);
+        if (lFound == null)
+          lFound = FindInNamingContainers(lChild, pID);
+        if (lFound != null)
+          return lFound;
+      }
+      return null;
+    }
+
+    /// <summary>
+    /// Returns true when pControl can be used with this connection. This class accepts any
+    /// control. Subclasses limit it.
+    /// </summary>
+    /// <param name="pControl">The control to test.</param>
+    public virtual bool IsValidControl(Control pControl) {
+      return true;
+    }
+
+    /// <summary>
+    /// Reports that pControl, found from ControlID, is not valid for this connection.
+    /// Subclasses can give a more specific message.
+    /// </summary>
+    /// <param name="pControl">The control that IsValidControl rejected.</param>
+    protected virtual void ValidateControlException(Control pControl) {
+      throw new DESException("The property " + GetName() + fPropertyName
+        + " contains the control " + pControl.ID + " of class " + pControl.GetType().FullName
+        + ", which it does not support.");
+    }
+
+    /// <summary>
+    /// Copies the state of pSource into this connection: ControlID, the control instance held,
+    /// Owner, AllowNoControl, PropertyName and ParentNamingObject.
+    /// </summary>
+    /// <param name="pSource">The connection to copy.</param>
+    public virtual void CopyFrom(ControlConnection pSource) {
+      fControlID = pSource.fControlID;
+      fControlInstance = pSource.fControlInstance;
+      fOwner = pSource.fOwner;
+      fAllowNoControl = pSource.fAllowNoControl;
+      fPropertyName = pSource.fPropertyName;
+      fParentNamingObject = pSource.fParentNamingObject;
+    }
+
+    /// <summary>
+    /// Creates a new connection of the same class with the same values. The class must have
+    /// the (Control, bool, string, INamingObject) constructor.
+    /// </summary>
+    public virtual object Clone() {
+      ControlConnection lClone = (ControlConnection) Activator.CreateInstance(GetType(),
+        new object[] {fOwner, fAllowNoControl, fPropertyName, null});
+      lClone.CopyFrom(this);
+      return lClone;
+    }
+
+    /// <summary>
+    /// INamingObject: Gets the name of the object containing this connection, including the
+    /// trailing period, to put in front of PropertyName in error messages. "" when there is no
+    /// ParentNamingObject.
+    /// </summary>
+    public virtual string GetName() {
+      if (fParentNamingObject != null)
+        return fParentNamingObject.GetName();
+      return "";
+    }
+  }
+
+  /// <summary>
   /// Define the basic properties needed to locate the control and get metadata about it.
   /// </summary>
   public class CalendarControlConnection : ControlConnection {

@@ -1952,7 +1952,7 @@ namespace GarlaNia.DES
         lBuilder.RegisterValue("BlkOC", BlinkModeToInt(BlinkOnChange));
         lBuilder.RegisterValue("BlkOS", BlinkModeToInt(BlinkOnSubmit));
 
-        if (BlinkOnChange != BlinkMode.None || BlinkOnSubmit != BlinkMode.None)
+        if (BlinkOnChange != BlinkMode.Off || BlinkOnSubmit != BlinkMode.Off)
           ScriptFileManager.Register(ScriptFileManager.ScriptFiles.Blink);
 
         // Confirms
@@ -2408,9 +2408,9 @@ namespace GarlaNia.DES
               fControlsWithErrors.Add(new ControlErrorCssClassDefinition(pControl, pOtherStyles));
             else
             {
-              // A later call with NoOtherStyles does not overwrite an alternate style that was
+              // A later call with Normal does not overwrite an alternate style that was
               // already recorded.
-              if (pOtherStyles != OtherStyles.NoOtherStyles)
+              if (pOtherStyles != OtherStyles.Normal)
                 lDefinition.fOtherStyles = pOtherStyles;
             }
           }
@@ -2489,21 +2489,21 @@ namespace GarlaNia.DES
         if (pControl is WebControl)
         {
           if (pControl is ListBox  || pControl is DropDownList)
-            lNewCss = (pOtherStyles == OtherStyles.NoOtherStyles ? fListErrorCssClassPlus : fListErrorCssClass_AltPlus);
+            lNewCss = (pOtherStyles == OtherStyles.Normal ? fListErrorCssClassPlus : fListErrorCssClass_AltPlus);
           else if (pControl is CheckBox)
-            lNewCss = (pOtherStyles == OtherStyles.NoOtherStyles ? fCheckBoxErrorCssClassPlus : fCheckBoxErrorCssClass_AltPlus);
+            lNewCss = (pOtherStyles == OtherStyles.Normal ? fCheckBoxErrorCssClassPlus : fCheckBoxErrorCssClass_AltPlus);
         } else if (pControl is HtmlControl)
         {
           if (pControl is HtmlSelect)
-            lNewCss = (pOtherStyles == OtherStyles.NoOtherStyles ? fListErrorCssClassPlus : fListErrorCssClass_AltPlus);
+            lNewCss = (pOtherStyles == OtherStyles.Normal ? fListErrorCssClassPlus : fListErrorCssClass_AltPlus);
           else if ((pControl is HtmlInputRadioButton) || (pControl is HtmlInputCheckBox))
-            lNewCss = (pOtherStyles == OtherStyles.NoOtherStyles ? fCheckBoxErrorCssClassPlus : fCheckBoxErrorCssClass_AltPlus);
+            lNewCss = (pOtherStyles == OtherStyles.Normal ? fCheckBoxErrorCssClassPlus : fCheckBoxErrorCssClass_AltPlus);
         }
 
         // Any control that is not a list or checkbox, including non-web and non-HTML controls,
         // gets the general field error class.
         if (lNewCss.Length == 0)
-          lNewCss = (pOtherStyles == OtherStyles.NoOtherStyles ? fControlErrorCssClassPlus : fControlErrorCssClass_AltPlus);
+          lNewCss = (pOtherStyles == OtherStyles.Normal ? fControlErrorCssClassPlus : fControlErrorCssClass_AltPlus);
         return StyleSheetManager.PrepCssClassForBrowser(lNewCss, pControl, this);
       }
 
@@ -2868,7 +2868,7 @@ namespace GarlaNia.DES
 
         // An IButtonControl determines validation from its CausesValidation property.
         if (pControlToPostBack is IButtonControl)
-            pAutoPostBackValidates = ((IButtonControl) pControlToPostBack).CausesValidation ? AutoPostBackValidates.Page : AutoPostBackValidates.None;
+            pAutoPostBackValidates = ((IButtonControl) pControlToPostBack).CausesValidation ? AutoPostBackValidates.ValidationGroup : AutoPostBackValidates.No;
 
         if (fAutoPostBackControls == null)
           fAutoPostBackControls = new ArrayList();

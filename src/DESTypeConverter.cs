@@ -10,7 +10,6 @@ using System.Resources;
 using System.Security.Cryptography;
 using System.Text;
 
-using GarlaNia.DES.Resources;
 
 namespace GarlaNia.DES {
   /// <summary>

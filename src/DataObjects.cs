@@ -156,13 +156,6 @@ namespace GarlaNia.DES {
             Global
         }
 
-        public enum CalcCondCannotEvalMode
-        {
-            Error,
-            Zero,
-            True,
-            False
-        }
 
   
         /// <summary>
@@ -186,10 +179,6 @@ namespace GarlaNia.DES {
             Currency
         }
 
-        /// <summary>
-        /// The handler returns the value to use and can mark it as not valid through pValid.
-        /// </summary>
-        public delegate double CalcEventHandler(CalculationController pSender, BaseCalcItem pCalcItem, double pValue, ref bool pValid);
 
         public enum CalcOperator
         {
@@ -263,8 +252,6 @@ namespace GarlaNia.DES {
             LessThan,
             LessThanEqual
         }
-        public delegate void ConfigFilesLoadedEventHandler(
-  ConfigFile pConfigFile);
         public enum ContainerMode
         {
             None,

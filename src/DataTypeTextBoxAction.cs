@@ -97,7 +97,7 @@ namespace GarlaNia.DES {
     public BaseDateAndTimeTextBoxesAction(Control pOwner, DESTypeConverter pTCD)
       : base(pOwner, pTCD) {
 
-      ((DTTBADataTypeCheckCondition)fCondition).fProductLicense = ProductLicense.DataEntryAndDisplay;
+      ((DTTBADataTypeCheckCondition)fCondition).fProductLicense = ProductLicensing.ProductLicense.DataEntryAndDisplay;
     }
     protected abstract int GetTBType();
 
@@ -131,7 +131,7 @@ namespace GarlaNia.DES {
           if (objToggle != null) {
             // Child controls must exist before the popup panel can be resolved.
             objToggle.EnsureChildControls_Internal();
-            BasePopupPanel objPanel = BasePopupPanel.GetSharedControl(objToggle.PopupPanel);
+            BasePopupPanel objPanel = BasePopupPanel.GetSharedControl((BasePopupPanel)objToggle.PopupPanel);
             if (objPanel != null && objPanel.Visible) {
               pScriptBuilder.RegisterValue("PUID", objPanel.ClientID);
               // The panel ID is saved only on callback pages where this control is inside an AJAX

@@ -11,8 +11,6 @@ namespace GarlaNia.DES
 
   public delegate void MonthViewChangedEventHandler(object pSource, MonthViewChangedEventArgs pArgs);
 
-  public delegate void RegexPrepareProperties(RegexCondition pRegexCondition);
-
   public delegate void ReviewSpecialDateItem(SpecialDates pSpecialDates, ReviewSpecialDatesEventArgs pArg);
 
   /// <summary>

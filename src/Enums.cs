@@ -33,6 +33,12 @@ namespace GarlaNia.DES
   /// </summary>
   internal enum LicenseType
   {
+    /// <summary>
+    /// No paid licence: the same value as Trial, because the trial licence is what runs when no
+    /// licence file covers the product (ProductLicensing.CheckLicense then validates it, which
+    /// enforces its IP address limit and expiry, and shows the trial marker).
+    /// </summary>
+    None = Trial,
     Trial = 0,
     Development = 1,
     SingleServer = 2,
@@ -154,6 +160,11 @@ namespace GarlaNia.DES
     HideOnSubmit = 2,
     Callback = 3,
     CallbackOrHide = 4,
+    /// <summary>
+    /// Evaluates on the server only: CustomValidator (without a CustomEvalFunctionName) and
+    /// IgnoreConditionValidator then write no client-side script.
+    /// </summary>
+    ForceServerSide = 5,
   }
 
   public enum PeriodType

@@ -748,7 +748,7 @@ namespace GarlaNia.DES
       if (Enabled && !fDESPage.AJAXManager.InCallback)
       {
         // don't bother sending this if hints with errors is disabled
-        if (fDESPage.fForceClientSideToolkitGlobals || HintsShowErrors != HintsShowErrors.None)
+        if (fDESPage.fForceClientSideToolkitGlobals || HintsShowErrors != HintsShowErrors.Hint)
         {
           ScriptBuilder lBuilder = new ScriptBuilder();
           lBuilder.StartElement("var gDES_HG=", ";");

@@ -234,7 +234,7 @@ namespace GarlaNia.DES
 			// The raw HyperLinkText is used here, not GetLookedUpHyperLinkText, so
 			// HyperLinkTextLookupID has no effect on this link.
 			lLink.Text = HyperLinkText;
-			lLink.CssClass = StyleSheetManager.PrepCssClassForBrowser (HyperLinkCssClass, pControl);
+			lLink.CssClass = StyleSheetManager.Current.PrepCssClassForBrowser (HyperLinkCssClass, pControl);
 			// Without client script the alert is built on the server, escaped the same way as in
 			// AlertImageErrorFormatter. Otherwise NavigateUrl is left for the client formatter.
 			if (!pAction.CanEnableClientScript ()) {

@@ -12,7 +12,7 @@ namespace GarlaNia.DES
   /// </summary>
 		public static void AddClientSideProperties(IMouseOverEffect pControl, ScriptBuilder pScriptBuilder)
 		{
-			if (Globals.Page.EnableButtonImageEffects == Globals_Page_EnableButtonImageEffectsTypes.Disabled)
+			if (Globals.Page.EnableButtonImageEffects == EnableButtonImageEffects.None)
 				return;
       Globals.Page.ScriptFileManager.Register(ScriptFileManager.ScriptFiles.Effects);
 

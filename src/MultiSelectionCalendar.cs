@@ -2497,7 +2497,7 @@ namespace GarlaNia.DES
 		protected override void SetupMainObjectProperties(ScriptBuilder pScriptBuilder) {
 			base.SetupMainObjectProperties (pScriptBuilder);
 
-			DESInputContext iContext = fDESPage.Browser;
+			TrueBrowser iContext = fDESPage.Browser;
 
 			//Main object
 			pScriptBuilder.RegisterValue("MSC", 1);

@@ -57,7 +57,7 @@ namespace GarlaNia.DES
     protected ControlConnection fEnterSubmitsControlConnection = null;
 
     protected bool fInAJAXUpdate = false;
-    private InAJAXUpdateModified fInAJAXUpdateModified = null;
+    private InAJAXUpdateModified fInAJAXUpdateModified;
 
     protected ViewStateMgr fViewStateMgr = null;
 #endregion

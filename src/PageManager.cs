@@ -369,7 +369,7 @@ namespace GarlaNia.DES
          "CultureInfo.CreateSpecificCulture, such as 'en-US'."),
       Category("Culture"),
       DefaultValue(""), OrderedPropertyTabRules(OrderedPropertyTabImportance.SometimesUsed, 10)]
-      [System.Drawing.Design.EditorAttribute(typeof(CultureNamesTypeEditor),
+      [System.ComponentModel.EditorAttribute(typeof(CultureNamesTypeEditor),
          typeof(UITypeEditor))]
       public virtual string CultureName
       {

@@ -942,7 +942,7 @@ namespace GarlaNia.DES
             {
                 // Only HtmlInputHidden counts as a hidden field; every other control is recorded
                 // as a visible field, under its UniqueID.
-                InputArea lArea = (pControl is HtmlInputHidden ? InputArea.HiddenField : InputArea.VisibleField);
+                InputArea lArea = (pControl is HtmlInputHidden ? InputArea.Hidden : InputArea.Visible);
                 Report.SQLNeutralized(lArea, pControl.UniqueID, pComment);
 
             }
@@ -973,7 +973,7 @@ namespace GarlaNia.DES
             {
                 // Same rule as SQLNeutralized: HtmlInputHidden goes under hidden fields, any other
                 // control under visible fields.
-                InputArea lArea = (pControl is HtmlInputHidden ? InputArea.HiddenField : InputArea.VisibleField);
+                InputArea lArea = (pControl is HtmlInputHidden ? InputArea.Hidden : InputArea.Visible);
                 Report.ScriptNeutralized(lArea, pControl.UniqueID, pComment);
 
             }
@@ -1001,7 +1001,7 @@ namespace GarlaNia.DES
             {
                 // The area is picked from the control type the same way as in the neutralized
                 // methods, so comments land on the same report row.
-                InputArea lArea = (pControl is HtmlInputHidden ? InputArea.HiddenField : InputArea.VisibleField);
+                InputArea lArea = (pControl is HtmlInputHidden ? InputArea.Hidden : InputArea.Visible);
                 Report.AddCommentToElement(lArea, pControl.UniqueID, pComment);
             }
         }

@@ -495,7 +495,7 @@ namespace GarlaNia.DES
 	// Provides a standard form interface for the designer run-time to edit one type of instance
 	public class EnablerConditionPropertyGridForm : PickInstancePropertyGridForm
 	{
-		public EnablerConditionPropertyGridForm(Condition.BaseCondition pInstance
+		public EnablerConditionPropertyGridForm(BaseCondition pInstance
 			, string pPropertyName) : base(pInstance, pPropertyName)
 		{
 		}
@@ -505,9 +505,9 @@ namespace GarlaNia.DES
 			get{ return true; }
 		}
 
-		public Condition.BaseCondition Condition
+		public BaseCondition Condition
 		{
-			get { return (Condition.BaseCondition) this.Instance; }
+			get { return (BaseCondition) this.Instance; }
 			set { this.Instance = value; }
 		}
 		public override string TypeName
@@ -522,7 +522,7 @@ namespace GarlaNia.DES
 
 			for (int lCounter=0; lCounter < lConditions.Count; lCounter++)
 			{
-				Condition.BaseCondition lCondition = (Condition.BaseCondition) lConditions[lCounter];
+				BaseCondition lCondition = (BaseCondition) lConditions[lCounter];
 				pListBox.Items.Add(lCondition.Name);
 				if (this.Condition != null  && lCondition.Name == this.Condition.Name && !lFound)
 				{
@@ -535,7 +535,7 @@ namespace GarlaNia.DES
 			{
 				for (int lCounter=0; lCounter < lConditions.Count; lCounter++)
 				{
-					Condition.BaseCondition lCondition = (Condition.BaseCondition) lConditions[lCounter];
+					BaseCondition lCondition = (BaseCondition) lConditions[lCounter];
 					if (lCondition.GetType() == this.Condition.GetType())
 					{
 						// Index is offset by one because "None" occupies index 0.
@@ -549,7 +549,7 @@ namespace GarlaNia.DES
 		{
 			// SelectedIndex minus one undoes the "None" offset; index 0 is handled as None before
 			// this is called.
-			Condition.BaseCondition lCondition = (Condition.BaseCondition) Globals.Config.Conditions[pListBox.SelectedIndex-1];
+			BaseCondition lCondition = (BaseCondition) Globals.Config.Conditions[pListBox.SelectedIndex-1];
 			return lCondition.Clone();
 		}
 	}

@@ -970,7 +970,7 @@ namespace GarlaNia.DES {
 
       // The numeric value of the enum is sent, so its members' values must match what the client
       // script expects.
-      if (Draggable != PopupViewDraggable.None) {
+      if (Draggable != PopupViewDraggable.No) {
         pScript.RegisterValue("Drg", (int)Draggable);
       }
 

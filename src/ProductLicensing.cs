@@ -20,6 +20,40 @@ namespace GarlaNia.DES
   /// </summary>
 	internal class ProductLicensing
   {
+    /// <summary>
+    /// Module ids that conditions and formatters return from ProductLicense and that
+    /// DESPage.CheckProductLicense switches on. The numbers are those of
+    /// BaseDESDesigner.CheckProductLicenseInfo.
+    /// </summary>
+    internal sealed class ProductLicense
+    {
+      /// <summary>
+      /// Professional Validation.
+      /// </summary>
+      public const int Professional = 1;
+      /// <summary>
+      /// More Validators.
+      /// </summary>
+      public const int More = 2;
+      /// <summary>
+      /// TextBoxes.
+      /// </summary>
+      public const int TextBoxes = 3;
+      /// <summary>
+      /// Interactive Pages.
+      /// </summary>
+      public const int InteractivePages = 4;
+      /// <summary>
+      /// Input Security.
+      /// </summary>
+      public const int InputSecurity = 5;
+      /// <summary>
+      /// The data entry textboxes, including those for dates and times; they run under the
+      /// TextBoxes module, as BaseTextBox.CheckModuleLicense does.
+      /// </summary>
+      public const int DataEntryAndDisplay = TextBoxes;
+    }
+
     public static DESLicenseMgr fSuiteLicenseMgr = null;
     public static DESLicenseMgr fProValLicenseMgr = null;
     public static DESLicenseMgr fMoreValLicenseMgr = null;

@@ -149,8 +149,8 @@ namespace GarlaNia.DES
  
         #region data members 
         private PropertyGrid propertyGrid1; 
-        private Button OKButton; 
-        private Button CancelBtn; 
+        private System.Windows.Forms.Button OKButton; 
+        private System.Windows.Forms.Button CancelBtn; 
         private Container components = null; 
         #endregion
 

@@ -13,9 +13,9 @@ namespace GarlaNia.DES
 	public class SaveErrorFormatterForm : Form
 	{
     private Label label2;
-    private TextBox textBox1;
-    private Button SaveBtn;
-    private Button CancelBtn;
+    private System.Windows.Forms.TextBox textBox1;
+    private System.Windows.Forms.Button SaveBtn;
+    private System.Windows.Forms.Button CancelBtn;
     private System.ComponentModel.Container components = null;
     private Label TypeLabel;
     protected BaseErrorFormatter fValue;

@@ -1,6 +1,5 @@
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using GarlaNia.DES.Globalization;
 
 
 namespace GarlaNia.DES

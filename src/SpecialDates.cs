@@ -2344,9 +2344,9 @@ namespace GarlaNia.DES {
           try
           {
             DateTime dt;
-            if (pSpecialAnnualDate.Mode == SpecialAnnualDate.TranslateMode.Fixed)
+            if (pSpecialAnnualDate.Mode == SpecialAnnualDate.AnnualDateMode.Day)
             {
-              // In Fixed mode, DayOffset is the day of the month. A combination that does not
+              // In Day mode, DayOffset is the day of the month. A combination that does not
               // exist in a year, such as the 29th of February in a non-leap year, throws and is
               // skipped by the catch below.
               dt = new System.DateTime(year, (int)pSpecialAnnualDate.Month, (int)pSpecialAnnualDate.DayOffset);

@@ -1,5 +1,4 @@
 using System;
-using GarlaNia.VAM;
 
 namespace GarlaNia.DES
 {

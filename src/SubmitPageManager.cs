@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Resources;
 using System.Collections;
 using System.Data;
-using System.Linq;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;

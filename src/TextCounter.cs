@@ -5,7 +5,6 @@ namespace GarlaNia.DES
   using System.Web;
   using System.ComponentModel;
   using System.Web.UI.WebControls;
-  using GarlaNia.ParsingIssue;
   using System.Drawing;
 	using System.Drawing.Design;
 	using System.Text.RegularExpressions;
@@ -1067,7 +1066,7 @@ namespace GarlaNia.DES
       if (vCtrl != null && vCtrl is TextBox)
         pControls.Add(vCtrl);
     }
-    private InAJAXUpdateModified fInAJAXUpdateModified = InAJAXUpdateModified.None ;
+    private InAJAXUpdateModified fInAJAXUpdateModified = InAJAXUpdateModified.No ;
     [ Browsable(false),
       EditorBrowsable(EditorBrowsableState.Never),
       DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)

@@ -98,7 +98,7 @@ namespace GarlaNia.DES
         // The unit word is worked into the labels below. With CountType set to words, a label
         // reads "Milestone1: words before Maximum". The labels only change when the panel is
         // rebuilt.
-        string words = (fTextCounter.CountType == CountType.CountCharacters) ? "characters" : "words";
+        string words = (fTextCounter.CountType == CountType.Characters) ? "characters" : "words";
 
         // The command label flips between "Show" and "Hide" to match the current state of
         // ShowMinMax.

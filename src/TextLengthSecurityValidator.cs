@@ -7,8 +7,6 @@ using System.Drawing.Design;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using GarlaNia.DES;
-using GarlaNia.DES.Globalization;
-using GarlaNia.DES.Configuration;
 using System.Design;
 using GarlaNia.DES.Security;
 

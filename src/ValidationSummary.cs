@@ -426,7 +426,7 @@ namespace GarlaNia.DES {
 									// not around it.
 									if (lValAction.OtherStyles != 0 && this.ErrorMessageCssClass_Alt.Length > 0) {
 										lErrorMessage = "<span class='"+
-											StyleSheetManager.PrepCssClassForBrowser( this.ErrorMessageCssClass_Alt, this) +
+											StyleSheetManager.Current.PrepCssClassForBrowser( this.ErrorMessageCssClass_Alt, this) +
 											"'>"+lErrorMessage+"</span>";
 									}
 									// The position only advances for messages actually written.
@@ -538,7 +538,7 @@ namespace GarlaNia.DES {
 			}
 			// Tables get their class on each cell instead, with alternating classes per row.
 			if (this.DisplayMode != ValidationSummaryDisplayMode.Table && this.ErrorMessageCssClass.Length > 0) {
-				pListText.Append(" class='"+StyleSheetManager.PrepCssClassForBrowser( this.ErrorMessageCssClass, this)+"'");
+				pListText.Append(" class='"+StyleSheetManager.Current.PrepCssClassForBrowser( this.ErrorMessageCssClass, this)+"'");
 			}
 			// The tooltip goes on the list container, so it covers every linked message at once.
 			if (this.HyperLinkToFields) {
@@ -580,7 +580,7 @@ namespace GarlaNia.DES {
 						// alt to the ErrorMessageCssClass
 						lCssClass = this.TableAltRowCssClass;
 					}
-					return "<tr><td class='"+StyleSheetManager.PrepCssClassForBrowser( lCssClass, this)+"'>"+pErrorMessage+"</td></tr>";
+					return "<tr><td class='"+StyleSheetManager.Current.PrepCssClassForBrowser( lCssClass, this)+"'>"+pErrorMessage+"</td></tr>";
 				default:
 					return pErrorMessage;
 			}
@@ -601,7 +601,7 @@ namespace GarlaNia.DES {
 			}
 			// The image URL is passed through the site root conversion and then resolved for the
 			// client.
-			string lImgHTML = this.ADMESettings.ResolveClientUrl( Globals.ConvertUrlWithSiteRoot( this.fHeaderImageURL));
+			string lImgHTML = ADMESettings.ResolveClientUrl( Globals.ConvertUrlWithSiteRoot( this.fHeaderImageURL));
 			lImgHTML = "<img src='"+lImgHTML+"' alt='' />";
 
 			if (lHeaderText.Length == 0 && this.fHeaderImageURL.Length > 0) {
@@ -624,7 +624,7 @@ namespace GarlaNia.DES {
 			StringBuilder lHTML = new StringBuilder();
 			lHTML.Append("<table style='width:100%'");
 			if (this.fHeaderCssClass.Length > 0) {
-				lHTML.Append(" class='"+StyleSheetManager.PrepCssClassForBrowser( this.fHeaderCssClass, this)+"'");
+				lHTML.Append(" class='"+StyleSheetManager.Current.PrepCssClassForBrowser( this.fHeaderCssClass, this)+"'");
 			}
 			lHTML.Append("><tr>");
 			switch (this.fHeaderElementPositions) {
@@ -675,7 +675,7 @@ namespace GarlaNia.DES {
 				// instead of a table.
 				if (this.FooterHorizontalAlign == HorizontalAlign.NotSet) {
 					if (this.FooterCssClass.Length > 0) {
-						return "<span class='"+StyleSheetManager.PrepCssClassForBrowser( this.FooterCssClass, this)+"'>"+lFooterText+"</span>";
+						return "<span class='"+StyleSheetManager.Current.PrepCssClassForBrowser( this.FooterCssClass, this)+"'>"+lFooterText+"</span>";
 					}
 					return lFooterText;
 				}
@@ -732,11 +732,11 @@ namespace GarlaNia.DES {
 				if (pCssClass.Length == 0)
 					return pCellBody;
 				else
-					return "<span class='"+StyleSheetManager.PrepCssClassForBrowser(pCssClass, this)+"'>"+pCellBody+"</span>";
+					return "<span class='"+StyleSheetManager.Current.PrepCssClassForBrowser(pCssClass, this)+"'>"+pCellBody+"</span>";
 			}
 			string lTable = "<table style='width:100%'";
 			if (pCssClass.Length > 0) {
-				lTable += " class='"+StyleSheetManager.PrepCssClassForBrowser(pCssClass, this)+"'";
+				lTable += " class='"+StyleSheetManager.Current.PrepCssClassForBrowser(pCssClass, this)+"'";
 			}
 			// The enum name is lowercased for the align attribute. For example, Center becomes
 			// 'center'.
@@ -806,7 +806,7 @@ namespace GarlaNia.DES {
 			string lText = "";
 			// The image goes in front of ListLeadText, and both go in front of every List item.
 			if (this.ListLeadImageURL.Length > 0) {
-				string lImgHTML = this.ADMESettings.ResolveClientUrl( Globals.ConvertUrlWithSiteRoot( this.ListLeadImageURL));
+				string lImgHTML = ADMESettings.ResolveClientUrl( Globals.ConvertUrlWithSiteRoot( this.ListLeadImageURL));
 				lText += "<img src='"+lImgHTML+"' alt='' />";
 			}
 			lText += this.ListLeadText;	// contains the &nbsp; if it where impacted by the icon
@@ -852,7 +852,7 @@ namespace GarlaNia.DES {
 					lValidator.RelatedControl = pControl;
 					// The override only applies when a control is given. Without a control, the
 					// message simply stays until the next post.
-					lValidator.OverrideClientSideEvaluation = pHideWhenChanged ? OverrideClientSideEvaluationType.HideErrorWhenCorrect : OverrideClientSideEvaluationType.ShowErrorWhenInCorrect;
+					lValidator.OverrideClientSideEvaluation = pHideWhenChanged ? OverrideClientSideEvaluationType.Hide : OverrideClientSideEvaluationType.HideOnSubmit;
 				}
 				// Display None keeps the message out of the validator's own spot, so it only shows
 				// in summaries.
@@ -884,8 +884,8 @@ namespace GarlaNia.DES {
 			pScriptBuilder.RegisterValue("Hdr", this.GetFormattedHeader());
 			pScriptBuilder.RegisterValue("Ftr", this.GetFormattedFooter());
 			if (this.DisplayMode != ValidationSummaryDisplayMode.Table)
-				pScriptBuilder.RegisterValue("ErrMsgCss", StyleSheetManager.PrepCssClassForBrowser( this.ErrorMessageCssClass, this));
-			pScriptBuilder.RegisterStringWhenAssigned("ErrMsgCss2", StyleSheetManager.PrepCssClassForBrowser( this.ErrorMessageCssClass_Alt, this));
+				pScriptBuilder.RegisterValue("ErrMsgCss", StyleSheetManager.Current.PrepCssClassForBrowser( this.ErrorMessageCssClass, this));
+			pScriptBuilder.RegisterStringWhenAssigned("ErrMsgCss2", StyleSheetManager.Current.PrepCssClassForBrowser( this.ErrorMessageCssClass_Alt, this));
 			pScriptBuilder.RegisterValue("LinkTT", (this.HyperLinkToFields?this.GetLookedUpHyperLinksToolTip():""));
 
 			// This is true when the control has child controls, such as the validators added by
@@ -915,10 +915,10 @@ namespace GarlaNia.DES {
 					break;
 				case ValidationSummaryDisplayMode.Table:
 					lDispMode = "4";
-					pScriptBuilder.RegisterValue( "EvenRowCss", StyleSheetManager.PrepCssClassForBrowser( this.ErrorMessageCssClass, this));
+					pScriptBuilder.RegisterValue( "EvenRowCss", StyleSheetManager.Current.PrepCssClassForBrowser( this.ErrorMessageCssClass, this));
 					// Odd rows fall back to ErrorMessageCssClass when no alt row class is set,
 					// matching the server-side rule.
-					pScriptBuilder.RegisterValue( "OddRowCss", StyleSheetManager.PrepCssClassForBrowser( this.TableAltRowCssClass.Length>0?this.TableAltRowCssClass:this.ErrorMessageCssClass, this));
+					pScriptBuilder.RegisterValue( "OddRowCss", StyleSheetManager.Current.PrepCssClassForBrowser( this.TableAltRowCssClass.Length>0?this.TableAltRowCssClass:this.ErrorMessageCssClass, this));
 					break;
 			}
 

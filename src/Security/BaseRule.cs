@@ -621,7 +621,7 @@ namespace GarlaNia.DES.Security
 					if ( TypeFormatting.Length == 0 )
 						TypeFormatting = "yyyy-MM-dd";
 					try
-					{ DateTime.ParseExact( pSourceVal, TypeFormatting, Globals.Page.CultureInfo ); }
+					{ DateTime.ParseExact( pSourceVal, TypeFormatting, GarlaNia.DES.Globals.Page.CultureInfo ); }
 					catch ( Exception )
 					{
 						PageSecurityValidator.TrackAttack( new AttackDetails( AttackType.IllegalValue, 

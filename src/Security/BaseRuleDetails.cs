@@ -202,7 +202,7 @@ namespace GarlaNia.DES.Security
                  rule.PermitTheseCharacters.IndexOf(";") == -1
                  )
               {
-                if (fSQLRating < ReportRating.Fair) fSQLRating = ReportRating.Good;
+                if (fSQLRating < ReportRating.Good) fSQLRating = ReportRating.Good;
                 fSQLDetails.Details.Add("Does not allow any of these characters: single quote ('), minus (-), and semicolon (;)");
               }
               break;
@@ -233,7 +233,7 @@ namespace GarlaNia.DES.Security
             fSQLDetails.Details.Add( "DataType=String uses a regular expression that looks through all characters of the input." );
           }
 
-          if (fSQLRating < ReportRating.Fair)
+          if (fSQLRating < ReportRating.Good)
           {
             if ( rule.DetectInjection )
             {
@@ -338,7 +338,7 @@ namespace GarlaNia.DES.Security
             }
           }
 
-          if (fScriptRating < ReportRating.Fair)
+          if (fScriptRating < ReportRating.Good)
           {
             // Blocking just < and > earns only Poor here.
             if ( rule.DataType == InputDataType.String && rule.CharacterSetFiltering

@@ -36,7 +36,7 @@ namespace GarlaNia.DES.Security
         AutoSortArrayList files = new AutoSortArrayList(true);
         // Globals.ConfigFilePath is joined to the folder name with no separator in between, so it
         // must already end with a directory separator.
-        string folder = Globals.ConfigFilePath + ConfigFile.cConfigFileFolderName + System.IO.Path.DirectorySeparatorChar;
+        string folder = GarlaNia.DES.Globals.ConfigFilePath + ConfigFile.cConfigFileFolderName + System.IO.Path.DirectorySeparatorChar;
         string[] filenames = Directory.GetFiles(folder, pSearchFilePattern);
         foreach (string filename in filenames)
         {
@@ -68,10 +68,10 @@ namespace GarlaNia.DES.Security
             {
                 System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.CurrentCulture;
                 XmlTextReader xr = null;
-                string filename = Globals.ConfigFilePath + ConfigFile.cConfigFileFolderName + System.IO.Path.DirectorySeparatorChar + pFileName;
+                string filename = GarlaNia.DES.Globals.ConfigFilePath + ConfigFile.cConfigFileFolderName + System.IO.Path.DirectorySeparatorChar + pFileName;
                 if (!File.Exists(filename))
                     throw new DESException("The file [" + pFileName +
-                        "] was not found in " + Globals.ConfigFilePath +
+                        "] was not found in " + GarlaNia.DES.Globals.ConfigFilePath +
                         "Security Config Files. See the Installation Guide for installing the Security Config Files folder.");
                 bool hasStarted = false;
                 try
@@ -601,9 +601,9 @@ namespace GarlaNia.DES.Security
                 System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.CurrentCulture;
                 XmlTextReader xr = null;
                 // The file name is fixed. Unlike ReadFile, this always reads IP.config.
-                string filename = Globals.ConfigFilePath + ConfigFile.cConfigFileFolderName + System.IO.Path.DirectorySeparatorChar + "IP.config";
+                string filename = GarlaNia.DES.Globals.ConfigFilePath + ConfigFile.cConfigFileFolderName + System.IO.Path.DirectorySeparatorChar + "IP.config";
                 if (!File.Exists(filename))
-                    throw new DESException("The file [IP.Config] was not found in " + Globals.ConfigFilePath +
+                    throw new DESException("The file [IP.Config] was not found in " + GarlaNia.DES.Globals.ConfigFilePath +
                         "Security Config Files. See the Installation Guide for installing the Security Config Files folder.");
                 bool hasStarted = false;
                 try

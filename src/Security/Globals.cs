@@ -1664,7 +1664,7 @@ namespace GarlaNia.DES.Security
                     }
                 }
 
-                if ((pHTMLTagMode == HTMLTagMode.AllowLegal))
+                if ((pHTMLTagMode == HTMLTagMode.AllIllegal_NoLTGT))
                 {
                     if (fFindLTGTChars.IsMatch(pText))
                     {

@@ -630,9 +630,9 @@ namespace GarlaNia.DES.Security {
 		public void DescribeValidator(Control pControl, BaseValidator pValidator, ReportRating pSQLRating, ReportRating pScriptRating, string pDescription) {
 			if (pValidator != null)
 				pDescription = pValidator.UniqueID + ": " + pDescription;
-			// A hidden input is filed under HiddenField. Any other control is filed under
-			// ControlOnLoad, keyed by its UniqueID.
-			DescribeValidator((pControl is HtmlInputHidden ? InputArea.HiddenField : InputArea.ControlOnLoad), pControl.UniqueID,
+			// A hidden input is filed under Hidden. Any other control is filed under
+			// Visible, where VisibleFieldDetails looks it up, keyed by its UniqueID.
+			DescribeValidator((pControl is HtmlInputHidden ? InputArea.Hidden : InputArea.Visible), pControl.UniqueID,
 				pSQLRating, pScriptRating, pDescription);
 		}
 

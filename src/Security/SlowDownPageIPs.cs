@@ -154,7 +154,7 @@ namespace GarlaNia.DES.Security {
 
               TrackAttackArgs lArgs = LogAndRespond.Current.GetTrackAttackArgs(true);
               lArgs.NoResponses();
-              LogAndRespond.Current.TrackAttack(Globals.Page.OwnerPage, new AttackDetails(AttackType.RepeatedAttempts, AttackInputType.Field, "n/a", "", new AttackResults(3000, true, "Repeated attempts to attack this page. Slow Down Manager is impeding access for this IP address: {0}", this.CombinedIPs)), lArgs);
+              LogAndRespond.Current.TrackAttack(GarlaNia.DES.Globals.Page.OwnerPage, new AttackDetails(AttackType.RepeatedAttempts, AttackInputType.Field, "n/a", "", new AttackResults(3000, true, "Repeated attempts to attack this page. Slow Down Manager is impeding access for this IP address: {0}", this.CombinedIPs)), lArgs);
             }
             return true;
           }

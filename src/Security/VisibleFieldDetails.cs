@@ -148,9 +148,9 @@ namespace GarlaNia.DES.Security {
     private string GetCharacterSet(CharacterCondition pCondition) {
       // A FilteredTextBox reports its own character settings. Other filtered textbox types give
       // only a fixed sentence.
-      if (InputControl is BFC.BaseFilteredTextBox) {
-        if (InputControl is BFC.FilteredTextBox) {
-          BFC.FilteredTextBox eTextBox = (BFC.FilteredTextBox) InputControl;
+      if (InputControl is BaseFilteredTextBox) {
+        if (InputControl is FilteredTextBox) {
+          FilteredTextBox eTextBox = (FilteredTextBox) InputControl;
           string sValue = "";
           if (eTextBox.Exclude) sValue = "all except ";
           sValue += GetCharSetDescription(eTextBox.LettersUppercase, eTextBox.LettersLowercase, eTextBox.Digits, eTextBox.Space, eTextBox.Enter, eTextBox.OtherCharacters);
@@ -242,8 +242,8 @@ namespace GarlaNia.DES.Security {
 					} else if (c is CharacterCondition) {
 						CharacterCondition nCondition = (CharacterCondition)c;
 						bool doesAllow = true;
-						if (nCondition.ControlToEvaluate is BFC.BaseFilteredTextBox) {
-							string str = ((BFC.BaseFilteredTextBox)nCondition.ControlToEvaluate).GetCharacterSet();
+						if (nCondition.ControlToEvaluate is BaseFilteredTextBox) {
+							string str = ((BaseFilteredTextBox)nCondition.ControlToEvaluate).GetCharacterSet();
 							// The filtered textbox's own character set decides. Otherwise only
 							// OtherCharacters is searched for the quote, minus and semicolon.
 							doesAllow = str.IndexOf("'") > -1 || str.IndexOf("-") > -1 || str.IndexOf(";") > -1;
@@ -410,8 +410,8 @@ namespace GarlaNia.DES.Security {
 					} else if (c is CharacterCondition) {
 						CharacterCondition nCondition = (CharacterCondition)c;
             string strAllowedChars = "";
-            if (nCondition.ControlToEvaluate is BFC.BaseFilteredTextBox) {
-                strAllowedChars = ((BFC.BaseFilteredTextBox)nCondition.ControlToEvaluate).GetCharacterSet();
+            if (nCondition.ControlToEvaluate is BaseFilteredTextBox) {
+                strAllowedChars = ((BaseFilteredTextBox)nCondition.ControlToEvaluate).GetCharacterSet();
             } else {
               strAllowedChars = nCondition.OtherCharacters;
             }
@@ -510,7 +510,7 @@ namespace GarlaNia.DES.Security {
 					if (action.Enabler != null && action.Enabler.Enabled) {
 						fRecommendations.Details.Add(action.GetName() + " has the Enabler property setup. Confirm that this field is not stored when the Enabler has disabled this validator.");
 					}
-					if (action is GarlaNia.DES.Validation.BaseMultiConditionValidatorAction) {
+					if (action is GarlaNia.DES.BaseMultiConditionValidatorAction) {
 						fRecommendations.Details.Add(action.Owner.UniqueID + " may have complex logic that sometimes ignores the validators used to protect this field. Review its logic carefully.");
 					}			
 				}

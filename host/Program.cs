@@ -1,0 +1,113 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Runtime.Remoting;
+using System.Threading;
+using System.Web.Hosting;
+
+namespace Host
+{
+  /// <summary>
+  /// The stand-in for IIS: serves one ASP.NET site folder on http://127.0.0.1:PORT/, one request at a time.
+  /// Usage: mono Host.exe SITE_FOLDER PORT [--exit-on-eof]
+  /// </summary>
+  public static class Program
+  {
+    /// <summary>Starts the site and serves requests until killed (or, with --exit-on-eof, until standard input closes).</summary>
+    public static int Main(string[] pArgs)
+    {
+      if (pArgs.Length < 2 || !int.TryParse(pArgs[1], out int lPort))
+      {
+        Console.Error.WriteLine("usage: mono Host.exe SITE_FOLDER PORT [--exit-on-eof]");
+        return 2;
+      }
+      string lSite = Path.GetFullPath(pArgs[0]);
+      if (!File.Exists(Path.Combine(lSite, "bin", "Host.exe")))
+      {
+        Console.Error.WriteLine("Host.exe is missing from " + Path.Combine(lSite, "bin") + " (build host/Host.csproj first)");
+        return 2;
+      }
+      SiteWorker lWorker = StartSite(lSite);
+      var lListener = new HttpListener();
+      lListener.Prefixes.Add("http://127.0.0.1:" + lPort + "/");
+      lListener.Start();
+      Console.WriteLine("Listening on http://127.0.0.1:" + lPort + "/");
+      if (Array.IndexOf(pArgs, "--exit-on-eof") >= 0)
+        new Thread(() => { while (Console.In.ReadLine() != null) { } Environment.Exit(0); }) { IsBackground = true }.Start();
+      while (true)
+      {
+        HttpListenerContext lContext = lListener.GetContext();
+        try
+        {
+          SiteRequest lRequest = ReadRequest(lContext, lPort);
+          SiteResponse lResponse;
+          try { lResponse = lWorker.Process(lRequest); }
+          catch (Exception lError) when (lError is AppDomainUnloadedException || lError is RemotingException)
+          {
+            // ASP.NET unloads its domain when web.config or bin/ change: start it afresh and try once more.
+            lWorker = StartSite(lSite);
+            lResponse = lWorker.Process(lRequest);
+          }
+          WriteResponse(lContext.Response, lResponse);
+        }
+        catch (Exception lError)
+        {
+          Console.Error.WriteLine(lError);
+          try { lContext.Response.StatusCode = 500; lContext.Response.Close(); } catch { }
+        }
+      }
+    }
+
+    static SiteWorker StartSite(string pSite)
+    {
+      return (SiteWorker)ApplicationHost.CreateApplicationHost(typeof(SiteWorker), "/", pSite);
+    }
+
+    static SiteRequest ReadRequest(HttpListenerContext pContext, int pPort)
+    {
+      HttpListenerRequest lIn = pContext.Request;
+      var lRequest = new SiteRequest
+      {
+        Verb = lIn.HttpMethod,
+        RawUrl = lIn.RawUrl,
+        Path = Uri.UnescapeDataString(lIn.Url.AbsolutePath),
+        Query = lIn.Url.Query.TrimStart('?'),
+        HeaderNames = lIn.Headers.AllKeys,
+        LocalPort = pPort,
+        RemoteAddress = lIn.RemoteEndPoint.Address.ToString(),
+        RemotePort = lIn.RemoteEndPoint.Port,
+      };
+      lRequest.HeaderValues = Array.ConvertAll(lRequest.HeaderNames, lName => lIn.Headers[lName]);
+      string lForwarded = lIn.Headers["X-Forwarded-For"];
+      if (!string.IsNullOrEmpty(lForwarded))
+        lRequest.RemoteAddress = lForwarded.Split(',')[0].Trim();
+      using (var lBody = new MemoryStream())
+      {
+        if (lIn.HasEntityBody)
+          lIn.InputStream.CopyTo(lBody);
+        lRequest.Body = lBody.ToArray();
+      }
+      return lRequest;
+    }
+
+    static void WriteResponse(HttpListenerResponse pOut, SiteResponse pResponse)
+    {
+      pOut.StatusCode = pResponse.Status;
+      if (!string.IsNullOrEmpty(pResponse.StatusText))
+        pOut.StatusDescription = pResponse.StatusText;
+      foreach (string[] lHeader in pResponse.Headers)
+      {
+        switch (lHeader[0].ToLowerInvariant())
+        {
+          case "content-length": case "transfer-encoding": case "connection": case "keep-alive": break;
+          case "content-type": pOut.ContentType = lHeader[1]; break;
+          case "location": pOut.RedirectLocation = lHeader[1]; break;
+          default: pOut.Headers.Add(lHeader[0], lHeader[1]); break;
+        }
+      }
+      pOut.ContentLength64 = pResponse.Body.Length;
+      pOut.OutputStream.Write(pResponse.Body, 0, pResponse.Body.Length);
+      pOut.Close();
+    }
+  }
+}

@@ -1,0 +1,13 @@
+using System.Web.UI.WebControls;
+
+namespace GarlaNia.DES
+{
+  /// <summary>
+  /// Control builder of BaseDateTextBoxWithPopupCalendar. It keeps the parsing of TextBox, whose
+  /// builder it replaces: child tags are properties, the inner text is Text, and white space is
+  /// dropped.
+  /// </summary>
+  public class BaseDateTextBoxWithPopupCalendarControlBuilder : TextBoxControlBuilder
+  {
+  }
+}
