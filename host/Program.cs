@@ -27,6 +27,9 @@ namespace Host
         Console.Error.WriteLine("Host.exe is missing from " + Path.Combine(lSite, "bin") + " (build host/Host.csproj first)");
         return 2;
       }
+      // Mono compiles pages under $TMPDIR/USER-temp-aspnet-0 and, unless told not to, empties that folder at start,
+      // which would pull the compiled pages from under any other host running (the tests give each host its own TMPDIR).
+      Environment.SetEnvironmentVariable("MONO_ASPNET_NODELETE", "1");
       SiteWorker lWorker = StartSite(lSite);
       var lListener = new HttpListener();
       lListener.Prefixes.Add("http://127.0.0.1:" + lPort + "/");
@@ -39,12 +42,19 @@ namespace Host
         HttpListenerContext lContext = lListener.GetContext();
         try
         {
-          SiteRequest lRequest = ReadRequest(lContext, lPort);
+          SiteRequest lRequest = ReadRequest(lContext, lSite, lPort);
           SiteResponse lResponse;
-          try { lResponse = lWorker.Process(lRequest); }
+          if (lRequest.FilePath == null)
+          {
+            // A folder asked for without its closing slash: send the browser to it, as IIS does.
+            lResponse = new SiteResponse { Status = 301, Body = new byte[0] };
+            lResponse.Headers.Add(new[] { "Location", lRequest.Path + "/" + (lRequest.Query == "" ? "" : "?" + lRequest.Query) });
+          }
+          else try { lResponse = lWorker.Process(lRequest); }
           catch (Exception lError) when (lError is AppDomainUnloadedException || lError is RemotingException)
           {
             // ASP.NET unloads its domain when web.config or bin/ change: start it afresh and try once more.
+            Console.Error.WriteLine("ASP.NET unloaded the site (" + lError.GetType().Name + "): starting it again");
             lWorker = StartSite(lSite);
             lResponse = lWorker.Process(lRequest);
           }
@@ -63,7 +73,7 @@ namespace Host
       return (SiteWorker)ApplicationHost.CreateApplicationHost(typeof(SiteWorker), "/", pSite);
     }
 
-    static SiteRequest ReadRequest(HttpListenerContext pContext, int pPort)
+    static SiteRequest ReadRequest(HttpListenerContext pContext, string pSite, int pPort)
     {
       HttpListenerRequest lIn = pContext.Request;
       var lRequest = new SiteRequest
@@ -77,6 +87,23 @@ namespace Host
         RemoteAddress = lIn.RemoteEndPoint.Address.ToString(),
         RemotePort = lIn.RemoteEndPoint.Port,
       };
+      // The file the path names: a folder's Default.aspx, or the first part that is a file (the rest is PathInfo).
+      string lFolder = Path.Combine(pSite, lRequest.Path.TrimStart('/'));
+      if (Directory.Exists(lFolder))
+      {
+        if (lRequest.Path.EndsWith("/"))
+          lRequest.FilePath = lRequest.Path += Array.Find(new[] { "Default.aspx", "default.aspx", "index.html" }, d => File.Exists(Path.Combine(lFolder, d))) ?? "";
+      }
+      else
+      {
+        lRequest.FilePath = lRequest.Path;
+        for (int i = lRequest.Path.IndexOf('/', 1); i > 0; i = lRequest.Path.IndexOf('/', i + 1))
+          if (File.Exists(Path.Combine(pSite, lRequest.Path.Substring(1, i - 1))))
+          {
+            lRequest.FilePath = lRequest.Path.Substring(0, i);
+            break;
+          }
+      }
       lRequest.HeaderValues = Array.ConvertAll(lRequest.HeaderNames, lName => lIn.Headers[lName]);
       string lForwarded = lIn.Headers["X-Forwarded-For"];
       if (!string.IsNullOrEmpty(lForwarded))

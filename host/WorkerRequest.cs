@@ -13,7 +13,7 @@ namespace Host
   [Serializable]
   public class SiteRequest
   {
-    public string Verb, RawUrl, Path, Query, RemoteAddress;
+    public string Verb, RawUrl, Path, FilePath, Query, RemoteAddress;
     public int RemotePort, LocalPort;
     public string[] HeaderNames, HeaderValues;
     public byte[] Body;
@@ -56,7 +56,7 @@ namespace Host
     internal readonly ManualResetEvent Done = new ManualResetEvent(false);
 
     /// <summary>Wraps one request.</summary>
-    public WorkerRequest(SiteRequest pRequest) : base(pRequest.Path.TrimStart('/'), pRequest.Query, TextWriter.Null)
+    public WorkerRequest(SiteRequest pRequest) : base(pRequest.FilePath.TrimStart('/'), pRequest.Query, TextWriter.Null)
     {
       fRequest = pRequest;
       for (int i = 0; i < pRequest.HeaderNames.Length; i++)
@@ -67,9 +67,9 @@ namespace Host
     public override string GetHttpVersion() => "HTTP/1.1";
     public override string GetRawUrl() => fRequest.RawUrl;
     public override string GetUriPath() => fRequest.Path;
-    public override string GetFilePath() => fRequest.Path;
-    public override string GetPathInfo() => "";
-    public override string GetFilePathTranslated() => System.IO.Path.Combine(GetAppPathTranslated(), fRequest.Path.TrimStart('/'));
+    public override string GetFilePath() => fRequest.FilePath;
+    public override string GetPathInfo() => fRequest.Path.Substring(fRequest.FilePath.Length);
+    public override string GetFilePathTranslated() => System.IO.Path.Combine(GetAppPathTranslated(), fRequest.FilePath.TrimStart('/'));
     public override string GetQueryString() => fRequest.Query;
     public override byte[] GetQueryStringRawBytes() => Encoding.ASCII.GetBytes(fRequest.Query ?? "");
     public override string GetRemoteAddress() => fRequest.RemoteAddress;

@@ -31,6 +31,8 @@ namespace Security.Tests
       Root = "http://127.0.0.1:" + lPort + "/";
       var lStart = new ProcessStartInfo("mono", "\"" + Path.Combine(SiteFolder, "bin", "Host.exe") + "\" \"" + SiteFolder + "\" " + lPort + " --exit-on-eof")
       { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+      // Mono compiles the pages under $TMPDIR: a folder of this host's own keeps other hosts from emptying it.
+      lStart.EnvironmentVariables["TMPDIR"] = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "security-tests-" + lPort)).FullName;
       fHost = Process.Start(lStart);
       string lLine = fHost.StandardOutput.ReadLine();
       if (lLine == null || !lLine.StartsWith("Listening"))

@@ -1,2 +1,0 @@
-<%@ Page Language="C#" %>
-<% HttpRuntime.UnloadAppDomain(); %>unloading
