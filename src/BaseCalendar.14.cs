@@ -888,9 +888,8 @@ namespace GarlaNia.DES {
         this.fLastMonthViewed = Convert.ToInt16(DateToView.Month);
         this.fLastYearViewed = Convert.ToInt16(DateToView.Year);
         this.fLastViewUpdated = true;
-        // Called for every postback argument, including ones that only move the month, so handlers
-        // can't assume the date changed.
-        this.OnSelectedDateChanged();
+        if (DateChanged)
+          this.OnSelectedDateChanged();
         // invoke the event, but only in the new mode
         if (this.HasViewChangedEvent) {
           if (lastMonthViewed != this.fLastMonthViewed || lastYearViewed != this.fLastYearViewed) {

@@ -1,0 +1,44 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Security.Tests
+{
+  [Collection("Site")]
+  public class DateTimeTests
+  {
+    readonly Site fSite;
+    public DateTimeTests(Site pSite) { fSite = pSite; }
+
+    static string Events(Reply pReply)
+    {
+      return Regex.Match(pReply.Body, "id=\"Events\">([^<]*)").Groups[1].Value;
+    }
+
+    [Fact]
+    public void CalendarSelectsAndMovesTheMonth()
+    {
+      var lBrowser = new Browser(fSite);
+      Reply lPage = lBrowser.Get("DateTime.aspx");
+      Assert.Contains("<a style='text-decoration:none;' href=\"javascript:__doPostBack('Cal1','2024-3-20')\">20</a>", lPage.Body);
+
+      lPage = lBrowser.PostBack("__EVENTTARGET", "Cal1", "__EVENTARGUMENT", "2024-3-20");
+      Assert.Equal("Cal1 SelectedDateChanged 2024-03-20;", Events(lPage));
+      Assert.Matches("class=\"DES_CalDay DES_CalSelected\"[^>]*2024-3-20&#39;", lPage.Body);
+
+      lPage = lBrowser.PostBack("__EVENTTARGET", "Cal1", "__EVENTARGUMENT", "_NextMonth");
+      Assert.Equal("Cal1 MonthViewChanged;", Events(lPage));
+      Assert.Contains("April 2024", lPage.Body);
+      lPage = lBrowser.PostBack("__EVENTTARGET", "Cal1", "__EVENTARGUMENT", "_PrevMonth");
+      Assert.Equal("Cal1 MonthViewChanged;", Events(lPage));
+      Assert.Matches("class=\"DES_CalDay DES_CalSelected\"[^>]*2024-3-20&#39;", lPage.Body);
+
+      var lGecko = new Browser(fSite, Site.Gecko);
+      lPage = lGecko.Get("DateTime.aspx");
+      Assert.Equal("2024|3|15", lPage.Field("Cal1_SelDate"));
+      // DES_JSE is filled in by the page's script in a browser that runs it.
+      lPage = lGecko.PostBack("DES_JSE", "1", "Cal1_SelDate", "2024|3|22", "Cal1_MonthView", "2024|5");
+      Assert.Equal("Cal1 SelectedDateChanged 2024-03-22;Cal1 MonthViewChanged;", Events(lPage));
+      Assert.Equal("2024|5", lPage.Field("Cal1_MonthView"));
+    }
+  }
+}
