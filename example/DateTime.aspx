@@ -6,6 +6,7 @@
     if (!IsPostBack)
     {
       Cal1.SelectedDate = new DateTime(2024, 3, 15);
+      Myp1.MonthYearAsDateTime = new DateTime(2024, 3, 1);
     }
   }
   void Cal1_SelectedDateChanged(object pSender, EventArgs pE)
@@ -16,6 +17,14 @@
   {
     Events.Text += "Cal1 MonthViewChanged;";
   }
+  void Myp1_SelectedDateChanged(object pSender, EventArgs pE)
+  {
+    Events.Text += "Myp1 SelectedDateChanged " + Myp1.Month + "/" + Myp1.Year + " " + Myp1.MonthYearAsDateTime.ToString("yyyy-MM-dd") + ";";
+  }
+  void Tp1_SelectedTimeChanged(object pSender, EventArgs pE)
+  {
+    Events.Text += "Tp1 SelectedTimeChanged " + Tp1.SelectedTime + ";";
+  }
 </script>
 <!DOCTYPE html>
 <html>
@@ -25,6 +34,12 @@
     <des:PageManager ID="PageManager1" runat="server" />
     <des:Calendar ID="Cal1" runat="server" OnSelectedDateChanged="Cal1_SelectedDateChanged"
       OnMonthViewChanged="Cal1_MonthViewChanged" />
+    <des:MonthYearPicker ID="Myp1" runat="server" OnSelectedDateChanged="Myp1_SelectedDateChanged" />
+    <des:TimePicker ID="Tp1" runat="server" OnSelectedTimeChanged="Tp1_SelectedTimeChanged">
+      <des:TimePickerTimeValue TimeValue="9:00" />
+      <des:TimePickerTimeValue TimeValue="9:30" />
+      <des:TimePickerTimeValue TimeValue="10:00" />
+    </des:TimePicker>
     <asp:Label ID="Events" runat="server" EnableViewState="false" />
   </form>
 </body>

@@ -40,5 +40,23 @@ namespace Security.Tests
       Assert.Equal("Cal1 SelectedDateChanged 2024-03-22;Cal1 MonthViewChanged;", Events(lPage));
       Assert.Equal("2024|5", lPage.Field("Cal1_MonthView"));
     }
+
+    [Fact]
+    public void MonthYearPickerTakesThePostedMonthAndYear()
+    {
+      var lBrowser = new Browser(fSite);
+      Reply lPage = lBrowser.Get("DateTime.aspx");
+      Assert.Contains("href=\"javascript:__doPostBack(&#39;Myp1&#39;,&#39;M6&#39;)\"", lPage.Body);
+      lPage = lBrowser.PostBack("__EVENTTARGET", "Myp1", "__EVENTARGUMENT", "M6");
+      Assert.Equal("Myp1 SelectedDateChanged 7/2024 2024-07-01;", Events(lPage));
+      lPage = lBrowser.PostBack("__EVENTTARGET", "Myp1", "__EVENTARGUMENT", "Y2026");
+      Assert.Equal("Myp1 SelectedDateChanged 7/2026 2026-07-01;", Events(lPage));
+
+      var lGecko = new Browser(fSite, Site.Gecko);
+      lPage = lGecko.Get("DateTime.aspx");
+      Assert.Equal("3", lPage.Field("Myp1_Month"));
+      lPage = lGecko.PostBack("DES_JSE", "1", "Myp1_Year", "2025", "Myp1_Month", "11");
+      Assert.Equal("Myp1 SelectedDateChanged 11/2025 2025-11-01;", Events(lPage));
+    }
   }
 }
