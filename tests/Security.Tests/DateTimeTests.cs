@@ -58,5 +58,19 @@ namespace Security.Tests
       lPage = lGecko.PostBack("DES_JSE", "1", "Myp1_Year", "2025", "Myp1_Month", "11");
       Assert.Equal("Myp1 SelectedDateChanged 11/2025 2025-11-01;", Events(lPage));
     }
+
+    [Fact]
+    public void TimePickerTakesThePostedTime()
+    {
+      // The TimePicker renders only for a scripting browser.
+      var lGecko = new Browser(fSite, Site.Gecko);
+      Reply lPage = lGecko.Get("DateTime.aspx");
+      Assert.Contains("<td id=\"Tp1_1\" class=\"DES_TPTimeCell\" align=\"right\" style=\"width:33%;\">09:30</td>", lPage.Body);
+      lPage = lGecko.PostBack("DES_JSE", "1", "__EVENTTARGET", "Tp1", "__EVENTARGUMENT", "34200");
+      Assert.Equal("Tp1 SelectedTimeChanged 09:30:00;", Events(lPage));
+      Assert.Equal("34200", lPage.Field("Tp1_Time"));
+      lPage = lGecko.PostBack("Tp1_Time", "36000");
+      Assert.Equal("Tp1 SelectedTimeChanged 10:00:00;", Events(lPage));
+    }
   }
 }
