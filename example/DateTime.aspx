@@ -6,6 +6,8 @@
     if (!IsPostBack)
     {
       Cal1.SelectedDate = new DateTime(2024, 3, 15);
+      Msc1.InitialMonthView = new DateTime(2024, 3, 1);
+      Msc1.TodaysDate = new DateTime(2024, 3, 20);
       Myp1.MonthYearAsDateTime = new DateTime(2024, 3, 1);
     }
   }
@@ -25,6 +27,12 @@
   {
     Events.Text += "Tp1 SelectedTimeChanged " + Tp1.SelectedTime + ";";
   }
+  void Msc1_SelectedDateChanged(object pSender, EventArgs pE)
+  {
+    Events.Text += "Msc1 " + Msc1.SelectedDates.Count + ":";
+    foreach (DateTime lDate in Msc1.SelectedDates) Events.Text += " " + lDate.Day;
+    Events.Text += ";";
+  }
 </script>
 <!DOCTYPE html>
 <html>
@@ -34,6 +42,8 @@
     <des:PageManager ID="PageManager1" runat="server" />
     <des:Calendar ID="Cal1" runat="server" OnSelectedDateChanged="Cal1_SelectedDateChanged"
       OnMonthViewChanged="Cal1_MonthViewChanged" />
+    <des:MultiSelectionCalendar ID="Msc1" runat="server" SelectWeeks="true" SelectMonth="true" SelectDOW="true"
+      MaximumSelectedDates="8" InitialMonthViewMode="InitialMonthView" OnSelectedDateChanged="Msc1_SelectedDateChanged" />
     <des:MonthYearPicker ID="Myp1" runat="server" OnSelectedDateChanged="Myp1_SelectedDateChanged" />
     <des:TimePicker ID="Tp1" runat="server" OnSelectedTimeChanged="Tp1_SelectedTimeChanged">
       <des:TimePickerTimeValue TimeValue="9:00" />

@@ -72,5 +72,21 @@ namespace Security.Tests
       lPage = lGecko.PostBack("Tp1_Time", "36000");
       Assert.Equal("Tp1 SelectedTimeChanged 10:00:00;", Events(lPage));
     }
+
+    [Fact]
+    public void MultiSelectionCalendarTogglesGroupsUpToTheMaximum()
+    {
+      // The page's script builds these arguments; MaximumSelectedDates is 8 and March 2024 is in view.
+      var lGecko = new Browser(fSite, Site.Gecko);
+      lGecko.Get("DateTime.aspx");
+      Reply lPage = lGecko.PostBack("DES_JSE", "1", "__EVENTTARGET", "Msc1", "__EVENTARGUMENT", "ToggleWeek|2024|3|10");
+      Assert.Equal("Msc1 7: 10 11 12 13 14 15 16;", Events(lPage));
+      lPage = lGecko.PostBack("__EVENTTARGET", "Msc1", "__EVENTARGUMENT", "ToggleDOW|2024|3|5");
+      Assert.Equal("Msc1 8: 1 10 11 12 13 14 15 16;", Events(lPage));
+      lPage = lGecko.PostBack("__EVENTTARGET", "Msc1", "__EVENTARGUMENT", "_Clear");
+      Assert.Equal("Msc1 0:;", Events(lPage));
+      lPage = lGecko.PostBack("__EVENTTARGET", "Msc1", "__EVENTARGUMENT", "ToggleMonth|2024|3");
+      Assert.Equal("Msc1 8: 1 2 3 4 5 6 7 8;", Events(lPage));
+    }
   }
 }
