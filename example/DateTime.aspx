@@ -33,6 +33,10 @@
     foreach (DateTime lDate in Msc1.SelectedDates) Events.Text += " " + lDate.Day;
     Events.Text += ";";
   }
+  void Qdm1_OnSelection(object pSender, EventArgs pE)
+  {
+    Events.Text += "Qdm1 OnSelection " + Qdm1.SelectedIndex + " " + Qdm1.SelectedName + ";";
+  }
 </script>
 <!DOCTYPE html>
 <html>
@@ -50,6 +54,13 @@
       <des:TimePickerTimeValue TimeValue="9:30" />
       <des:TimePickerTimeValue TimeValue="10:00" />
     </des:TimePicker>
+    <des:DateTextBox ID="Dtb1" runat="server" />
+    <des:QuickDateMenu ID="Qdm1" runat="server" DateTextBoxControlID="Dtb1" PostBackValues="true" AutoPostBack="true"
+      OnOnSelection="Qdm1_OnSelection">
+      <des:QuickDateItem Label="Today" QuickRange="Today" />
+      <des:QuickDateItem Label="" />
+      <des:QuickDateItem Label="Tomorrow" QuickRange="Tomorrow" />
+    </des:QuickDateMenu>
     <asp:Label ID="Events" runat="server" EnableViewState="false" />
   </form>
 </body>

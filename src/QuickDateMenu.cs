@@ -512,9 +512,9 @@ namespace GarlaNia.DES
       if (HttpContext.Current != null)
       {
         // When PostBackValues is on and handlers exist, OnSelection fires during Load for any
-        // postback carrying a non-empty hidden value; with AutoPostBack also on,
-        // RaisePostBackEvent can raise it a second time in the same request.
-        if (PostBackValues && fOnSelection != null)
+        // postback carrying a non-empty hidden value; with AutoPostBack on, RaisePostBackEvent
+        // raises it instead.
+        if (PostBackValues && fOnSelection != null && !fAutoPostBack)
         {
           if (Page.IsPostBack)
           {

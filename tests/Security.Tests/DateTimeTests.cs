@@ -88,5 +88,16 @@ namespace Security.Tests
       lPage = lGecko.PostBack("__EVENTTARGET", "Msc1", "__EVENTARGUMENT", "ToggleMonth|2024|3");
       Assert.Equal("Msc1 8: 1 2 3 4 5 6 7 8;", Events(lPage));
     }
+
+    [Fact]
+    public void QuickDateMenuPostsTheChosenItemOnce()
+    {
+      var lGecko = new Browser(fSite, Site.Gecko);
+      Reply lPage = lGecko.Get("DateTime.aspx");
+      Assert.Equal("", lPage.Field("Qdm1_Val"));
+      Assert.Contains("DES_GetById(\\'Qdm1_Val\\').value=\\'2|Tomorrow\\';__doPostBack(\\'Qdm1\\',\\'OnSelection\\')", lPage.Body);
+      lPage = lGecko.PostBack("DES_JSE", "1", "Qdm1_Val", "2|Tomorrow", "__EVENTTARGET", "Qdm1", "__EVENTARGUMENT", "OnSelection");
+      Assert.Equal("Qdm1 OnSelection 2 Tomorrow;", Events(lPage));
+    }
   }
 }
