@@ -3,11 +3,16 @@
 <script runat="server">
   void Page_Load(object pSender, EventArgs pE)
   {
+    // Mono's page compiler cannot write DateTime attributes, so dated entries are added here.
+    Sd1.Dates.Add(new SpecialSingleDate(new DateTime(2024, 3, 20), SelectableState.Unselectable, "Inventory day"));
+    Sd1.Dates.Add(new SpecialDateRange(new DateTime(2024, 3, 25), new DateTime(2024, 3, 27), SelectableState.Unselectable, "Spring break"));
     if (!IsPostBack)
     {
       Cal1.SelectedDate = new DateTime(2024, 3, 15);
       Msc1.InitialMonthView = new DateTime(2024, 3, 1);
       Msc1.TodaysDate = new DateTime(2024, 3, 20);
+      Cal2.TodaysDate = new DateTime(2024, 3, 20);
+      Cal2.SelectedDate = new DateTime(2024, 3, 12);
       Myp1.MonthYearAsDateTime = new DateTime(2024, 3, 1);
     }
   }
@@ -37,6 +42,10 @@
   {
     Events.Text += "Qdm1 OnSelection " + Qdm1.SelectedIndex + " " + Qdm1.SelectedName + ";";
   }
+  void Cal2_SelectedDateChanged(object pSender, EventArgs pE)
+  {
+    Events.Text += "Cal2 SelectedDateChanged " + Cal2.SelectedDate.ToString("yyyy-MM-dd") + ";";
+  }
 </script>
 <!DOCTYPE html>
 <html>
@@ -61,6 +70,14 @@
       <des:QuickDateItem Label="" />
       <des:QuickDateItem Label="Tomorrow" QuickRange="Tomorrow" />
     </des:QuickDateMenu>
+    <des:SpecialDates ID="Sd1" runat="server">
+      <des:SpecialDayOfWeek DayOfWeek="Sunday" Selectable="Unselectable" Label="Closed on Sundays" />
+      <des:SpecialAnnualDate Month="3" DayOffset="8" Selectable="Selectable" Label="Holiday" CssClass="DES_SDSelectable2" />
+    </des:SpecialDates>
+    <des:Calendar ID="Cal2" runat="server" SpecialDatesControlID="Sd1" OnSelectedDateChanged="Cal2_SelectedDateChanged" />
+    <des:DateTextBox ID="Dtb2" runat="server" SpecialDatesControlID="Sd1" />
+    <des:UnselectableDatesValidator ID="Udv1" runat="server" ControlIDToEvaluate="Dtb2" ErrorMessage="{DATELABEL} cannot be chosen." />
+    <des:Button ID="Submit" runat="server" Text="Submit" />
     <asp:Label ID="Events" runat="server" EnableViewState="false" />
   </form>
 </body>

@@ -99,5 +99,33 @@ namespace Security.Tests
       lPage = lGecko.PostBack("DES_JSE", "1", "Qdm1_Val", "2|Tomorrow", "__EVENTTARGET", "Qdm1", "__EVENTARGUMENT", "OnSelection");
       Assert.Equal("Qdm1 OnSelection 2 Tomorrow;", Events(lPage));
     }
+
+    [Fact]
+    public void SpecialDatesShowAndUnselectableDatesAreRefused()
+    {
+      var lBrowser = new Browser(fSite);
+      Reply lPage = lBrowser.Get("DateTime.aspx");
+      Assert.Contains("<td id=\"Cal2_25\" title=\"Inventory day\" class=\"DES_SDUnselectable1\"", lPage.Body);
+      Assert.Contains("<td id=\"Cal2_31\" title=\"Spring break\" class=\"DES_SDUnselectable1\"", lPage.Body);
+      Assert.Contains("<td id=\"Cal2_22\" title=\"Closed on Sundays\" class=\"DES_SDUnselectable1\"", lPage.Body);
+      Assert.Matches("<td id=\"Cal2_13\" title=\"Holiday\" class=\"DES_SDSelectable2\"[^>]*__doPostBack", lPage.Body);
+
+      // Cal2's TodaysDate is the unselectable 2024-03-20; Cal1 has none, so its _Today is the real today.
+      lPage = lBrowser.PostBack("__EVENTTARGET", "Cal2", "__EVENTARGUMENT", "_Today");
+      Assert.Equal("", Events(lPage));
+      Assert.Equal("2024|3|12", lPage.Field("Cal2_SelDate"));
+      lPage = lBrowser.PostBack("__EVENTTARGET", "Cal1", "__EVENTARGUMENT", "_Today");
+      Assert.StartsWith("Cal1 SelectedDateChanged " + System.DateTime.Today.ToString("yyyy-MM-dd") + ";", Events(lPage));
+
+      lPage = lBrowser.PostBack("Dtb2", "3/26/2024", "Submit", "Submit");
+      Assert.Contains("<span class='DESVALRuntimeToken'>Spring break</span> cannot be chosen.", lPage.Body);
+      lPage = lBrowser.PostBack("Dtb2", "3/21/2024", "Submit", "Submit");
+      Assert.DoesNotContain("cannot be chosen.</span></span>", lPage.Body);
+
+      var lGecko = new Browser(fSite, Site.Gecko);
+      lPage = lGecko.Get("DateTime.aspx");
+      Assert.Contains("{SD:'2024|3|25',ED:'2024|3|27',Sel:false,Lbl:'Spring break'}", lPage.Body);
+      Assert.Matches("IDToEval:'Dtb2'[^;]*SDId:'Sd1'", lPage.Body);
+    }
   }
 }
