@@ -5,6 +5,7 @@
   {
     // Mono's page compiler cannot write DateTime attributes, so dated entries are added here.
     Sd1.Dates.Add(new SpecialSingleDate(new DateTime(2024, 3, 20), SelectableState.Unselectable, "Inventory day"));
+    Todtb1.PopupTimePicker.AddTimes(new TimeSpan(9, 0, 0), new TimeSpan(11, 0, 0), 30);
     Sd1.Dates.Add(new SpecialDateRange(new DateTime(2024, 3, 25), new DateTime(2024, 3, 27), SelectableState.Unselectable, "Spring break"));
     if (!IsPostBack)
     {
@@ -75,8 +76,11 @@
       <des:SpecialAnnualDate Month="3" DayOffset="8" Selectable="Selectable" Label="Holiday" CssClass="DES_SDSelectable2" />
     </des:SpecialDates>
     <des:Calendar ID="Cal2" runat="server" SpecialDatesControlID="Sd1" OnSelectedDateChanged="Cal2_SelectedDateChanged" />
-    <des:DateTextBox ID="Dtb2" runat="server" SpecialDatesControlID="Sd1" />
+    <des:DateTextBox ID="Dtb2" runat="server" SpecialDatesControlID="Sd1" ShowPopupCalendar="true" />
     <des:UnselectableDatesValidator ID="Udv1" runat="server" ControlIDToEvaluate="Dtb2" ErrorMessage="{DATELABEL} cannot be chosen." />
+    <des:MonthYearTextBox ID="Mytb1" runat="server" ShowPopupMonthYearPicker="true" />
+    <des:TimeOfDayTextBox ID="Todtb1" runat="server" ShowPopupTimePicker="true" />
+    <des:UnselectableTimesValidator ID="Utv1" runat="server" ControlIDToEvaluate="Todtb1" ErrorMessage="Pick a listed time." />
     <des:Button ID="Submit" runat="server" Text="Submit" />
     <asp:Label ID="Events" runat="server" EnableViewState="false" />
   </form>

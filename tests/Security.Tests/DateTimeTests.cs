@@ -127,5 +127,26 @@ namespace Security.Tests
       Assert.Contains("{SD:'2024|3|25',ED:'2024|3|27',Sel:false,Lbl:'Spring break'}", lPage.Body);
       Assert.Matches("IDToEval:'Dtb2'[^;]*SDId:'Sd1'", lPage.Body);
     }
+
+    [Fact]
+    public void PopupsRenderTheirToggleAndPanelAndTimesAreChecked()
+    {
+      var lGecko = new Browser(fSite, Site.Gecko);
+      Reply lPage = lGecko.Get("DateTime.aspx");
+      // Both DateTextBoxes open the one shared popup calendar.
+      Assert.Contains("<img id=\"Dtb2_PU_TG\" class=\"DES_CalPopup\" onclick=\"javascript: DES_BDATPopup(&#39;Dtb2&#39;);\"", lPage.Body);
+      Assert.Contains("<div id=\"Dtb1_PU_PN\" class=\"DES_CalControl\"", lPage.Body);
+      Assert.Matches("IDToEval:'Dtb2'[^;]*PUID:'Dtb1_PU_PN'", lPage.Body);
+      Assert.Contains("<img id=\"Mytb1_PU_TG\" class=\"DES_MYPPopup\"", lPage.Body);
+      Assert.Contains("<div id=\"Mytb1_PU_PN\" class=\"DES_MYPControl\"", lPage.Body);
+      Assert.Contains("<img id=\"Todtb1_PU_TG\" class=\"DES_TPPopup\"", lPage.Body);
+      Assert.Contains("<div id=\"Todtb1_PU_PN\" class=\"DES_TPControl\"", lPage.Body);
+
+      lPage = lGecko.PostBack("DES_JSE", "1", "Todtb1", "9:40 AM", "Submit", "Submit");
+      Assert.Contains("<span style='visibility:inherit' class='DESVALErrorText'  id='Utv1'><span id='Utv1_Txt'>Pick a listed time.</span>", lPage.Body);
+      lPage = lGecko.PostBack("Todtb1", "9:30 AM", "Submit", "Submit");
+      Assert.Equal("09:30", lPage.Field("Todtb1"));
+      Assert.Contains("<span style='visibility:hidden' class='DESVALErrorText'  id='Utv1'>", lPage.Body);
+    }
   }
 }
