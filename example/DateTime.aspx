@@ -5,6 +5,9 @@
   {
     // Mono's page compiler cannot write DateTime attributes, so dated entries are added here.
     Sd1.Dates.Add(new SpecialSingleDate(new DateTime(2024, 3, 20), SelectableState.Unselectable, "Inventory day"));
+    SpecialSingleDate lClass = new SpecialSingleDate(new DateTime(2024, 3, 14), SelectableState.Selectable, "Class");
+    lClass.Rows.Add(new TimeRow(new TimeSpan(9, 0, 0)));
+    Sd2.Dates.Add(lClass);
     Todtb1.PopupTimePicker.AddTimes(new TimeSpan(9, 0, 0), new TimeSpan(11, 0, 0), 30);
     Sd1.Dates.Add(new SpecialDateRange(new DateTime(2024, 3, 25), new DateTime(2024, 3, 27), SelectableState.Unselectable, "Spring break"));
     if (!IsPostBack)
@@ -14,6 +17,7 @@
       Msc1.TodaysDate = new DateTime(2024, 3, 20);
       Cal2.TodaysDate = new DateTime(2024, 3, 20);
       Cal2.SelectedDate = new DateTime(2024, 3, 12);
+      Cal3.SelectedDate = new DateTime(2024, 3, 1);
       Myp1.MonthYearAsDateTime = new DateTime(2024, 3, 1);
     }
   }
@@ -46,6 +50,10 @@
   void Cal2_SelectedDateChanged(object pSender, EventArgs pE)
   {
     Events.Text += "Cal2 SelectedDateChanged " + Cal2.SelectedDate.ToString("yyyy-MM-dd") + ";";
+  }
+  void Cal3_Command(object pSender, CommandEventArgs pE)
+  {
+    Events.Text += "Cal3 Command " + pE.CommandName + " " + pE.CommandArgument + ";";
   }
 </script>
 <!DOCTYPE html>
@@ -81,6 +89,17 @@
     <des:MonthYearTextBox ID="Mytb1" runat="server" ShowPopupMonthYearPicker="true" />
     <des:TimeOfDayTextBox ID="Todtb1" runat="server" ShowPopupTimePicker="true" />
     <des:UnselectableTimesValidator ID="Utv1" runat="server" ControlIDToEvaluate="Todtb1" ErrorMessage="Pick a listed time." />
+    <des:SpecialDates ID="Sd2" runat="server" />
+    <des:Calendar ID="Cal3" runat="server" SpecialDatesControlID="Sd2" OnCommand="Cal3_Command">
+      <DayCellFormatter Format="Table">
+        <TableFormatter>
+          <Columns>
+            <des:ButtonTRColumn Text="Book" CommandName="Book" CommandArgument="morning" />
+            <des:LinkButtonTRColumn Text="Cancel" CommandName="Cancel" CommandArgument="morning" />
+          </Columns>
+        </TableFormatter>
+      </DayCellFormatter>
+    </des:Calendar>
     <des:Button ID="Submit" runat="server" Text="Submit" />
     <asp:Label ID="Events" runat="server" EnableViewState="false" />
   </form>

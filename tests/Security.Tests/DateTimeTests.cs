@@ -148,5 +148,16 @@ namespace Security.Tests
       Assert.Equal("09:30", lPage.Field("Todtb1"));
       Assert.Contains("<span style='visibility:hidden' class='DESVALErrorText'  id='Utv1'>", lPage.Body);
     }
+
+    [Fact]
+    public void FormatterColumnsRaiseTheCalendarCommand()
+    {
+      var lBrowser = new Browser(fSite);
+      Reply lPage = lBrowser.Get("DateTime.aspx");
+      Assert.Contains("<input type='submit' onclick='__doPostBack(&quot;Cal3&quot;,&quot;SDOC|Book|morning&quot;); return false;' value='Book'/>", lPage.Body);
+      Assert.Contains("onclick='__doPostBack(&quot;Cal3&quot;,&quot;SDOC|Cancel|morning&quot;); return false;'", lPage.Body);
+      lPage = lBrowser.PostBack("__EVENTTARGET", "Cal3", "__EVENTARGUMENT", "SDOC|Book|morning");
+      Assert.Equal("Cal3 Command Book morning;", Events(lPage));
+    }
   }
 }
