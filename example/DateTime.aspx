@@ -5,11 +5,12 @@
   {
     // Mono's page compiler cannot write DateTime attributes, so dated entries are added here.
     Sd1.Dates.Add(new SpecialSingleDate(new DateTime(2024, 3, 20), SelectableState.Unselectable, "Inventory day"));
+    Sd1.Dates.Add(new SpecialDateRange(new DateTime(2024, 3, 25), new DateTime(2024, 3, 27), SelectableState.Unselectable, "Spring break"));
     SpecialSingleDate lClass = new SpecialSingleDate(new DateTime(2024, 3, 14), SelectableState.Selectable, "Class");
     lClass.Rows.Add(new TimeRow(new TimeSpan(9, 0, 0)));
     Sd2.Dates.Add(lClass);
+    // A nested tag inside a TextBox-derived control becomes its Text under Mono, so the times are added here.
     Todtb1.PopupTimePicker.AddTimes(new TimeSpan(9, 0, 0), new TimeSpan(11, 0, 0), 30);
-    Sd1.Dates.Add(new SpecialDateRange(new DateTime(2024, 3, 25), new DateTime(2024, 3, 27), SelectableState.Unselectable, "Spring break"));
     if (!IsPostBack)
     {
       Cal1.SelectedDate = new DateTime(2024, 3, 15);
