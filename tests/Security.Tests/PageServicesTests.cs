@@ -1,4 +1,8 @@
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Net;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Security.Tests
@@ -41,6 +45,33 @@ namespace Security.Tests
       lPage = new Browser(fSite).Get("Diagnostics.aspx?DESDebug=config");
       Assert.Contains("id=\"AmountBox\"", lPage.Body);
       Assert.DoesNotContain("Debug DES", lPage.Body);
+    }
+
+    [Fact]
+    public void GetFilesHandlerServesThePageStyleSheetsCombined()
+    {
+      // web.config registers GetFilesHandler as DESGetFiles.aspx, so pages link it there.
+      var lBrowser = new Browser(fSite);
+      string lHref = WebUtility.HtmlDecode(Regex.Match(lBrowser.Get("Default.aspx").Body, "<link href=\"([^\"]*)\"").Groups[1].Value);
+      Assert.StartsWith("/DESGetFiles.aspx?type=styles&", lHref);
+      Assert.EndsWith("&files=12", lHref);
+      Reply lCss = lBrowser.Get(lHref);
+      Assert.Equal(200, lCss.Status);
+      Assert.StartsWith("text/css", lCss.Headers["Content-Type"]);
+      Assert.Contains(".DESVALErrorText { color: red; }", lCss.Body);
+      Assert.DoesNotContain("/*", lCss.Body);
+
+      var lRequest = (HttpWebRequest)WebRequest.Create(fSite.Root + lHref.TrimStart('/'));
+      lRequest.UserAgent = Site.Gecko;
+      lRequest.Headers["Accept-Encoding"] = "gzip";
+      using (var lResponse = (HttpWebResponse)lRequest.GetResponse())
+      using (var lReader = new StreamReader(new GZipStream(lResponse.GetResponseStream(), CompressionMode.Decompress)))
+      {
+        Assert.Equal("gzip", lResponse.Headers["Content-Encoding"]);
+        Assert.Equal(lCss.Body, lReader.ReadToEnd());
+      }
+
+      Assert.Equal(406, lBrowser.Get("DESGetFiles.aspx?type=other&files=12").Status);
     }
   }
 }
