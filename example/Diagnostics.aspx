@@ -1,17 +1,33 @@
 <%@ Page Language="C#" %>
 <%@ Register Assembly="GarlaNia.DES" Namespace="GarlaNia.DES" TagPrefix="des" %>
+<script runat="server">
+  protected void Page_Load(object pSender, EventArgs pE)
+  {
+    if (!IsPostBack)
+      AmountBox.DoubleValue = 1234.5;
+    else
+      AmountValue.Text = AmountBox.DoubleValueOrZero.ToString(System.Globalization.CultureInfo.InvariantCulture);
+  }
+</script>
 <!DOCTYPE html>
 <html>
 <head runat="server"><title>Diagnostics</title></head>
 <body>
   <form id="form1" runat="server">
-    <des:PageManager ID="PageManager1" runat="server" />
+    <des:PageManager ID="PageManager1" runat="server" CultureName="de-DE" DefaultGroup="Main"
+      DefaultErrorFormatterSkinID="HyperLink with alert box">
+      <MoreCultureInfo AdditionalDateSeparators="-" CenturyBreak="40" />
+    </des:PageManager>
     <p>
-      Amount: <des:IntegerTextBox ID="AmountBox" runat="server" />
+      Amount: <des:DecimalTextBox ID="AmountBox" runat="server" />
       <des:RequiredTextValidator ID="AmountRequired" runat="server" ControlIDToEvaluate="AmountBox"
         ErrorMessage="Please enter an amount." />
-      <des:Button ID="SubmitButton" runat="server" Text="Submit" />
+      <des:RangeValidator ID="AmountRange" runat="server" ControlIDToEvaluate="AmountBox" DataType="Double"
+        Minimum="2,5" ErrorMessage="At least 2,5." ErrorFormatterSkinID="Text" />
+      <asp:Label ID="AmountValue" runat="server" />
     </p>
+    <p>Date: <des:DateTextBox ID="DateBox" runat="server" /></p>
+    <des:Button ID="SubmitButton" runat="server" Text="Submit" />
   </form>
 </body>
 </html>

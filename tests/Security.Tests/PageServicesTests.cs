@@ -73,5 +73,30 @@ namespace Security.Tests
 
       Assert.Equal(406, lBrowser.Get("DESGetFiles.aspx?type=other&files=12").Status);
     }
+
+    [Fact]
+    public void PageManagerSettingsReachThePage()
+    {
+      // Diagnostics.aspx: PageManager CultureName="de-DE", DefaultGroup="Main",
+      // DefaultErrorFormatterSkinID="HyperLink with alert box", MoreCultureInfo AdditionalDateSeparators="-" CenturyBreak="40".
+      var lBrowser = new Browser(fSite, Site.Gecko);
+      Reply lPage = lBrowser.Get("Diagnostics.aspx");
+      Assert.Equal("1234,5", lPage.Field("AmountBox"));
+      Assert.Equal("MAIN", lPage.Field("DES_Group"));
+      Assert.Contains("ShortDate:{Pat:'dd.MM.yyyy',Sep:'.',AddSep:'-',CentBrk:40}", lPage.Body);
+      Assert.Contains("Number:{Dec:',',Grp:'.'", lPage.Body);
+      // AmountRequired keeps the page's default formatter, AmountRange sets its own ("Text").
+      Assert.Contains("id='AmountRequired'><a id=\"AmountRequired_Link\">", lPage.Body);
+      Assert.Contains("id='AmountRange'><span id='AmountRange_Txt'>", lPage.Body);
+
+      // "1,5" is 1.5 in de-DE and below the range's Minimum "2,5"; "1234,5" is above it.
+      // DES_JSE is the field that the page's script sets to 1 in a scripting browser.
+      lPage = lBrowser.PostBack("DES_JSE", "1", "AmountBox", "1,5", "SubmitButton", "Submit");
+      Assert.Contains("<span id=\"AmountValue\">1.5</span>", lPage.Body);
+      Assert.Contains("'visibility:inherit' class='DESVALErrorText'  id='AmountRange'", lPage.Body);
+      lPage = lBrowser.PostBack("AmountBox", "1234,5", "SubmitButton", "Submit");
+      Assert.Contains("<span id=\"AmountValue\">1234.5</span>", lPage.Body);
+      Assert.Contains("'visibility:hidden' class='DESVALErrorText'  id='AmountRange'", lPage.Body);
+    }
   }
 }
