@@ -8,6 +8,15 @@
     else
       AmountValue.Text = AmountBox.DoubleValueOrZero.ToString(System.Globalization.CultureInfo.InvariantCulture);
   }
+
+  protected void LockButton_Click(object pSender, EventArgs pE)
+  {
+    // Kept across postbacks by each control's ViewStateMgr (its compact byte of visible, enabled and read-only).
+    NoteBox.ReadOnly = true;
+    CodeBox.Enabled = false;
+    HintBox.Visible = false;
+    AmountRange.Enabled = false;
+  }
 </script>
 <!DOCTYPE html>
 <html>
@@ -27,6 +36,12 @@
       <asp:Label ID="AmountValue" runat="server" />
     </p>
     <p>Date: <des:DateTextBox ID="DateBox" runat="server" /></p>
+    <p>
+      Note: <des:TextBox ID="NoteBox" runat="server" Text="Fixed" />
+      Code: <des:TextBox ID="CodeBox" runat="server" />
+      Hint: <des:TextBox ID="HintBox" runat="server" />
+      <des:Button ID="LockButton" runat="server" Text="Lock" CausesValidation="false" OnClick="LockButton_Click" />
+    </p>
     <des:Button ID="SubmitButton" runat="server" Text="Submit" />
   </form>
 </body>

@@ -98,5 +98,20 @@ namespace Security.Tests
       Assert.Contains("<span id=\"AmountValue\">1234.5</span>", lPage.Body);
       Assert.Contains("'visibility:hidden' class='DESVALErrorText'  id='AmountRange'", lPage.Body);
     }
+
+    [Fact]
+    public void StateSetInCodeSurvivesPostBacks()
+    {
+      // LockButton makes NoteBox read-only, CodeBox disabled, HintBox invisible and the AmountRange validator disabled.
+      var lBrowser = new Browser(fSite);
+      lBrowser.Get("Diagnostics.aspx");
+      lBrowser.PostBack("LockButton", "Lock");
+      Reply lPage = lBrowser.PostBack("AmountBox", "1,5", "SubmitButton", "Submit");
+      Assert.Contains("<span id=\"AmountValue\">1.5</span>", lPage.Body);
+      Assert.Matches("<input [^>]*readonly=\"ReadOnly\" name=\"NoteBox\"", lPage.Body);
+      Assert.Matches("<input [^>]*name=\"CodeBox\" disabled=\"disabled\"", lPage.Body);
+      Assert.DoesNotContain("HintBox", lPage.Body);
+      Assert.DoesNotContain("AmountRange", lPage.Body);
+    }
   }
 }
