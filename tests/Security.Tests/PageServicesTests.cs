@@ -113,5 +113,23 @@ namespace Security.Tests
       Assert.DoesNotContain("HintBox", lPage.Body);
       Assert.DoesNotContain("AmountRange", lPage.Body);
     }
+
+    [Fact]
+    public void LookupIDsResolveFromResourcesAndTheLookupHandler()
+    {
+      // App_GlobalResources holds DESErrorMessages/DESLabels (.resx and .de.resx); Global.asax adds a handler for "FromHandler".
+      var lBrowser = new Browser(fSite, Site.Gecko);
+      string lEnglish = lBrowser.Get("Lookup.aspx?culture=en-US").Body;
+      Assert.Contains("<span id=\"AmountLabel\">Amount (from the resource file):</span>", lEnglish);
+      Assert.Contains("<span id='AmountRequired_Txt'>Please enter an amount (from the resource file).</span>", lEnglish);
+      Assert.Contains("<span id='AmountHandled_Txt'>Amount from code.</span>", lEnglish);
+      Assert.Contains("<span id='AmountMissing_Txt'>An amount is needed.</span>", lEnglish);
+
+      string lGerman = lBrowser.Get("Lookup.aspx?culture=de-DE").Body;
+      Assert.Contains("<span id=\"AmountLabel\">Betrag:</span>", lGerman);
+      Assert.Contains("<span id='AmountRequired_Txt'>Bitte einen Betrag eingeben.</span>", lGerman);
+      Assert.Contains("<span id='AmountHandled_Txt'>Betrag aus dem Code.</span>", lGerman);
+      Assert.Contains("<span id='AmountMissing_Txt'>An amount is needed.</span>", lGerman);
+    }
   }
 }
