@@ -131,5 +131,26 @@ namespace Security.Tests
       Assert.Contains("<span id='AmountHandled_Txt'>Betrag aus dem Code.</span>", lGerman);
       Assert.Contains("<span id='AmountMissing_Txt'>An amount is needed.</span>", lGerman);
     }
+
+    [Fact]
+    public void AsyncPostBackValidatesInsideTheUpdatePanel()
+    {
+      // Ajax.aspx: ScriptManager, PageManager AJAXFramework="MicrosoftAJAX", UpdatePanel Panel1 holding NameBox,
+      // NameRequired and SubmitButton.
+      var lBrowser = new Browser(fSite, Site.Gecko);
+      Reply lPage = lBrowser.Get("Ajax.aspx");
+      var lFields = new List<KeyValuePair<string, string>>();
+      foreach (string lName in new[] { "__VIEWSTATE", "__EVENTVALIDATION" })
+        lFields.Add(new KeyValuePair<string, string>(lName, lPage.Field(lName)));
+      string[] lAsync = { "ScriptManager1", "Panel1|SubmitButton", "__ASYNCPOST", "true", "DES_JSE", "1", "NameBox", "", "SubmitButton", "Submit" };
+      for (int i = 0; i < lAsync.Length; i += 2)
+        lFields.Add(new KeyValuePair<string, string>(lAsync[i], lAsync[i + 1]));
+      Reply lDelta = lBrowser.Post("Ajax.aspx", lFields, new Dictionary<string, string> { { "X-MicrosoftAjax", "Delta=true" } });
+      Assert.Equal(200, lDelta.Status);
+      Assert.Matches(@"^\d+\|updatePanel\|Panel1\|", lDelta.Body);
+      Assert.Contains("<span style='visibility:inherit' class='DESVALErrorText'  id='NameRequired'><span id='NameRequired_Txt'>Please enter a name.</span>", lDelta.Body);
+      Assert.Contains("DES_StartCallback(", lDelta.Body);
+      Assert.DoesNotContain("<html", lDelta.Body);
+    }
   }
 }
