@@ -1,9 +1,24 @@
 <%@ Page Language="C#" %>
 <%@ Register Assembly="GarlaNia.DES" Namespace="GarlaNia.DES" TagPrefix="des" %>
 <script runat="server">
+  // The culture comes from ?culture= (en-US when absent), so one page shows each culture's formats.
+  protected override void InitializeCulture()
+  {
+    Culture = Request.QueryString["culture"] ?? "en-US";
+    base.InitializeCulture();
+  }
+  // Set before the posted text is parsed; DateTime attributes in markup fail Mono's code generator.
+  void Page_Init(object pSender, EventArgs pArgs)
+  {
+    DateBox.TodaysDate = new DateTime(2024, 6, 15);
+    DateBox.MinDate = new DateTime(2024, 1, 1);
+    DateBox.MaxDate = new DateTime(2024, 12, 31);
+  }
   void Page_PreRender(object pSender, EventArgs pArgs)
   {
     IntegerResult.Text = (IntegerBox.IsValid ? IntegerBox.IntegerValue.ToString() : "invalid") + " or " + IntegerBox.IntegerValueOrZero;
+    DateResult.Text = DateBox.IsValid ? DateBox.DateValue.ToString("yyyy-MM-dd") : "invalid";
+    AbbreviatedDateResult.Text = AbbreviatedDateBox.IsValid ? AbbreviatedDateBox.DateValue.ToString("yyyy-MM-dd") : "invalid";
   }
   void IntegerBox_TextChanged(object pSender, EventArgs pArgs)
   {
@@ -21,6 +36,13 @@
         OnTextChanged="IntegerBox_TextChanged" />
       <des:RangeValidator ID="IntegerRange" runat="server" ControlIDToEvaluate="IntegerBox" ErrorMessage="Integer out of range." />
       <asp:Label ID="IntegerResult" runat="server" /> <asp:Label ID="IntegerChanged" runat="server" />
+    </p>
+    <p>
+      Date: <des:DateTextBox ID="DateBox" runat="server" />
+      <des:RangeValidator ID="DateRange" runat="server" ControlIDToEvaluate="DateBox" ErrorMessage="Date out of range." />
+      <asp:Label ID="DateResult" runat="server" />
+      <des:DateTextBox ID="AbbreviatedDateBox" runat="server" DateFormat="Abbreviated" />
+      <asp:Label ID="AbbreviatedDateResult" runat="server" />
     </p>
     <des:Button ID="SubmitButton" runat="server" Text="Submit" />
   </form>

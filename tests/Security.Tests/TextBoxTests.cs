@@ -17,10 +17,13 @@ namespace Security.Tests
       return lMatch.Success ? System.Net.WebUtility.HtmlDecode(lMatch.Groups[1].Value) : null;
     }
 
-    Reply Post(params string[] pFields)
+    /// <summary>Gets the page (in pCulture when given), then posts pFields back with the Submit button.</summary>
+    Reply Post(params string[] pFields) { return PostIn(null, pFields); }
+
+    Reply PostIn(string pCulture, params string[] pFields)
     {
       var lBrowser = new Browser(fSite);
-      lBrowser.Get("TextBoxes.aspx");
+      lBrowser.Get("TextBoxes.aspx" + (pCulture != null ? "?culture=" + pCulture : ""));
       var lFields = new string[pFields.Length + 2];
       pFields.CopyTo(lFields, 0);
       lFields[pFields.Length] = "SubmitButton";
@@ -42,6 +45,31 @@ namespace Security.Tests
 
       Assert.Contains("Integer out of range.", Post("IntegerBox", "0").Body);
       Assert.Contains("Integer out of range.", Post("IntegerBox", "5001").Body);
+    }
+  
+    [Fact]
+    public void DateTextBoxParsesByItsFormatAndThePageCulture()
+    {
+      Reply lPage = Post("DateBox", "3/7/2024", "AbbreviatedDateBox", "march 7 2024");
+      Assert.Equal("3/7/2024", lPage.Field("DateBox"));
+      Assert.Equal("2024-03-07", Span(lPage, "DateResult"));
+      Assert.Equal("Mar 7, 2024", lPage.Field("AbbreviatedDateBox"));
+      Assert.Equal("2024-03-07", Span(lPage, "AbbreviatedDateResult"));
+      Assert.DoesNotContain("Date out of range.", lPage.Body);
+
+      // Without separators "0307" splits as month and day; the year comes from TodaysDate (2024-06-15).
+      lPage = Post("DateBox", "0307");
+      Assert.Equal("3/7/2024", lPage.Field("DateBox"));
+      Assert.Equal("2024-03-07", Span(lPage, "DateResult"));
+
+      Assert.Equal("invalid", Span(Post("DateBox", "abc"), "DateResult"));
+      Assert.Contains("Date out of range.", Post("DateBox", "12/31/2023").Body);
+      Assert.Contains("Date out of range.", Post("DateBox", "1/1/2025").Body);
+
+      var lGerman = new CultureInfo("de-DE");
+      lPage = PostIn("de-DE", "DateBox", "3" + lGerman.DateTimeFormat.DateSeparator + "7" + lGerman.DateTimeFormat.DateSeparator + "2024");
+      Assert.Equal(new DateTime(2024, 7, 3).ToString(lGerman.DateTimeFormat.ShortDatePattern, lGerman), lPage.Field("DateBox"));
+      Assert.Equal("2024-07-03", Span(lPage, "DateResult"));
     }
   }
 }
