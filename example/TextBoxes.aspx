@@ -1,4 +1,5 @@
 <%@ Page Language="C#" %>
+<%@ Import Namespace="System.Globalization" %>
 <%@ Register Assembly="GarlaNia.DES" Namespace="GarlaNia.DES" TagPrefix="des" %>
 <script runat="server">
   // The culture comes from ?culture= (en-US when absent), so one page shows each culture's formats.
@@ -18,6 +19,10 @@
   {
     IntegerResult.Text = (IntegerBox.IsValid ? IntegerBox.IntegerValue.ToString() : "invalid") + " or " + IntegerBox.IntegerValueOrZero;
     DateResult.Text = DateBox.IsValid ? DateBox.DateValue.ToString("yyyy-MM-dd") : "invalid";
+    DecimalResult.Text = DecimalBox.IsValid ? DecimalBox.DoubleValue.ToString(CultureInfo.InvariantCulture) + " " + DecimalBox.DecimalValue.ToString(CultureInfo.InvariantCulture) : "invalid";
+    CurrencyResult.Text = CurrencyBox.IsValid ? CurrencyBox.DecimalValue.ToString(CultureInfo.InvariantCulture) : "invalid";
+    WholeCurrencyResult.Text = WholeCurrencyBox.IsValid ? WholeCurrencyBox.DecimalValue.ToString(CultureInfo.InvariantCulture) : "invalid";
+    PercentResult.Text = PercentBox.IsValid ? PercentBox.DoubleValue.ToString(CultureInfo.InvariantCulture) : "invalid";
     AbbreviatedDateResult.Text = AbbreviatedDateBox.IsValid ? AbbreviatedDateBox.DateValue.ToString("yyyy-MM-dd") : "invalid";
   }
   void IntegerBox_TextChanged(object pSender, EventArgs pArgs)
@@ -30,7 +35,9 @@
 <head runat="server"><title>Text boxes</title></head>
 <body>
   <form id="form1" runat="server">
-    <des:PageManager ID="PageManager1" runat="server" />
+    <des:PageManager ID="PageManager1" runat="server">
+      <MoreCultureInfo AdditionalDateSeparators="-" CenturyBreak="30" />
+    </des:PageManager>
     <p>
       Integer: <des:IntegerTextBox ID="IntegerBox" runat="server" ShowThousandsSeparator="true" MinValue="1" MaxValue="5000"
         OnTextChanged="IntegerBox_TextChanged" />
@@ -43,6 +50,16 @@
       <asp:Label ID="DateResult" runat="server" />
       <des:DateTextBox ID="AbbreviatedDateBox" runat="server" DateFormat="Abbreviated" />
       <asp:Label ID="AbbreviatedDateResult" runat="server" />
+    </p>
+    <p>
+      Decimal: <des:DecimalTextBox ID="DecimalBox" runat="server" ShowThousandsSeparator="true" MaxDecimalPlaces="2" />
+      <asp:Label ID="DecimalResult" runat="server" />
+      Currency: <des:CurrencyTextBox ID="CurrencyBox" runat="server" UseCurrencySymbol="true" ShowThousandsSeparator="true" />
+      <asp:Label ID="CurrencyResult" runat="server" />
+      <des:CurrencyTextBox ID="WholeCurrencyBox" runat="server" WholeNumbersOnly="true" />
+      <asp:Label ID="WholeCurrencyResult" runat="server" />
+      Percent: <des:PercentTextBox ID="PercentBox" runat="server" UsePercentSymbol="true" WholeNumbersOnly="false" MaxDecimalPlaces="1" />
+      <asp:Label ID="PercentResult" runat="server" />
     </p>
     <des:Button ID="SubmitButton" runat="server" Text="Submit" />
   </form>

@@ -71,5 +71,36 @@ namespace Security.Tests
       Assert.Equal(new DateTime(2024, 7, 3).ToString(lGerman.DateTimeFormat.ShortDatePattern, lGerman), lPage.Field("DateBox"));
       Assert.Equal("2024-07-03", Span(lPage, "DateResult"));
     }
+  
+    [Fact]
+    public void DecimalCurrencyAndPercentBoxesFollowThePageCulture()
+    {
+      foreach (string lName in new[] { "en-US", "de-DE" })
+      {
+        var lCulture = new CultureInfo(lName);
+        NumberFormatInfo lFormat = lCulture.NumberFormat;
+        Reply lPage = PostIn(lName, "DecimalBox", "1234" + lFormat.NumberDecimalSeparator + "5",
+          "CurrencyBox", "-1234" + lFormat.CurrencyDecimalSeparator + "5",
+          "WholeCurrencyBox", "1234" + lFormat.CurrencyDecimalSeparator + "56",
+          "PercentBox", "12" + lFormat.PercentDecimalSeparator + "5");
+        Assert.Equal(1234.5.ToString("N1", lCulture), lPage.Field("DecimalBox"));
+        Assert.Equal("1234.5 1234.5", Span(lPage, "DecimalResult"));
+        // The negative amount takes the culture's CurrencyNegativePattern, e.g. "($1,234.50)" under Mono's en-US.
+        Assert.Equal((-1234.5m).ToString("C", lCulture), lPage.Field("CurrencyBox"));
+        Assert.Equal("-1234.50", Span(lPage, "CurrencyResult"));
+        Assert.Equal("1234", lPage.Field("WholeCurrencyBox"));
+        Assert.Equal("1234", Span(lPage, "WholeCurrencyResult"));
+        Assert.Equal(0.125.ToString("P1", lCulture), lPage.Field("PercentBox"));
+        Assert.Equal("12.5", Span(lPage, "PercentResult"));
+      }
+      // MaxDecimalPlaces="2" on the decimal box and "1" on the percent box.
+      Reply lTooPrecise = Post("DecimalBox", "1.234", "PercentBox", "12.55");
+      Assert.Equal("invalid", Span(lTooPrecise, "DecimalResult"));
+      Assert.Equal("invalid", Span(lTooPrecise, "PercentResult"));
+
+      // The PageManager's MoreCultureInfo adds "-" as a date separator and a CenturyBreak of 30.
+      Assert.Equal("2024-03-05", Span(Post("DateBox", "3-5-24"), "DateResult"));
+      Assert.Equal("1931-03-05", Span(Post("DateBox", "3-5-31"), "DateResult"));
+    }
   }
 }
