@@ -17,6 +17,7 @@
   }
   void Page_PreRender(object pSender, EventArgs pArgs)
   {
+    TextResult.Text = "[" + NameBox.Text + "]";
     IntegerResult.Text = (IntegerBox.IsValid ? IntegerBox.IntegerValue.ToString() : "invalid") + " or " + IntegerBox.IntegerValueOrZero;
     DateResult.Text = DateBox.IsValid ? DateBox.DateValue.ToString("yyyy-MM-dd") : "invalid";
     DecimalResult.Text = DecimalBox.IsValid ? DecimalBox.DoubleValue.ToString(CultureInfo.InvariantCulture) + " " + DecimalBox.DecimalValue.ToString(CultureInfo.InvariantCulture) : "invalid";
@@ -38,6 +39,10 @@
     <des:PageManager ID="PageManager1" runat="server">
       <MoreCultureInfo AdditionalDateSeparators="-" CenturyBreak="30" />
     </des:PageManager>
+    <p>
+      Code: <des:TextBox ID="NameBox" runat="server" MaxLength="5" ConvertCase="Upper" ValueWhenBlank="(code)" />
+      <asp:Label ID="TextResult" runat="server" />
+    </p>
     <p>
       Integer: <des:IntegerTextBox ID="IntegerBox" runat="server" ShowThousandsSeparator="true" MinValue="1" MaxValue="5000"
         OnTextChanged="IntegerBox_TextChanged" />

@@ -102,5 +102,18 @@ namespace Security.Tests
       Assert.Equal("2024-03-05", Span(Post("DateBox", "3-5-24"), "DateResult"));
       Assert.Equal("1931-03-05", Span(Post("DateBox", "3-5-31"), "DateResult"));
     }
+  
+    [Fact]
+    public void TextBoxAppliesConvertCaseAndValueWhenBlankToThePostedText()
+    {
+      Reply lPage = Post("NameBox", "abc");
+      Assert.Contains("value=\"ABC\" maxlength=\"5\" name=\"NameBox\"", lPage.Body);
+      Assert.Equal("[ABC]", Span(lPage, "TextResult"));
+
+      // A browser without scripts posts the ValueWhenBlank text back; code sees a blank box, the page shows it again.
+      lPage = Post("NameBox", "(code)");
+      Assert.Equal("[]", Span(lPage, "TextResult"));
+      Assert.Equal("(code)", lPage.Field("NameBox"));
+    }
   }
 }
