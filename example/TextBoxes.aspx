@@ -18,6 +18,7 @@
   void Page_PreRender(object pSender, EventArgs pArgs)
   {
     TextResult.Text = "[" + NameBox.Text + "]";
+    FilteredResult.Text = PhoneBox.IsValid + " " + NoDigitsBox.IsValid;
     IntegerResult.Text = (IntegerBox.IsValid ? IntegerBox.IntegerValue.ToString() : "invalid") + " or " + IntegerBox.IntegerValueOrZero;
     DateResult.Text = DateBox.IsValid ? DateBox.DateValue.ToString("yyyy-MM-dd") : "invalid";
     DecimalResult.Text = DecimalBox.IsValid ? DecimalBox.DoubleValue.ToString(CultureInfo.InvariantCulture) + " " + DecimalBox.DecimalValue.ToString(CultureInfo.InvariantCulture) : "invalid";
@@ -42,6 +43,11 @@
     <p>
       Code: <des:TextBox ID="NameBox" runat="server" MaxLength="5" ConvertCase="Upper" ValueWhenBlank="(code)" />
       <asp:Label ID="TextResult" runat="server" />
+    </p>
+    <p>
+      Phone: <des:FilteredTextBox ID="PhoneBox" runat="server" Digits="true" OtherCharacters="-" />
+      Name: <des:FilteredTextBox ID="NoDigitsBox" runat="server" Digits="true" Exclude="true" />
+      <asp:Label ID="FilteredResult" runat="server" />
     </p>
     <p>
       Integer: <des:IntegerTextBox ID="IntegerBox" runat="server" ShowThousandsSeparator="true" MinValue="1" MaxValue="5000"

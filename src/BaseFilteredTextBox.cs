@@ -32,8 +32,10 @@ namespace GarlaNia.DES
         // An empty box is always valid, even when ExcludeCharacterSet is true.
         if (this.Text.Length == 0)
           return true;
-        string strwork = "^[";
-        if (this.AllowEnter())
+        // An exclusion set becomes a negated class, e.g. "^[^0-9]+$", so no character of the text
+        // may be in the set.
+        string strwork = ExcludeCharacterSet() ? "^[^" : "^[";
+        if (this.AllowEnter() != ExcludeCharacterSet())
         {
           // \s would also work.
           strwork += @"\f\n\r";
@@ -60,10 +62,6 @@ namespace GarlaNia.DES
         Regex RX = new Regex(strwork, Regexoptions);
 
         bool bResult = RX.IsMatch(this.Text);
-        // With an exclusion set the result is inverted, so text is valid unless all of it is made
-        // of the excluded characters.
-        if (ExcludeCharacterSet())
-          bResult = !bResult;
 
         return bResult;
       }

@@ -115,5 +115,13 @@ namespace Security.Tests
       Assert.Equal("[]", Span(lPage, "TextResult"));
       Assert.Equal("(code)", lPage.Field("NameBox"));
     }
+  
+    [Fact]
+    public void FilteredTextBoxIsValidFollowsItsCharacterSet()
+    {
+      // PhoneBox allows Digits and OtherCharacters "-"; NoDigitsBox excludes Digits.
+      Assert.Equal("True True", Span(Post("PhoneBox", "555-1234", "NoDigitsBox", "Joe"), "FilteredResult"));
+      Assert.Equal("False False", Span(Post("PhoneBox", "555x", "NoDigitsBox", "Jo3"), "FilteredResult"));
+    }
   }
 }
