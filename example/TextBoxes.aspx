@@ -25,6 +25,8 @@
     CurrencyResult.Text = CurrencyBox.IsValid ? CurrencyBox.DecimalValue.ToString(CultureInfo.InvariantCulture) : "invalid";
     WholeCurrencyResult.Text = WholeCurrencyBox.IsValid ? WholeCurrencyBox.DecimalValue.ToString(CultureInfo.InvariantCulture) : "invalid";
     PercentResult.Text = PercentBox.IsValid ? PercentBox.DoubleValue.ToString(CultureInfo.InvariantCulture) : "invalid";
+    TimeResult.Text = TimeBox.IsValid ? TimeBox.TimeValue.ToString() : "invalid";
+    DurationResult.Text = DurationBox.IsValid ? DurationBox.TimeValue + " " + DurationBox.TimeAsHours.ToString(CultureInfo.InvariantCulture) : "invalid";
     AbbreviatedDateResult.Text = AbbreviatedDateBox.IsValid ? AbbreviatedDateBox.DateValue.ToString("yyyy-MM-dd") : "invalid";
   }
   void IntegerBox_TextChanged(object pSender, EventArgs pArgs)
@@ -71,6 +73,12 @@
       <asp:Label ID="WholeCurrencyResult" runat="server" />
       Percent: <des:PercentTextBox ID="PercentBox" runat="server" UsePercentSymbol="true" WholeNumbersOnly="false" MaxDecimalPlaces="1" />
       <asp:Label ID="PercentResult" runat="server" />
+    </p>
+    <p>
+      Time: <des:TimeOfDayTextBox ID="TimeBox" runat="server" />
+      <asp:Label ID="TimeResult" runat="server" />
+      Duration: <des:DurationTextBox ID="DurationBox" runat="server" />
+      <asp:Label ID="DurationResult" runat="server" />
     </p>
     <des:Button ID="SubmitButton" runat="server" Text="Submit" />
   </form>

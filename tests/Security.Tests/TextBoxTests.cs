@@ -123,5 +123,21 @@ namespace Security.Tests
       Assert.Equal("True True", Span(Post("PhoneBox", "555-1234", "NoDigitsBox", "Joe"), "FilteredResult"));
       Assert.Equal("False False", Span(Post("PhoneBox", "555x", "NoDigitsBox", "Jo3"), "FilteredResult"));
     }
+  
+    [Fact]
+    public void TimeOfDayAndDurationBoxesGiveTimeValueAndTimeAsHours()
+    {
+      Reply lPage = Post("TimeBox", "2:30 pm", "DurationBox", "1:30");
+      Assert.Equal(new DateTime(2024, 1, 1, 14, 30, 0).ToString("t", new CultureInfo("en-US")), lPage.Field("TimeBox"));
+      Assert.Equal("14:30:00", Span(lPage, "TimeResult"));
+      Assert.Equal("1:30", lPage.Field("DurationBox"));
+      Assert.Equal("01:30:00 1.5", Span(lPage, "DurationResult"));
+
+      // A period in a duration is a decimal fraction of hours; a time of day must stay under 24 hours.
+      lPage = Post("TimeBox", "25:00", "DurationBox", "2.5");
+      Assert.Equal("invalid", Span(lPage, "TimeResult"));
+      Assert.Equal("2:30", lPage.Field("DurationBox"));
+      Assert.Equal("02:30:00 2.5", Span(lPage, "DurationResult"));
+    }
   }
 }
