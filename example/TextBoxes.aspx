@@ -12,6 +12,7 @@
   void Page_Init(object pSender, EventArgs pArgs)
   {
     DateBox.TodaysDate = new DateTime(2024, 6, 15);
+    AnniversaryBox.TodaysDate = new DateTime(2024, 6, 15);
     DateBox.MinDate = new DateTime(2024, 1, 1);
     DateBox.MaxDate = new DateTime(2024, 12, 31);
   }
@@ -27,6 +28,8 @@
     PercentResult.Text = PercentBox.IsValid ? PercentBox.DoubleValue.ToString(CultureInfo.InvariantCulture) : "invalid";
     TimeResult.Text = TimeBox.IsValid ? TimeBox.TimeValue.ToString() : "invalid";
     DurationResult.Text = DurationBox.IsValid ? DurationBox.TimeValue + " " + DurationBox.TimeAsHours.ToString(CultureInfo.InvariantCulture) : "invalid";
+    AnniversaryResult.Text = AnniversaryBox.IsValid ? AnniversaryBox.DateValue.ToString("MM-dd") : "invalid";
+    MonthYearResult.Text = MonthYearBox.IsValid ? MonthYearBox.DateValue.ToString("yyyy-MM") : "invalid";
     AbbreviatedDateResult.Text = AbbreviatedDateBox.IsValid ? AbbreviatedDateBox.DateValue.ToString("yyyy-MM-dd") : "invalid";
   }
   void IntegerBox_TextChanged(object pSender, EventArgs pArgs)
@@ -73,6 +76,12 @@
       <asp:Label ID="WholeCurrencyResult" runat="server" />
       Percent: <des:PercentTextBox ID="PercentBox" runat="server" UsePercentSymbol="true" WholeNumbersOnly="false" MaxDecimalPlaces="1" />
       <asp:Label ID="PercentResult" runat="server" />
+    </p>
+    <p>
+      Anniversary: <des:AnniversaryTextBox ID="AnniversaryBox" runat="server" />
+      <asp:Label ID="AnniversaryResult" runat="server" />
+      Month and year: <des:MonthYearTextBox ID="MonthYearBox" runat="server" />
+      <asp:Label ID="MonthYearResult" runat="server" />
     </p>
     <p>
       Time: <des:TimeOfDayTextBox ID="TimeBox" runat="server" />

@@ -139,5 +139,19 @@ namespace Security.Tests
       Assert.Equal("2:30", lPage.Field("DurationBox"));
       Assert.Equal("02:30:00 2.5", Span(lPage, "DurationResult"));
     }
+  
+    [Fact]
+    public void AnniversaryAndMonthYearBoxesTakeMonthAndDayOrMonthAndYear()
+    {
+      Reply lPage = Post("AnniversaryBox", "0307", "MonthYearBox", "0324");
+      Assert.Equal("3/7", lPage.Field("AnniversaryBox"));
+      Assert.Equal("03-07", Span(lPage, "AnniversaryResult"));
+      Assert.Equal("3/2024", lPage.Field("MonthYearBox"));
+      Assert.Equal("2024-03", Span(lPage, "MonthYearResult"));
+
+      lPage = Post("AnniversaryBox", "2/30", "MonthYearBox", "13/2024");
+      Assert.Equal("invalid", Span(lPage, "AnniversaryResult"));
+      Assert.Equal("invalid", Span(lPage, "MonthYearResult"));
+    }
   }
 }
