@@ -30,7 +30,12 @@
     DurationResult.Text = DurationBox.IsValid ? DurationBox.TimeValue + " " + DurationBox.TimeAsHours.ToString(CultureInfo.InvariantCulture) : "invalid";
     AnniversaryResult.Text = AnniversaryBox.IsValid ? AnniversaryBox.DateValue.ToString("MM-dd") : "invalid";
     MonthYearResult.Text = MonthYearBox.IsValid ? MonthYearBox.DateValue.ToString("yyyy-MM") : "invalid";
+    PhoneResult.Text = "[" + PhoneEntry.Text + "] [" + PhoneEntry.TextNoSeparators + "]";
     AbbreviatedDateResult.Text = AbbreviatedDateBox.IsValid ? AbbreviatedDateBox.DateValue.ToString("yyyy-MM-dd") : "invalid";
+  }
+  void FillPhoneButton_Click(object pSender, EventArgs pArgs)
+  {
+    PhoneEntry.Text = "+44 (800) 555-0199";
   }
   void IntegerBox_TextChanged(object pSender, EventArgs pArgs)
   {
@@ -88,6 +93,21 @@
       <asp:Label ID="TimeResult" runat="server" />
       Duration: <des:DurationTextBox ID="DurationBox" runat="server" />
       <asp:Label ID="DurationResult" runat="server" />
+    </p>
+    <p>
+      Phone: <des:MultiSegmentDataEntry ID="PhoneEntry" runat="server">
+        <Segments>
+          <des:DropDownListSegment FormattingTextAfter=" " OtherCharacters="+" MaxLength="3">
+            <Items><asp:ListItem Value="+1" /><asp:ListItem Value="+44" /></Items>
+          </des:DropDownListSegment>
+          <des:IntegerTextSegment MaxLength="3" MinLength="3" FormattingTextBefore="(" FormattingTextAfter=") " />
+          <des:TextSegment MaxLength="3" MinLength="3" FormattingTextAfter="-" />
+          <des:TextSegment MaxLength="4" MinLength="4" />
+        </Segments>
+      </des:MultiSegmentDataEntry>
+      <des:MultiSegmentDataEntryValidator ID="PhoneValidator" runat="server" ControlIDToEvaluate="PhoneEntry" ErrorMessage="Phone incomplete." />
+      <asp:Label ID="PhoneResult" runat="server" />
+      <des:Button ID="FillPhoneButton" runat="server" Text="Fill phone" CausesValidation="false" OnClick="FillPhoneButton_Click" />
     </p>
     <des:Button ID="SubmitButton" runat="server" Text="Submit" />
   </form>

@@ -153,5 +153,26 @@ namespace Security.Tests
       Assert.Equal("invalid", Span(lPage, "AnniversaryResult"));
       Assert.Equal("invalid", Span(lPage, "MonthYearResult"));
     }
+  
+    [Fact]
+    public void MultiSegmentDataEntryJoinsSplitsAndValidatesItsSegments()
+    {
+      Reply lPage = Post("PhoneEntry_1", "+44", "PhoneEntry_2", "800", "PhoneEntry_3", "555", "PhoneEntry_4", "0199");
+      Assert.Equal("[+44 (800) 555-0199] [+448005550199]", Span(lPage, "PhoneResult"));
+      Assert.DoesNotContain("Phone incomplete.", lPage.Body);
+
+      // The last segment has MinLength 4 and is left blank.
+      lPage = Post("PhoneEntry_1", "+1", "PhoneEntry_2", "800", "PhoneEntry_3", "555", "PhoneEntry_4", "");
+      Assert.Contains("Phone incomplete.", lPage.Body);
+
+      // The button's code sets Text = "+44 (800) 555-0199", which fills each segment.
+      var lBrowser = new Browser(fSite);
+      lBrowser.Get("TextBoxes.aspx");
+      lPage = lBrowser.PostBack("FillPhoneButton", "Fill phone");
+      Assert.Contains("<option selected=\"selected\" value=\"+44\">", lPage.Body);
+      Assert.Equal("800", lPage.Field("PhoneEntry_2"));
+      Assert.Equal("555", lPage.Field("PhoneEntry_3"));
+      Assert.Equal("0199", lPage.Field("PhoneEntry_4"));
+    }
   }
 }
