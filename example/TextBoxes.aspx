@@ -51,7 +51,9 @@
       <MoreCultureInfo AdditionalDateSeparators="-" CenturyBreak="30" />
     </des:PageManager>
     <p>
-      Code: <des:TextBox ID="NameBox" runat="server" MaxLength="5" ConvertCase="Upper" ValueWhenBlank="(code)" />
+      <des:LocalizableLabel ID="NameLabel" runat="server" AssociatedControlID="NameBox" Text="Code:" />
+      <des:TextBox ID="NameBox" runat="server" MaxLength="5" ConvertCase="Upper" ValueWhenBlank="(code)" />
+      <des:TextCounter ID="NameCounter" runat="server" TextBoxControlID="NameBox" />
       <asp:Label ID="TextResult" runat="server" />
     </p>
     <p>
@@ -60,7 +62,7 @@
       <asp:Label ID="FilteredResult" runat="server" />
     </p>
     <p>
-      Integer: <des:IntegerTextBox ID="IntegerBox" runat="server" ShowThousandsSeparator="true" MinValue="1" MaxValue="5000"
+      Integer: <des:IntegerTextBox ID="IntegerBox" runat="server" ShowThousandsSeparator="true" ShowSpinner="true" MinValue="1" MaxValue="5000"
         OnTextChanged="IntegerBox_TextChanged" />
       <des:RangeValidator ID="IntegerRange" runat="server" ControlIDToEvaluate="IntegerBox" ErrorMessage="Integer out of range." />
       <asp:Label ID="IntegerResult" runat="server" /> <asp:Label ID="IntegerChanged" runat="server" />

@@ -174,5 +174,25 @@ namespace Security.Tests
       Assert.Equal("555", lPage.Field("PhoneEntry_3"));
       Assert.Equal("0199", lPage.Field("PhoneEntry_4"));
     }
+  
+    [Fact]
+    public void ScriptingBrowserGetsKeyFilterSpinnerPopupCalendarAndCounter()
+    {
+      string lBody = new Browser(fSite, Site.Gecko).Get("TextBoxes.aspx").Body;
+      Assert.Contains("DES_InitKey({CID:'IntegerBox',Fltr:'1234567890-,'", lBody);
+      Assert.Contains("<table id='IntegerBox_Spin' class='DES_SpinnerTable'", lBody);
+      Assert.Contains("DES_InitSpinners(new Array({CID:'IntegerBox',SID:'IntegerBox_Spin'", lBody);
+      Assert.Contains("id=\"DateBox_PU_TG\" class=\"DES_CalPopup\" onclick=\"javascript: DES_BDATPopup(&#39;DateBox&#39;);\"", lBody);
+      Assert.Contains("<span id=\"NameCounter\" class=\"DES_TCCNormal\"></span>", lBody);
+      Assert.Contains("DES_TCOInit({id:'NameCounter',Tid:'NameBox'", lBody);
+      Assert.Contains("<label for=\"NameBox\" id=\"NameLabel\">Code:</label>", lBody);
+
+      // Without scripts there is no spinner, popup or counter; the label stays.
+      lBody = new Browser(fSite).Get("TextBoxes.aspx").Body;
+      Assert.DoesNotContain("IntegerBox_Spin", lBody);
+      Assert.DoesNotContain("DateBox_PU_TG", lBody);
+      Assert.DoesNotContain("NameCounter", lBody);
+      Assert.Contains("<label for=\"NameBox\" id=\"NameLabel\">Code:</label>", lBody);
+    }
   }
 }
