@@ -22,6 +22,7 @@
     FilteredResult.Text = PhoneBox.IsValid + " " + NoDigitsBox.IsValid;
     IntegerResult.Text = (IntegerBox.IsValid ? IntegerBox.IntegerValue.ToString() : "invalid") + " or " + IntegerBox.IntegerValueOrZero;
     DateResult.Text = DateBox.IsValid ? DateBox.DateValue.ToString("yyyy-MM-dd") : "invalid";
+    AbbreviatedDateResult.Text = AbbreviatedDateBox.IsValid ? AbbreviatedDateBox.DateValue.ToString("yyyy-MM-dd") : "invalid";
     DecimalResult.Text = DecimalBox.IsValid ? DecimalBox.DoubleValue.ToString(CultureInfo.InvariantCulture) + " " + DecimalBox.DecimalValue.ToString(CultureInfo.InvariantCulture) : "invalid";
     CurrencyResult.Text = CurrencyBox.IsValid ? CurrencyBox.DecimalValue.ToString(CultureInfo.InvariantCulture) : "invalid";
     WholeCurrencyResult.Text = WholeCurrencyBox.IsValid ? WholeCurrencyBox.DecimalValue.ToString(CultureInfo.InvariantCulture) : "invalid";
@@ -31,7 +32,6 @@
     AnniversaryResult.Text = AnniversaryBox.IsValid ? AnniversaryBox.DateValue.ToString("MM-dd") : "invalid";
     MonthYearResult.Text = MonthYearBox.IsValid ? MonthYearBox.DateValue.ToString("yyyy-MM") : "invalid";
     PhoneResult.Text = "[" + PhoneEntry.Text + "] [" + PhoneEntry.TextNoSeparators + "]";
-    AbbreviatedDateResult.Text = AbbreviatedDateBox.IsValid ? AbbreviatedDateBox.DateValue.ToString("yyyy-MM-dd") : "invalid";
   }
   void FillPhoneButton_Click(object pSender, EventArgs pArgs)
   {
@@ -57,8 +57,8 @@
       <asp:Label ID="TextResult" runat="server" />
     </p>
     <p>
-      Phone: <des:FilteredTextBox ID="PhoneBox" runat="server" Digits="true" OtherCharacters="-" />
-      Name: <des:FilteredTextBox ID="NoDigitsBox" runat="server" Digits="true" Exclude="true" />
+      Digits and dashes: <des:FilteredTextBox ID="PhoneBox" runat="server" Digits="true" OtherCharacters="-" />
+      No digits: <des:FilteredTextBox ID="NoDigitsBox" runat="server" Digits="true" Exclude="true" />
       <asp:Label ID="FilteredResult" runat="server" />
     </p>
     <p>
