@@ -1,0 +1,28 @@
+<%@ Page Language="C#" ValidateRequest="false" %>
+<%@ Register Assembly="GarlaNia.DES" Namespace="GarlaNia.DES" TagPrefix="des" %>
+<%-- Request validation is off so that the PageSecurityValidator sees posted tags and reports them. --%>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title>Input security</title></head>
+<body>
+  <form id="form1" runat="server">
+    <des:PageManager ID="PageManager1" runat="server" />
+    <%-- Scans every posted field, except those with their own FieldSecurityValidator. --%>
+    <des:PageSecurityValidator ID="PageGuard" runat="server" ErrorMessage="The page was refused: it contains an attack." />
+    <p>Comment: <asp:TextBox ID="CommentBox" runat="server" /></p>
+    <p>Search (an attack here is answered with a redirect): <asp:TextBox ID="SearchBox" runat="server" /></p>
+    <p>Message (an attack here is answered with an error page): <asp:TextBox ID="MessageBox" runat="server" /></p>
+    <p>
+      <des:Button ID="SubmitButton" runat="server" Text="Submit" />
+      <des:Button ID="FailButton" runat="server" Text="Fail" OnClick="FailButton_Click" />
+    </p>
+  </form>
+</body>
+</html>
+<script runat="server">
+  // Ends in Application_Error, which hands the exception to LogAndRespond.TrackException.
+  void FailButton_Click(object pSender, EventArgs pArgs)
+  {
+    throw new InvalidOperationException("Example failure: " + CommentBox.Text);
+  }
+</script>

@@ -1,0 +1,118 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Security.Tests
+{
+  /// <summary>Input security on Security.aspx: detection, logging and response (settings in Global.asax, web.config).</summary>
+  [Collection("Site")]
+  public class SecurityTests
+  {
+    readonly Site fSite;
+    public SecurityTests(Site pSite) { fSite = pSite; }
+
+    /// <summary>A value no other test posts, to find this test's record among the others.</summary>
+    static string Mark() { return "mk" + Guid.NewGuid().ToString("N").Substring(0, 10); }
+
+    /// <summary>True when the validator with this ID shows its error.</summary>
+    static bool Shows(Reply pPage, string pValidatorID)
+    {
+      return Regex.IsMatch(pPage.Body, "visibility:inherit'[^>]*id='" + pValidatorID + "'");
+    }
+
+    /// <summary>Text of the files that match pPattern in the App_Data folder pFolder, each opened while the site may write.</summary>
+    string ReadFiles(string pFolder, string pPattern)
+    {
+      string lFolder = Path.Combine(fSite.SiteFolder, "App_Data", pFolder);
+      if (!Directory.Exists(lFolder))
+        return "";
+      return string.Concat(Directory.GetFiles(lFolder, pPattern).Select(lFile =>
+      {
+        using (var lStream = new FileStream(lFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+        using (var lReader = new StreamReader(lStream))
+          return lReader.ReadToEnd();
+      }));
+    }
+
+    /// <summary>The log record (Log&lt;yyyyMMdd&gt;.txt in App_Data/Logs) that holds pMark, or null.</summary>
+    string Record(string pMark)
+    {
+      return Regex.Split(ReadFiles("Logs", "Log????????.txt"), "--- END OF RECORD ---").FirstOrDefault(lRecord => lRecord.Contains(pMark));
+    }
+
+    [Fact]
+    public void PageSecurityValidatorFindsInjectionInAnyPostedField()
+    {
+      var lBrowser = new Browser(fSite, Site.Gecko);
+      lBrowser.Get("Security.aspx");
+      Reply lPage = lBrowser.PostBack("CommentBox", "x' or 1=1 --", "SubmitButton", "Submit");
+      Assert.True(Shows(lPage, "PageGuard"));
+      Assert.Contains("The page was refused: it contains an attack.", lPage.Body);
+      lPage = lBrowser.PostBack("CommentBox", "<script>alert(1)</script>", "SubmitButton", "Submit");
+      Assert.True(Shows(lPage, "PageGuard"));
+      lPage = lBrowser.PostBack("CommentBox", "Ordinary text", "SubmitButton", "Submit");
+      Assert.Equal(200, lPage.Status);
+      Assert.DoesNotContain("The page was refused", lPage.Body);
+    }
+
+    [Fact]
+    public void AttacksAndErrorsAreLoggedToTheDailyFile()
+    {
+      string lMark = Mark();
+      var lBrowser = new Browser(fSite, Site.Gecko);
+      lBrowser.Get("Security.aspx");
+      lBrowser.PostBack("CommentBox", "x' or 1=1 -- " + lMark, "SubmitButton", "Submit");
+      string lRecord = Record(lMark);
+      Assert.NotNull(lRecord);
+      Assert.Contains("SQL Injection Attack", lRecord);
+      Assert.Contains("IP Address: 127.0.0.1", lRecord);
+      Assert.Contains("Field: CommentBox", lRecord);
+      Assert.Contains("Error Code: 201", lRecord);
+      Assert.Contains("Error Details: Common hacking pattern", lRecord);
+      Assert.Contains("x' or 1=1 -- " + lMark, lRecord);
+
+      // Application_Error hands the page's exception to LogAndRespond.TrackException.
+      lMark = Mark();
+      Reply lPage = lBrowser.PostBack("CommentBox", lMark, "FailButton", "Fail");
+      Assert.Equal(500, lPage.Status);
+      lRecord = Record("Example failure: " + lMark);
+      Assert.NotNull(lRecord);
+      Assert.Contains("Error on ", lRecord);
+      Assert.Contains("An error of type System.InvalidOperationException was thrown.", lRecord);
+    }
+
+    [Fact]
+    public void AttackIsAnsweredByRedirectOrErrorPageOnceCountBeforeResponseIsReached()
+    {
+      foreach (string lField in new[] { "SearchBox", "MessageBox" })
+      {
+        bool lResponded = false;
+        // CountBeforeResponse is 2: attacks from this address below that count get no response.
+        for (int i = 0; i < 2 && !lResponded; i++)
+        {
+          string lMark = Mark();
+          var lBrowser = new Browser(fSite, Site.Gecko);
+          lBrowser.Get("Security.aspx");
+          Reply lPage = lBrowser.PostBack(lField, "x' or 1=1 -- " + lMark, "SubmitButton", "Submit");
+          int lTotal = int.Parse(Regex.Match(Record(lMark), @"since app started: (\d+)").Groups[1].Value);
+          lResponded = lTotal >= 2;
+          if (!lResponded)
+            Assert.True(Shows(lPage, "PageGuard"));
+          else if (lField == "SearchBox")
+          {
+            Assert.Equal(302, lPage.Status);
+            Assert.EndsWith("/Default.aspx?refused=1", lPage.Headers["Location"]);
+          }
+          else
+          {
+            Assert.Equal(500, lPage.Status);
+            Assert.Contains("The message was refused.", lPage.Body);
+          }
+        }
+        Assert.True(lResponded);
+      }
+    }
+  }
+}
