@@ -488,7 +488,7 @@ namespace GarlaNia.DES
         if(cook != null && cook.HasKeys) {
           // These are considered Dictionary cookies. Grab the first determine that's invalid.
           foreach(string ckName in cook.Values) {
-            if (cr.DetectProblems(Owner.Page, ckName)) {
+            if (cr.DetectProblems(Owner.Page, cook.Values[ckName])) {
               return 0;
             }
           } 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -40,6 +41,21 @@ namespace Security.Tests
     string Record(string pMark)
     {
       return Regex.Split(ReadFiles("Logs", "Log????????.txt"), "--- END OF RECORD ---").FirstOrDefault(lRecord => lRecord.Contains(pMark));
+    }
+
+    /// <summary>The error code of the log record that holds pMark.</summary>
+    int Code(string pMark)
+    {
+      return int.Parse(Regex.Match(Record(pMark) ?? "", @"Error Code: (\d+)").Groups[1].Value);
+    }
+
+    /// <summary>GETs pPath and tells whether RulesGuard refused it, with the error code of its record.</summary>
+    int RuleCode(Browser pBrowser, string pPath)
+    {
+      string lMark = Mark();
+      Reply lPage = pBrowser.Get(pPath + (pPath.Contains("?") ? "&" : "?") + "m=" + lMark);
+      Assert.True(Shows(lPage, "RulesGuard"));
+      return Code(lMark);
     }
 
     [Fact]
@@ -113,6 +129,47 @@ namespace Security.Tests
         }
         Assert.True(lResponded);
       }
+    }
+  
+
+    [Fact]
+    public void QueryStringCookieAndHiddenFieldRulesReportEachFault()
+    {
+      var lBrowser = new Browser(fSite, Site.Gecko);
+      Assert.False(Shows(lBrowser.Get("SecurityRules.aspx?id=5"), "RulesGuard"));
+      Assert.Equal(2002, RuleCode(lBrowser, "SecurityRules.aspx?id=abc"));
+      Assert.Equal(2004, RuleCode(lBrowser, "SecurityRules.aspx?id=500"));
+      Assert.Equal(2001, RuleCode(lBrowser, "SecurityRules.aspx"));
+      Assert.Equal(1000, RuleCode(lBrowser, "SecurityRules.aspx?id=5&x=a%00"));
+      Assert.Equal(2301, RuleCode(lBrowser, "SecurityRules.aspx?id=5&x=%3Cb%3E"));
+      lBrowser.Cookies["theme"] = "purple";
+      Assert.Equal(2010, RuleCode(lBrowser, "SecurityRules.aspx?id=5"));
+      lBrowser.Cookies["theme"] = "dark";
+
+      // The hidden OrderKey keeps the value the page gave it, and the query string stays as it was.
+      string lMark = Mark();
+      Reply lFirst = lBrowser.Get("SecurityRules.aspx?id=5");
+      Reply lPage = lBrowser.PostBack("OrderKey", "order6" + lMark, "SubmitButton", "Submit");
+      Assert.True(Shows(lPage, "RulesGuard"));
+      Assert.Equal(2120, Code(lMark));
+      lMark = Mark();
+      var lFields = new List<KeyValuePair<string, string>>();
+      foreach (string lName in new[] { "__VIEWSTATE", "__EVENTVALIDATION", "DES_Group", "OrderKey" })
+        lFields.Add(new KeyValuePair<string, string>(lName, lFirst.Field(lName)));
+      lFields.Add(new KeyValuePair<string, string>("SubmitButton", "Submit"));
+      lPage = lBrowser.Post("SecurityRules.aspx?id=6&m=" + lMark, lFields);
+      Assert.True(Shows(lPage, "RulesGuard"));
+      Assert.Equal(2300, Code(lMark));
+    }
+
+    [Fact]
+    public void CookieRuleChecksTheValuesOfSubKeys()
+    {
+      var lBrowser = new Browser(fSite, Site.Gecko);
+      lBrowser.Cookies["theme"] = "shade=dark";
+      Assert.False(Shows(lBrowser.Get("SecurityRules.aspx?id=5"), "RulesGuard"));
+      lBrowser.Cookies["theme"] = "shade=purple";
+      Assert.Equal(2010, RuleCode(lBrowser, "SecurityRules.aspx?id=5"));
     }
   }
 }
