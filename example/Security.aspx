@@ -10,6 +10,12 @@
     <%-- Scans every posted field, except those with their own FieldSecurityValidator. --%>
     <des:PageSecurityValidator ID="PageGuard" runat="server" ErrorMessage="The page was refused: it contains an attack." />
     <p>Comment: <asp:TextBox ID="CommentBox" runat="server" /></p>
+    <p>
+      Name: <asp:TextBox ID="NameBox" runat="server" />
+      <%-- SQL in the name is logged but accepted; script in it is refused without a log record. --%>
+      <des:FieldSecurityValidator ID="NameGuard" runat="server" ControlIDToEvaluate="NameBox"
+        SQLCommunicationMode="NoResponse" ScriptCommunicationMode="NoLogging" ErrorMessage="The name may not contain script." />
+    </p>
     <p>Search (an attack here is answered with a redirect): <asp:TextBox ID="SearchBox" runat="server" /></p>
     <p>Message (an attack here is answered with an error page): <asp:TextBox ID="MessageBox" runat="server" /></p>
     <p>

@@ -171,5 +171,27 @@ namespace Security.Tests
       lBrowser.Cookies["theme"] = "shade=purple";
       Assert.Equal(2010, RuleCode(lBrowser, "SecurityRules.aspx?id=5"));
     }
+  
+
+    [Fact]
+    public void FieldSecurityValidatorTakesOverItsFieldWithItsCommunicationModes()
+    {
+      // SQLCommunicationMode NoResponse: logged, the page stays valid (the page-wide validator skips the field).
+      string lMark = Mark();
+      var lBrowser = new Browser(fSite, Site.Gecko);
+      lBrowser.Get("Security.aspx");
+      Reply lPage = lBrowser.PostBack("NameBox", "x' or 1=1 -- " + lMark, "SubmitButton", "Submit");
+      Assert.False(Shows(lPage, "NameGuard"));
+      Assert.DoesNotContain("The page was refused", lPage.Body);
+      Assert.Contains("Field: NameBox", Record(lMark));
+
+      // ScriptCommunicationMode NoLogging: the error shows, no record is written.
+      lMark = Mark();
+      lPage = lBrowser.PostBack("NameBox", "<script>" + lMark + "</script>", "SubmitButton", "Submit");
+      Assert.True(Shows(lPage, "NameGuard"));
+      Assert.Contains("The name may not contain script.", lPage.Body);
+      Assert.False(Shows(lPage, "PageGuard"));
+      Assert.Null(Record(lMark));
+    }
   }
 }
