@@ -19,6 +19,18 @@
     <p>Search (an attack here is answered with a redirect): <asp:TextBox ID="SearchBox" runat="server" /></p>
     <p>Message (an attack here is answered with an error page): <asp:TextBox ID="MessageBox" runat="server" /></p>
     <p>
+      Biography: <asp:TextBox ID="BioBox" runat="server" />
+      <%-- Counts the text as it is once SQL and script are cleaned up (HtmlEncode makes "<" four characters). --%>
+      <des:TextLengthSecurityValidator ID="BioLength" runat="server" ControlIDToEvaluate="BioBox" Maximum="10"
+        ErrorMessage="At most 10 characters." ErrorMessage2="At most 10 characters once encoded." />
+    </p>
+    <p>
+      Text with HTML (cleaned up below, so not scanned): <asp:TextBox ID="HtmlBox" runat="server" /><br />
+      CleanupInput: <asp:Label ID="CleanedLabel" runat="server" /><br />
+      CleanupInputEncodeInvalidTags (b, i kept): <asp:Label ID="EncodedLabel" runat="server" /><br />
+      CleanupInputRemoveInvalidTags (b, i kept): <asp:Label ID="RemovedLabel" runat="server" />
+    </p>
+    <p>
       <des:Button ID="SubmitButton" runat="server" Text="Submit" />
       <des:Button ID="FailButton" runat="server" Text="Fail" OnClick="FailButton_Click" />
     </p>
@@ -26,6 +38,17 @@
 </body>
 </html>
 <script runat="server">
+  void Page_Load(object pSender, EventArgs pArgs)
+  {
+    PageGuard.ThisControlIsSafe(HtmlBox);
+    if (IsPostBack)
+    {
+      CleanedLabel.Text = PageGuard.CleanupInput(HtmlBox.Text, true, true, HtmlBox, "");
+      EncodedLabel.Text = PageGuard.CleanupInputEncodeInvalidTags(HtmlBox.Text, "b;i", HtmlBox, "");
+      RemovedLabel.Text = PageGuard.CleanupInputRemoveInvalidTags(HtmlBox.Text, "b;i", HtmlBox, "");
+    }
+  }
+
   // Ends in Application_Error, which hands the exception to LogAndRespond.TrackException.
   void FailButton_Click(object pSender, EventArgs pArgs)
   {

@@ -193,5 +193,26 @@ namespace Security.Tests
       Assert.False(Shows(lPage, "PageGuard"));
       Assert.Null(Record(lMark));
     }
+  
+
+    [Fact]
+    public void CleanupNeutralisesSqlAndScriptAndTheLengthValidatorCountsTheCleanedText()
+    {
+      var lBrowser = new Browser(fSite, Site.Gecko);
+      lBrowser.Get("Security.aspx");
+      Reply lPage = lBrowser.PostBack("HtmlBox", "<b>hi</b><script>x()</script> it's -- ok", "BioBox", "<<<<<<<<", "SubmitButton", "Submit");
+      Func<string, string> lLabel = pID => Regex.Match(lPage.Body, "<span id=\"" + pID + "\">(.*?)</span>").Groups[1].Value;
+      Assert.Equal("&lt;b&gt;hi&lt;/b&gt;&lt;script&gt;x()&lt;/script&gt; it&#39;&#39;s  ok", lLabel("CleanedLabel"));
+      Assert.Equal("<b>hi</b>&lt;script&gt;x()&lt;/script&gt; it&#39;s -- ok", lLabel("EncodedLabel"));
+      Assert.Equal("<b>hi</b>x() it&#39;s -- ok", lLabel("RemovedLabel"));
+      Assert.False(Shows(lPage, "PageGuard"));
+      // Eight "<" are 32 characters once encoded.
+      Assert.True(Shows(lPage, "BioLength"));
+      Assert.Contains("At most 10 characters once encoded.", lPage.Body);
+      lPage = lBrowser.PostBack("BioBox", "12345678901", "SubmitButton", "Submit");
+      Assert.Contains(">At most 10 characters.<", lPage.Body);
+      lPage = lBrowser.PostBack("BioBox", "1234567890", "SubmitButton", "Submit");
+      Assert.False(Shows(lPage, "BioLength"));
+    }
   }
 }
