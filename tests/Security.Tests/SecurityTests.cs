@@ -214,5 +214,32 @@ namespace Security.Tests
       lPage = lBrowser.PostBack("BioBox", "1234567890", "SubmitButton", "Submit");
       Assert.False(Shows(lPage, "BioLength"));
     }
+  
+
+    /// <summary>The names of the report files in App_Data/Reports written since pSince that hold pMark.</summary>
+    string[] Reports(DateTime pSince, string pMark)
+    {
+      return new DirectoryInfo(Path.Combine(fSite.SiteFolder, "App_Data", "Reports")).GetFiles("*.html")
+        .Where(lFile => lFile.LastWriteTimeUtc >= pSince && File.ReadAllText(lFile.FullName).Contains(pMark))
+        .Select(lFile => lFile.Name).ToArray();
+    }
+
+    [Fact]
+    public void SecurityReportIsWrittenForThePageUnlessTheQueryStringOptsOut()
+    {
+      DateTime lStart = DateTime.UtcNow.AddSeconds(-2);
+      string lMark = Mark();
+      var lBrowser = new Browser(fSite, Site.Gecko);
+      lBrowser.Get("Security.aspx?note=" + lMark);
+      string lName = Assert.Single(Reports(lStart, lMark));
+      Assert.Matches(@"^Security\.aspx \d{8} \d{6} GETa?\.html$", lName);
+      string lReport = File.ReadAllText(Path.Combine(fSite.SiteFolder, "App_Data", "Reports", lName));
+      foreach (string lPart in new[] { "Visible Controls", "CommentBox", "NameGuard", "Hidden Fields", "Query String Parameters", "Cookies", "Rating:&nbsp;Excellent" })
+        Assert.Contains(lPart, lReport);
+
+      lMark = Mark();
+      lBrowser.Get("Security.aspx?DES_EnableReport=0&note=" + lMark);
+      Assert.Empty(Reports(lStart, lMark));
+    }
   }
 }
