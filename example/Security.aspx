@@ -7,6 +7,8 @@
 <body>
   <form id="form1" runat="server">
     <des:PageManager ID="PageManager1" runat="server" />
+    <p><a href="SecurityRules.aspx?id=1">Query string, cookie and hidden field rules</a> |
+      <a href="SecurityLogin.aspx">Slow-down of a sign-in page</a></p>
     <%-- Scans every posted field, except those with their own FieldSecurityValidator. --%>
     <des:PageSecurityValidator ID="PageGuard" runat="server" ErrorMessage="The page was refused: it contains an attack." />
     <p>Comment: <asp:TextBox ID="CommentBox" runat="server" /></p>

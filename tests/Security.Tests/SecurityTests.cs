@@ -241,5 +241,35 @@ namespace Security.Tests
       lBrowser.Get("Security.aspx?DES_EnableReport=0&note=" + lMark);
       Assert.Empty(Reports(lStart, lMark));
     }
+  
+
+    [Fact]
+    public void SlowDownRuleBlocksTheAttackingAddressOnly()
+    {
+      // The trial licence serves two client addresses per run: 127.0.0.1 and, only here, 127.0.0.2.
+      int lLogLength = ReadFiles("Logs", "Log????????.txt").Length;
+      var lAttacker = new Browser(fSite, Site.Gecko) { ForwardedFor = "127.0.0.2" };
+      Reply lPage = lAttacker.Get("SecurityLogin.aspx");
+      // The "login" rule of IP.config starts at the third attack.
+      for (int i = 1; i <= 2; i++)
+      {
+        lPage = lAttacker.PostBack("UserBox", "x' or 1=1 --", "SignInButton", "Sign in");
+        Assert.True(Shows(lPage, "LoginGuard"));
+      }
+      lPage = lAttacker.PostBack("UserBox", "x' or 1=1 --", "SignInButton", "Sign in");
+      Assert.Equal(302, lPage.Status);
+      Assert.EndsWith("/Default.aspx?slowdown=1", lPage.Headers["Location"]);
+      lPage = lAttacker.Get("SecurityLogin.aspx");
+      Assert.Equal(302, lPage.Status);
+      Assert.EndsWith("/Default.aspx?slowdown=1", lPage.Headers["Location"]);
+      string lRecord = Regex.Split(ReadFiles("Logs", "Log????????.txt").Substring(lLogLength), "--- END OF RECORD ---")
+        .Single(lText => lText.Contains("Repeated Attempts"));
+      Assert.Contains("IP Address: 127.0.0.2", lRecord);
+      Assert.Contains("Error Code: 3000", lRecord);
+
+      lPage = new Browser(fSite, Site.Gecko).Get("SecurityLogin.aspx");
+      Assert.Equal(200, lPage.Status);
+      Assert.Contains("UserBox", lPage.Body);
+    }
   }
 }
