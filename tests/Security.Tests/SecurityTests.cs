@@ -74,7 +74,7 @@ namespace Security.Tests
     }
 
     [Fact]
-    public void AttacksAndErrorsAreLoggedToTheDailyFile()
+    public void AttacksAndErrorsAreLoggedToTheDailyFileAndTheEventLog()
     {
       string lMark = Mark();
       var lBrowser = new Browser(fSite, Site.Gecko);
@@ -88,6 +88,10 @@ namespace Security.Tests
       Assert.Contains("Error Code: 201", lRecord);
       Assert.Contains("Error Details: Common hacking pattern", lRecord);
       Assert.Contains("x' or 1=1 -- " + lMark, lRecord);
+      string lEvent = Directory.GetFiles(Path.Combine(fSite.SiteFolder, "App_Data", "EventLog"), "*.log", SearchOption.AllDirectories)
+        .Select(File.ReadAllText).Single(lText => lText.Contains(lMark));
+      Assert.Contains("Source: Security example", lEvent);
+      Assert.Contains("Error Code: 201", lEvent);
 
       // Application_Error hands the page's exception to LogAndRespond.TrackException.
       lMark = Mark();

@@ -31,6 +31,8 @@ namespace Security.Tests
       Root = "http://127.0.0.1:" + lPort + "/";
       var lStart = new ProcessStartInfo("mono", "\"" + Path.Combine(SiteFolder, "bin", "Host.exe") + "\" \"" + SiteFolder + "\" " + lPort + " --exit-on-eof")
       { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+      // Mono's EventLog writes one file per entry under this folder (LogAndRespond.UseEventLog in Global.asax).
+      lStart.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + Path.Combine(SiteFolder, "App_Data", "EventLog");
       fHost = Process.Start(lStart);
       string lLine = fHost.StandardOutput.ReadLine();
       if (lLine == null || !lLine.StartsWith("Listening"))
