@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Security.Tests
 {
-  /// <summary>Input security on Security.aspx: detection, logging and response (settings in Global.asax, web.config).</summary>
+  /// <summary>Input security on Security.aspx, SecurityRules.aspx and SecurityLogin.aspx (settings in Global.asax, web.config and DES/Security Config Files/).</summary>
   [Collection("Site")]
   public class SecurityTests
   {
