@@ -33,6 +33,8 @@ namespace Security.Tests
       { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
       // Mono compiles the pages under $TMPDIR: a folder of this host's own keeps other hosts from emptying it.
       lStart.EnvironmentVariables["TMPDIR"] = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "security-tests-" + lPort)).FullName;
+      // Mono's EventLog writes one file per entry under this folder (LogAndRespond.UseEventLog in Global.asax).
+      lStart.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + Path.Combine(SiteFolder, "App_Data", "EventLog");
       fHost = Process.Start(lStart);
       string lLine = fHost.StandardOutput.ReadLine();
       if (lLine == null || !lLine.StartsWith("Listening"))
