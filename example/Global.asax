@@ -35,10 +35,6 @@
     // The log, report and mail folders named in web.config; App_Data is ignored by git.
     foreach (string lFolder in new string[] { "Logs", "Reports", "Mail" })
       System.IO.Directory.CreateDirectory(Server.MapPath("~/App_Data/" + lFolder));
-  }
-
-  void Application_Start(object sender, EventArgs e)
-  {
     // String lookup: the .resx files of App_GlobalResources, then LookupFromCode for the ids it knows.
     // StringLookup loads the assembly "app_GlobalResources" by name; Mono names it App_GlobalResources.<hash>
     // and does not resolve the plain name, so it is resolved here.
