@@ -1,0 +1,53 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Security.Tests
+{
+  [Collection("Site")]
+  public class ValidationTests
+  {
+    readonly Site fSite;
+    public ValidationTests(Site pSite) { fSite = pSite; }
+
+    /// <summary>The text in the validator's error span (tokens' own spans stripped), or null when it shows none.</summary>
+    static string Error(Reply pReply, string pValidator)
+    {
+      Match lSpan = Regex.Match(pReply.Body, "<span id='" + pValidator + "_Txt'>(.*?)</span></span>");
+      return lSpan.Success ? Regex.Replace(lSpan.Groups[1].Value, "<[^>]*>", "") : null;
+    }
+
+    [Fact]
+    public void EachValidatorKindChecksItsRuleOnPostBack()
+    {
+      var lBrowser = new Browser(fSite);
+      lBrowser.Get("Validation.aspx");
+      Reply lPage = lBrowser.PostBack("Submit", "Submit", "ReqText", "none", "ReqList", "", "Size", "Huge", "ItemCount", "5",
+        "Zip", "12a", "Code", "ab!", "Fruit", "Plum", "Comment", "oh darn it", "Email", "joe@", "Card", "1234",
+        "Routing", "123456789", "Qty", "abc", "Age", "70", "Price", "150.00", "Low", "30", "High", "5", "Title", "a",
+        "Summary", "one two three four", "Toppings$0", "Cheese", "Toppings$1", "Ham", "Toppings$2", "Olives",
+        "CustomBox", "abc", "IgnoreBox", "taken", "First", "x", "Second", "x");
+      string[] lExpected = {
+        "ReqTextVal", "Required text.", "ReqListVal", "Pick a colour.", "ReqSelVal", "Select an item.",
+        "CheckVal", "You must agree.", "IndexVal", "Huge is sold out.", "RangesVal", "Choose Medium or Large.",
+        "ListSizeVal", "The list needs 1 to 3 items.", "RegexVal", "A zip code has 5 digits.",
+        "CharVal", "Only capitals and digits.", "StringsVal", "Apple or Pear only.", "WordsVal", "Mind your language.",
+        "EmailVal", "Not an e-mail address.", "CardVal", "Not a card number.", "AbaVal", "Not a routing number.",
+        "TypeVal", "Quantity must be a whole number.", "RangeVal", "Age must be 18 to 65.", "ValueVal", "At most 100.00.",
+        "TwoVal", "Low must be below High.", "DiffVal", "At most 10 apart.", "LengthVal", "1 characters; use 2 to 10.",
+        "WordCountVal", "4 words; at most 3.", "CountVal", "Choose 1 or 2 toppings.", "MultiReqVal", "Give a phone number.",
+        "MultiCondVal", "Phone or mobile must be digits.", "CountTrueVal", "Both numbers are needed.",
+        "CustomVal", "Use an even number of characters.", "IgnoreVal", "That name is taken.", "DupVal", "The entries must differ." };
+      for (int i = 0; i < lExpected.Length; i += 2)
+        Assert.True(lExpected[i + 1] == Error(lPage, lExpected[i]), lExpected[i] + " showed: " + Error(lPage, lExpected[i]));
+      Assert.Contains("<span id=\"Result\"></span>", lPage.Body);
+
+      lPage = lBrowser.PostBack("Submit", "Submit", "ReqText", "abc", "ReqList", "Red", "SelList", "One", "Agree", "on",
+        "Size", "Medium", "ItemCount", "2", "Zip", "12345", "Code", "AB12", "Fruit", "Apple", "Comment", "nice one",
+        "Email", "joe@example.com", "Card", "4111111111111111", "Routing", "011000015", "Qty", "12", "Age", "30",
+        "Price", "99.50", "Low", "5", "High", "12", "Title", "Hello", "Summary", "two words", "Toppings$0", "Cheese",
+        "Phone", "555", "Mobile", "666", "CustomBox", "ab", "IgnoreBox", "free", "First", "x", "Second", "y");
+      Assert.DoesNotContain("_Txt'>", lPage.Body);
+      Assert.Contains("<span id=\"Result\">Valid</span>", lPage.Body);
+    }
+  }
+}
