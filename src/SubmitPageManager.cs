@@ -217,29 +217,29 @@ namespace GarlaNia.DES
     public virtual void SetupServerSideValidation(Control pSubmitControl)
     {
       if (pSubmitControl is IDESSubmitControl) return; // PG 4.0.1.1003
-      if (pSubmitControl is Button)
+      if (pSubmitControl is System.Web.UI.WebControls.Button)
       {
-        ((Button) pSubmitControl).Click += new EventHandler(this.RegisteredControlClick);
+        ((System.Web.UI.WebControls.Button) pSubmitControl).Click += new EventHandler(this.RegisteredControlClick);
       }
-      else if (pSubmitControl is LinkButton)
+      else if (pSubmitControl is System.Web.UI.WebControls.LinkButton)
       {
-        ((LinkButton) pSubmitControl).Click += new EventHandler(this.RegisteredControlClick);
+        ((System.Web.UI.WebControls.LinkButton) pSubmitControl).Click += new EventHandler(this.RegisteredControlClick);
       }
-      else if (pSubmitControl is ImageButton)
+      else if (pSubmitControl is System.Web.UI.WebControls.ImageButton)
       {
-        ((ImageButton) pSubmitControl).Click += new ImageClickEventHandler(this.RegisteredImageControlClick);
+        ((System.Web.UI.WebControls.ImageButton) pSubmitControl).Click += new ImageClickEventHandler(this.RegisteredImageControlClick);
       }
-      else if (pSubmitControl is HtmlButton)
+      else if (pSubmitControl is System.Web.UI.HtmlControls.HtmlButton)
       {
-        ((HtmlButton) pSubmitControl).ServerClick += new EventHandler(this.RegisteredControlClick);
+        ((System.Web.UI.HtmlControls.HtmlButton) pSubmitControl).ServerClick += new EventHandler(this.RegisteredControlClick);
       }
-      else if (pSubmitControl is HtmlInputButton)
+      else if (pSubmitControl is System.Web.UI.HtmlControls.HtmlInputButton)
       {
-        ((HtmlInputButton) pSubmitControl).ServerClick += new EventHandler(this.RegisteredControlClick);
+        ((System.Web.UI.HtmlControls.HtmlInputButton) pSubmitControl).ServerClick += new EventHandler(this.RegisteredControlClick);
       }
-      else if (pSubmitControl is HtmlInputImage)
+      else if (pSubmitControl is System.Web.UI.HtmlControls.HtmlInputImage)
       {
-        ((HtmlInputImage) pSubmitControl).ServerClick += new ImageClickEventHandler(this.RegisteredImageControlClick);
+        ((System.Web.UI.HtmlControls.HtmlInputImage) pSubmitControl).ServerClick += new ImageClickEventHandler(this.RegisteredImageControlClick);
       }
     }
 
@@ -301,9 +301,9 @@ namespace GarlaNia.DES
         if (lChild is IDESSubmitControl) continue;
 
         // Its a known submit control
-        if (lChild is Button || lChild is LinkButton ||
-            lChild is ImageButton || lChild is HtmlButton ||
-            lChild is HtmlInputButton || lChild is HtmlInputImage)
+        if (lChild is System.Web.UI.WebControls.Button || lChild is System.Web.UI.WebControls.LinkButton ||
+            lChild is System.Web.UI.WebControls.ImageButton || lChild is System.Web.UI.HtmlControls.HtmlButton ||
+            lChild is System.Web.UI.HtmlControls.HtmlInputButton || lChild is System.Web.UI.HtmlControls.HtmlInputImage)
         {
           // Children without an ID get one from the page before registration, since the behavior
           // and its client script are keyed by the control.

@@ -49,5 +49,33 @@ namespace Security.Tests
       Assert.DoesNotContain("_Txt'>", lPage.Body);
       Assert.Contains("<span id=\"Result\">Valid</span>", lPage.Body);
     }
+      [Fact]
+    public void GroupsValidateOnlyTheirOwnValidatorsAndInvalidPagesSkipClick()
+    {
+      var lBrowser = new Browser(fSite);
+      lBrowser.Get("Validation2.aspx");
+      // Each row: the fields posted (the submit control and NameA), then the error shown and the click text.
+      string[][] lCases = {
+        new[] { "ButtonA", "Save A", "NameA", "", "ValA", "" },
+        new[] { "ButtonA", "Save A", "NameA", "x", null, "ButtonA clicked" },
+        new[] { "ButtonB", "Save B", "NameA", "", "ValB", "ButtonB clicked" },  // SkipPostBackEventsWhenInvalid False
+        new[] { "__EVENTTARGET", "LinkA", "NameA", "", "ValA", "" },
+        new[] { "__EVENTTARGET", "LinkA", "NameA", "x", null, "LinkA clicked" },
+        new[] { "ImageA.x", "3", "ImageA.y", "4", "NameA", "", "ValA", "" },
+        new[] { "ImageA.x", "3", "ImageA.y", "4", "NameA", "x", null, "ImageA clicked at 3,4" },
+        new[] { "InputA", "Input A", "NameA", "", "ValA", "" },
+        new[] { "InputA", "Input A", "NameA", "x", null, "InputA clicked" },
+        new[] { "NativeB", "Native B", "NameA", "", "ValB", "NativeB clicked" } };
+      foreach (string[] lCase in lCases)
+      {
+        string[] lFields = new string[lCase.Length - 2];
+        System.Array.Copy(lCase, lFields, lFields.Length);
+        Reply lPage = lBrowser.PostBack(lFields);
+        string lShown = lCase[lCase.Length - 2];
+        Assert.Equal(lShown == "ValA" ? "A is required." : null, Error(lPage, "ValA"));
+        Assert.Equal(lShown == "ValB" ? "B is required." : null, Error(lPage, "ValB"));
+        Assert.Contains("<span id=\"ClickedBy\">" + lCase[lCase.Length - 1] + "</span>", lPage.Body);
+      }
+    }
   }
 }

@@ -1,0 +1,43 @@
+<%@ Page Language="C#" %>
+<%@ Register Assembly="GarlaNia.DES" Namespace="GarlaNia.DES" TagPrefix="des" %>
+<!DOCTYPE html>
+<script runat="server">
+  void Page_Load(object sender, EventArgs e)
+  {
+    // A native button validates group B once registered.
+    Globals.Page.SubmitPageManager.RegisterSubmitControl(NativeB, "B", true);
+  }
+
+  void Clicked(object sender, EventArgs e)
+  {
+    ClickedBy.Text = ((Control)sender).ID + " clicked";
+  }
+
+  void ImageClicked(object sender, ImageClickEventArgs e)
+  {
+    ClickedBy.Text = ((Control)sender).ID + " clicked at " + e.X + "," + e.Y;
+  }
+</script>
+<html>
+<head runat="server"><title>Validation groups, formatters and summaries</title></head>
+<body>
+  <form id="form1" runat="server">
+    <des:PageManager ID="PageManager1" runat="server" />
+    <p>
+      <asp:TextBox ID="NameA" runat="server" />
+      <des:RequiredTextValidator ID="ValA" runat="server" ControlIDToEvaluate="NameA" Group="A" ErrorMessage="A is required." />
+      <asp:TextBox ID="NameB" runat="server" />
+      <des:RequiredTextValidator ID="ValB" runat="server" ControlIDToEvaluate="NameB" Group="B" ErrorMessage="B is required." />
+    </p>
+    <p>
+      <des:Button ID="ButtonA" runat="server" Text="Save A" Group="A" OnClick="Clicked" />
+      <des:Button ID="ButtonB" runat="server" Text="Save B" Group="B" SkipPostBackEventsWhenInvalid="False" OnClick="Clicked" />
+      <des:LinkButton ID="LinkA" runat="server" Text="Link A" Group="A" OnClick="Clicked" />
+      <des:ImageButton ID="ImageA" runat="server" ImageUrl="~/DES/Appearance/Shared/spacer.GIF" Group="A" OnClick="ImageClicked" />
+      <des:HtmlInputButton ID="InputA" runat="server" type="submit" value="Input A" Group="A" OnServerClick="Clicked" />
+      <asp:Button ID="NativeB" runat="server" Text="Native B" OnClick="Clicked" />
+      <asp:Label ID="ClickedBy" runat="server" EnableViewState="false" />
+    </p>
+  </form>
+</body>
+</html>
