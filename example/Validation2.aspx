@@ -6,6 +6,10 @@
   {
     // A native button validates group B once registered.
     Globals.Page.SubmitPageManager.RegisterSubmitControl(NativeB, "B", true);
+    if (Request.QueryString["mode"] != null)
+      Summary.DisplayMode = (GarlaNia.DES.ValidationSummaryDisplayMode)Enum.Parse(typeof(GarlaNia.DES.ValidationSummaryDisplayMode), Request.QueryString["mode"]);
+    if (IsPostBack && AddNote.Checked)
+      Summary.AddMessage("Also read the note.");
   }
 
   void Clicked(object sender, EventArgs e)
@@ -29,7 +33,10 @@
       <asp:TextBox ID="NameB" runat="server" />
       <des:RequiredTextValidator ID="ValB" runat="server" ControlIDToEvaluate="NameB" Group="B" ErrorMessage="B is required." />
     </p>
+    <des:ValidationSummary ID="Summary" runat="server" Group="A" HeaderText="Please fix:" />
     <p>
+      <asp:CheckBox ID="AddNote" runat="server" Text="Add a note" />
+      <des:Button ID="ButtonAll" runat="server" Text="Save all" Group="*" />
       <des:Button ID="ButtonA" runat="server" Text="Save A" Group="A" OnClick="Clicked" />
       <des:Button ID="ButtonB" runat="server" Text="Save B" Group="B" SkipPostBackEventsWhenInvalid="False" OnClick="Clicked" />
       <des:LinkButton ID="LinkA" runat="server" Text="Link A" Group="A" OnClick="Clicked" />

@@ -77,5 +77,20 @@ namespace Security.Tests
         Assert.Contains("<span id=\"ClickedBy\">" + lCase[lCase.Length - 1] + "</span>", lPage.Body);
       }
     }
+      [Theory]
+    [InlineData("", "<br><ul type='disc' class='DESVALSummaryErrors'><li>A is required.</li><li>Also read the note.</li></ul>")]
+    [InlineData("?mode=List", "<br><p class='DESVALSummaryErrors'>A is required.<br>Also read the note.<br></p>")]
+    [InlineData("?mode=SingleParagraph", "&nbsp;<span class='DESVALSummaryErrors'>A is required. Also read the note.</span>")]
+    public void SummaryListsItsGroupsMessagesOnlyOnAnInvalidPostBack(string pQuery, string pList)
+    {
+      const string cHidden = "<div id=\"Summary\" class=\"DESVALSummary\" style=\"visibility:hidden;display:none;\">";
+      var lBrowser = new Browser(fSite);
+      Assert.Contains(cHidden, lBrowser.Get("Validation2.aspx" + pQuery).Body);
+      // Save all validates groups A and B; the summary shows group A's message and the added one, not B's.
+      Reply lPage = lBrowser.PostBack("ButtonAll", "Save all", "AddNote", "on", "NameA", "", "NameB", "");
+      Assert.Equal("B is required.", Error(lPage, "ValB"));
+      Assert.Contains("<div id=\"Summary\" class=\"DESVALSummary\">\r\n\t<span class='DESVALSummaryHeader'>Please fix:</span>" + pList, lPage.Body);
+      Assert.Contains(cHidden, lBrowser.PostBack("ButtonA", "Save A", "NameA", "x").Body);
+    }
   }
 }
