@@ -33,6 +33,19 @@
       <asp:TextBox ID="NameB" runat="server" />
       <des:RequiredTextValidator ID="ValB" runat="server" ControlIDToEvaluate="NameB" Group="B" ErrorMessage="B is required." />
     </p>
+    <p>
+      <asp:TextBox ID="Styled" runat="server" />
+      <des:RequiredTextValidator ID="FmtText" runat="server" ControlIDToEvaluate="Styled" ErrorFormatterSkinID="Text"
+        ShowRequiredFieldMarker="true" NoErrorFormatter-Mode="Validated" NoErrorFormatter-Text="Looks good."
+        NoErrorFormatter-ImageURL="" ErrorMessage="Text formatter." />
+      <des:RequiredTextValidator ID="FmtAlert" runat="server" ControlIDToEvaluate="Styled"
+        ErrorFormatterSkinID="Image with Alert Box" ErrorMessage="Alert formatter." />
+      <des:RequiredTextValidator ID="FmtTip" runat="server" ControlIDToEvaluate="Styled"
+        ErrorFormatterSkinID="Image with Tooltip" ErrorMessage="Tooltip formatter." />
+      <des:RequiredTextValidator ID="FmtLink" runat="server" ControlIDToEvaluate="Styled"
+        ErrorFormatterSkinID="Hyperlink with Alert Box {Display='Dynamic'}" ErrorMessage="Link formatter." />
+      <des:Button ID="ButtonStyled" runat="server" Text="Check" />
+    </p>
     <des:ValidationSummary ID="Summary" runat="server" Group="A" HeaderText="Please fix:" />
     <p>
       <asp:CheckBox ID="AddNote" runat="server" Text="Add a note" />

@@ -92,5 +92,24 @@ namespace Security.Tests
       Assert.Contains("<div id=\"Summary\" class=\"DESVALSummary\">\r\n\t<span class='DESVALSummaryHeader'>Please fix:</span>" + pList, lPage.Body);
       Assert.Contains(cHidden, lBrowser.PostBack("ButtonA", "Save A", "NameA", "x").Body);
     }
+      [Fact]
+    public void ErrorFormattersRenderTheirMessageAndNoErrorFormatterShowsWhenValid()
+    {
+      var lBrowser = new Browser(fSite, Site.Gecko);
+      Reply lPage = lBrowser.Get("Validation2.aspx");
+      Assert.Contains("<span id=\"FmtText_RFM\" class=\"DESVALRequiredFieldMarker\">", lPage.Body);
+      Assert.Contains("<span id='FmtText_NEF' style='visibility:hidden;display:none' >Looks good.</span>", lPage.Body);
+
+      lPage = lBrowser.PostBack("ButtonStyled", "Check", "Styled", "");
+      Assert.Equal("Text formatter.", Error(lPage, "FmtText"));
+      Assert.Contains("id='FmtAlert'><img id=\"FmtAlert_Img\" title=\"Click here for details.\" onclick=\"javascript:alert(&#39;Alert formatter.&#39;);\"", lPage.Body);
+      Assert.Contains("id='FmtTip'><img id=\"FmtTip_Img\" title=\"Tooltip formatter.\"", lPage.Body);
+      // {Display='Dynamic'} in the skin ID overrides the formatter's Display.
+      Assert.Contains("<span style='visibility:inherit;display:inline' class='DESVALErrorText'  id='FmtLink'><a id=\"FmtLink_Link\" href=\"javascript: alert(&#39;Link formatter.&#39;);\">", lPage.Body);
+
+      lPage = lBrowser.PostBack("ButtonStyled", "Check", "Styled", "x");
+      Assert.Contains("<span id='FmtText_NEF' >Looks good.</span>", lPage.Body);
+      Assert.DoesNotContain("id='Fmt", lPage.Body.Replace("id='FmtText_NEF'", ""));
+    }
   }
 }
