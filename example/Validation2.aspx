@@ -46,6 +46,18 @@
         ErrorFormatterSkinID="Hyperlink with Alert Box {Display='Dynamic'}" ErrorMessage="Link formatter." />
       <des:Button ID="ButtonStyled" runat="server" Text="Check" />
     </p>
+    <p>
+      <asp:TextBox ID="FirstName" runat="server" />
+      <des:RequiredTextValidator ID="FirstReq" runat="server" ControlIDToEvaluate="FirstName" Group="C" ErrorMessage="First name?" />
+      <asp:TextBox ID="LastName" runat="server" />
+      <des:RequiredTextValidator ID="LastReq" runat="server" ControlIDToEvaluate="LastName" Group="C" ErrorMessage="Last name?" />
+      <des:CombinedErrorMessages ID="Combined" runat="server">
+        <Validators>
+          <des:ValidatorControlConnection ControlID="FirstReq" /><des:ValidatorControlConnection ControlID="LastReq" />
+        </Validators>
+      </des:CombinedErrorMessages>
+      <des:Button ID="ButtonNames" runat="server" Text="Names" Group="C" />
+    </p>
     <des:ValidationSummary ID="Summary" runat="server" Group="A" HeaderText="Please fix:" />
     <p>
       <asp:CheckBox ID="AddNote" runat="server" Text="Add a note" />

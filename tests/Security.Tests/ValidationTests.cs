@@ -111,5 +111,17 @@ namespace Security.Tests
       Assert.Contains("<span id='FmtText_NEF' >Looks good.</span>", lPage.Body);
       Assert.DoesNotContain("id='Fmt", lPage.Body.Replace("id='FmtText_NEF'", ""));
     }
+      [Fact]
+    public void CombinedErrorMessagesShowsItsValidatorsMessagesInOneSpan()
+    {
+      var lBrowser = new Browser(fSite);
+      lBrowser.Get("Validation2.aspx");
+      Reply lPage = lBrowser.PostBack("ButtonNames", "Names", "FirstName", "", "LastName", "");
+      Assert.Equal("First name? Last name?", Error(lPage, "Combined"));
+      Assert.DoesNotContain("id='FirstReq", lPage.Body);
+      Assert.DoesNotContain("id='LastReq", lPage.Body);
+      Assert.Equal("First name?", Error(lBrowser.PostBack("ButtonNames", "Names", "FirstName", "", "LastName", "y"), "Combined"));
+      Assert.DoesNotContain("id='Combined", lBrowser.PostBack("ButtonNames", "Names", "FirstName", "x", "LastName", "y").Body);
+    }
   }
 }
