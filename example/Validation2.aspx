@@ -6,6 +6,8 @@
   {
     // A native button validates group B once registered.
     Globals.Page.SubmitPageManager.RegisterSubmitControl(NativeB, "B", true);
+    Globals.Page.ChangeStyleOnControlsWithError = true;
+    Globals.Page.HiliteFieldsNearbyError = true;
     if (Request.QueryString["mode"] != null)
       Summary.DisplayMode = (GarlaNia.DES.ValidationSummaryDisplayMode)Enum.Parse(typeof(GarlaNia.DES.ValidationSummaryDisplayMode), Request.QueryString["mode"]);
     if (IsPostBack && AddNote.Checked)
@@ -48,7 +50,9 @@
     </p>
     <p>
       <asp:TextBox ID="FirstName" runat="server" />
-      <des:RequiredTextValidator ID="FirstReq" runat="server" ControlIDToEvaluate="FirstName" Group="C" ErrorMessage="First name?" />
+      <des:RequiredTextValidator ID="FirstReq" runat="server" ControlIDToEvaluate="FirstName" Group="C" ErrorMessage="First name?">
+        <HiliteFields><des:ControlConnection ControlID="LastName" /></HiliteFields>
+      </des:RequiredTextValidator>
       <asp:TextBox ID="LastName" runat="server" />
       <des:RequiredTextValidator ID="LastReq" runat="server" ControlIDToEvaluate="LastName" Group="C" ErrorMessage="Last name?" />
       <des:CombinedErrorMessages ID="Combined" runat="server">

@@ -640,7 +640,7 @@ namespace GarlaNia.DES
         {
           // Labels, text boxes and check boxes count as text controls, the same rule
           // DefineProperties uses for its Txt flag; keep the two lists in step.
-          if (c is System.Web.UI.WebControls.Label || c is TextBox || c is System.Web.UI.WebControls.CheckBox)
+          if (c is System.Web.UI.WebControls.Label || c is System.Web.UI.WebControls.TextBox || c is System.Web.UI.WebControls.CheckBox)
           {
             if (pTxtCssClass.Length > 0)
               ApplyHiliteCss(c, pTxtCssClass, pIsValid);
@@ -1029,7 +1029,7 @@ namespace GarlaNia.DES
           HLF.Append(c.ClientID);
           HLF.Append("',");
           txt = false;
-          if (c is System.Web.UI.WebControls.Label || c is TextBox || c is System.Web.UI.WebControls.CheckBox)
+          if (c is System.Web.UI.WebControls.Label || c is System.Web.UI.WebControls.TextBox || c is System.Web.UI.WebControls.CheckBox)
             txt = true;
           else if (c is HtmlInputText || c is HtmlInputCheckBox || c is HtmlInputRadioButton
             || (c is HtmlGenericControl &&

@@ -123,5 +123,17 @@ namespace Security.Tests
       Assert.Equal("First name?", Error(lBrowser.PostBack("ButtonNames", "Names", "FirstName", "", "LastName", "y"), "Combined"));
       Assert.DoesNotContain("id='Combined", lBrowser.PostBack("ButtonNames", "Names", "FirstName", "x", "LastName", "y").Body);
     }
+      [Fact]
+    public void FieldsWithErrorsGetTheErrorClassAndHiliteFieldsTheTextClass()
+    {
+      var lBrowser = new Browser(fSite);
+      lBrowser.Get("Validation2.aspx");
+      Reply lPage = lBrowser.PostBack("ButtonNames", "Names", "FirstName", "", "LastName", "y");
+      Assert.Contains("id=\"FirstName\" class=\"DESVALFieldWithError\"", lPage.Body);
+      // LastName is in FirstReq's HiliteFields: a text box takes the text class.
+      Assert.Contains("id=\"LastName\" class=\"DESVALTextHiliteFields\"", lPage.Body);
+      lPage = lBrowser.PostBack("ButtonNames", "Names", "FirstName", "x", "LastName", "y");
+      Assert.DoesNotMatch("id=\"(FirstName|LastName)\" class=", lPage.Body);
+    }
   }
 }
