@@ -62,6 +62,18 @@
       </des:CombinedErrorMessages>
       <des:Button ID="ButtonNames" runat="server" Text="Names" Group="C" />
     </p>
+    <p>
+      <asp:CheckBox ID="Contact" runat="server" Text="Contact me" />
+      <asp:TextBox ID="ContactEmail" runat="server" />
+      <des:RequiredTextValidator ID="ContactReq" runat="server" ControlIDToEvaluate="ContactEmail" Group="D" ErrorMessage="Your e-mail?">
+        <EnablerContainer><des:CheckStateCondition ControlIDToEvaluate="Contact" Checked="true" /></EnablerContainer>
+      </des:RequiredTextValidator>
+      <asp:TextBox ID="Reason" runat="server" />
+      <des:RequiredTextValidator ID="ReasonReq" runat="server" ControlIDToEvaluate="Reason" Group="D" ErrorMessage="Why not?">
+        <EnablerContainer><des:CheckStateCondition ControlIDToEvaluate="Contact" Checked="true" NotCondition="true" /></EnablerContainer>
+      </des:RequiredTextValidator>
+      <des:Button ID="ButtonContact" runat="server" Text="Send" Group="D" />
+    </p>
     <des:ValidationSummary ID="Summary" runat="server" Group="A" HeaderText="Please fix:" />
     <p>
       <asp:CheckBox ID="AddNote" runat="server" Text="Add a note" />

@@ -135,5 +135,17 @@ namespace Security.Tests
       lPage = lBrowser.PostBack("ButtonNames", "Names", "FirstName", "x", "LastName", "y");
       Assert.DoesNotMatch("id=\"(FirstName|LastName)\" class=", lPage.Body);
     }
+      [Fact]
+    public void EnablerConditionSwitchesValidatorsOnAndNotConditionInvertsIt()
+    {
+      var lBrowser = new Browser(fSite);
+      lBrowser.Get("Validation2.aspx");
+      Reply lPage = lBrowser.PostBack("ButtonContact", "Send", "Contact", "on", "ContactEmail", "", "Reason", "");
+      Assert.Equal("Your e-mail?", Error(lPage, "ContactReq"));
+      Assert.Null(Error(lPage, "ReasonReq"));
+      lPage = lBrowser.PostBack("ButtonContact", "Send", "ContactEmail", "", "Reason", "");
+      Assert.Null(Error(lPage, "ContactReq"));
+      Assert.Equal("Why not?", Error(lPage, "ReasonReq"));
+    }
   }
 }
