@@ -1083,9 +1083,9 @@ namespace GarlaNia.DES
       Control lControl = ControlToEvaluate;
       // TextBox uses its ReadOnly property. HtmlInputText has no such property, so its "ReadOnly"
       // attribute is read instead.
-      if (lControl is TextBox)
+      if (lControl is System.Web.UI.WebControls.TextBox)
       {
-        if (((TextBox)lControl).ReadOnly != this.IsReadOnly)
+        if (((System.Web.UI.WebControls.TextBox)lControl).ReadOnly != this.IsReadOnly)
           return BaseCondition.EVALUATE_FALSE;
         return BaseCondition.EVALUATE_TRUE;
       }
