@@ -147,5 +147,17 @@ namespace Security.Tests
       Assert.Null(Error(lPage, "ContactReq"));
       Assert.Equal("Why not?", Error(lPage, "ReasonReq"));
     }
+      [Fact]
+    public void CallbackValidatesOneValidatorAndAnswersResultAndMessages()
+    {
+      var lBrowser = new Browser(fSite);
+      lBrowser.Get("Validation2.aspx");
+      // The answer holds the evaluation result (0 no match, 1 match), the error message and the summary message.
+      Reply lReply = lBrowser.PostBack("__CALLBACKID", "ValA", "__CALLBACKPARAM", "val", "NameA", "");
+      Assert.Equal(200, lReply.Status);
+      Assert.Contains("0\u0014A is required.\u0014A is required.", lReply.Body);
+      lBrowser.Get("Validation2.aspx");
+      Assert.Contains("1\u0014A is required.", lBrowser.PostBack("__CALLBACKID", "ValA", "__CALLBACKPARAM", "val", "NameA", "x").Body);
+    }
   }
 }
