@@ -49,7 +49,8 @@ namespace Security.Tests
       Assert.DoesNotContain("_Txt'>", lPage.Body);
       Assert.Contains("<span id=\"Result\">Valid</span>", lPage.Body);
     }
-      [Fact]
+
+    [Fact]
     public void GroupsValidateOnlyTheirOwnValidatorsAndInvalidPagesSkipClick()
     {
       var lBrowser = new Browser(fSite);
@@ -77,7 +78,8 @@ namespace Security.Tests
         Assert.Contains("<span id=\"ClickedBy\">" + lCase[lCase.Length - 1] + "</span>", lPage.Body);
       }
     }
-      [Theory]
+
+    [Theory]
     [InlineData("", "<br><ul type='disc' class='DESVALSummaryErrors'><li>A is required.</li><li>Also read the note.</li></ul>")]
     [InlineData("?mode=List", "<br><p class='DESVALSummaryErrors'>A is required.<br>Also read the note.<br></p>")]
     [InlineData("?mode=SingleParagraph", "&nbsp;<span class='DESVALSummaryErrors'>A is required. Also read the note.</span>")]
@@ -92,7 +94,8 @@ namespace Security.Tests
       Assert.Contains("<div id=\"Summary\" class=\"DESVALSummary\">\r\n\t<span class='DESVALSummaryHeader'>Please fix:</span>" + pList, lPage.Body);
       Assert.Contains(cHidden, lBrowser.PostBack("ButtonA", "Save A", "NameA", "x").Body);
     }
-      [Fact]
+
+    [Fact]
     public void ErrorFormattersRenderTheirMessageAndNoErrorFormatterShowsWhenValid()
     {
       var lBrowser = new Browser(fSite, Site.Gecko);
@@ -111,7 +114,8 @@ namespace Security.Tests
       Assert.Contains("<span id='FmtText_NEF' >Looks good.</span>", lPage.Body);
       Assert.DoesNotContain("id='Fmt", lPage.Body.Replace("id='FmtText_NEF'", ""));
     }
-      [Fact]
+
+    [Fact]
     public void CombinedErrorMessagesShowsItsValidatorsMessagesInOneSpan()
     {
       var lBrowser = new Browser(fSite);
@@ -123,7 +127,8 @@ namespace Security.Tests
       Assert.Equal("First name?", Error(lBrowser.PostBack("ButtonNames", "Names", "FirstName", "", "LastName", "y"), "Combined"));
       Assert.DoesNotContain("id='Combined", lBrowser.PostBack("ButtonNames", "Names", "FirstName", "x", "LastName", "y").Body);
     }
-      [Fact]
+
+    [Fact]
     public void FieldsWithErrorsGetTheErrorClassAndHiliteFieldsTheTextClass()
     {
       var lBrowser = new Browser(fSite);
@@ -135,7 +140,8 @@ namespace Security.Tests
       lPage = lBrowser.PostBack("ButtonNames", "Names", "FirstName", "x", "LastName", "y");
       Assert.DoesNotMatch("id=\"(FirstName|LastName)\" class=", lPage.Body);
     }
-      [Fact]
+
+    [Fact]
     public void EnablerConditionSwitchesValidatorsOnAndNotConditionInvertsIt()
     {
       var lBrowser = new Browser(fSite);
@@ -147,7 +153,8 @@ namespace Security.Tests
       Assert.Null(Error(lPage, "ContactReq"));
       Assert.Equal("Why not?", Error(lPage, "ReasonReq"));
     }
-      [Fact]
+
+    [Fact]
     public void CallbackValidatesOneValidatorAndAnswersResultAndMessages()
     {
       var lBrowser = new Browser(fSite);
