@@ -697,7 +697,7 @@ namespace GarlaNia.DES
 		    }
 		    set 
 		    {
-		        if (fIndex < 0)
+		        if (value < 0)
 		    		throw new ArgumentException("Index must be 0 or higher.");
 		        fIndex = value;
 		    }

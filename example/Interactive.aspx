@@ -1,0 +1,50 @@
+<%@ Page Language="C#" %>
+<%@ Register Assembly="GarlaNia.DES" Namespace="GarlaNia.DES" TagPrefix="des" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title>Menus and interactive pages</title></head>
+<body>
+  <form id="form1" runat="server">
+    <des:PageManager ID="PageManager1" runat="server" />
+    <h2>Calculation</h2>
+    <p>
+      (<des:DecimalTextBox ID="CalcA" runat="server" Text="10" />
+      * (2 + <asp:CheckBox ID="CalcChk" runat="server" Text="+3" />)
+      + <asp:DropDownList ID="CalcList" runat="server"><asp:ListItem Text="none" /><asp:ListItem Text="one" /><asp:ListItem Text="five" /></asp:DropDownList>
+      + (checked ? 100 : 0))
+      / <des:DecimalTextBox ID="CalcB" runat="server" Text="3" />
+      = <asp:Label ID="CalcResult" runat="server" Text="?" />
+      <des:CalculationController ID="Calc" runat="server" ShowValueControlID="CalcResult"
+        RoundMode="Truncate" DecimalPlaces="Decimal2" InvalidValueLabel="Cannot divide by zero">
+        <Expression>
+          <des:NumericTextBoxCalcItem TextBoxControlID="CalcA" />
+          <des:ParenthesisCalcItem Operator="Multiply">
+            <Expression>
+              <des:ConstantCalcItem Constant="2" />
+              <des:CheckStateCalcItem CheckStateControlID="CalcChk" ValueWhenChecked="3" />
+            </Expression>
+          </des:ParenthesisCalcItem>
+          <des:ListConstantsCalcItem ListControlID="CalcList">
+            <ConstantsForSelectedIndexes>
+              <des:ConstantForSelectedIndex StartIndex="1" Constant="1" />
+              <des:ConstantForSelectedIndex StartIndex="2" Constant="5" />
+            </ConstantsForSelectedIndexes>
+          </des:ListConstantsCalcItem>
+          <des:ConditionCalcItem>
+            <ConditionContainer>
+              <des:CheckStateCondition ControlIDToEvaluate="CalcChk" />
+            </ConditionContainer>
+            <ExpressionWhenTrue>
+              <des:ConstantCalcItem Constant="100" />
+            </ExpressionWhenTrue>
+          </des:ConditionCalcItem>
+          <des:NumericTextBoxCalcItem Operator="Divide" TextBoxControlID="CalcB" />
+        </Expression>
+      </des:CalculationController>
+      <des:RequiredTextValidator ID="CalcRequired" runat="server" ControlIDToEvaluate="Calc"
+        ErrorMessage="The calculation has no result." />
+      <des:Button ID="CalcButton" runat="server" Text="Calculate" />
+    </p>
+  </form>
+</body>
+</html>
