@@ -45,6 +45,24 @@
         ErrorMessage="The calculation has no result." />
       <des:Button ID="CalcButton" runat="server" Text="Calculate" />
     </p>
+    <h2>Field state</h2>
+    <p>
+      <asp:CheckBox ID="FscChk" runat="server" Text="I have a nickname" />
+      <asp:TextBox ID="FscNick" runat="server" />
+      <des:RequiredTextValidator ID="FscNickRequired" runat="server" ControlIDToEvaluate="FscNick"
+        ErrorMessage="Please enter the nickname.">
+        <EnablerContainer>
+          <des:VisibleCondition ControlIDToEvaluate="FscNick" />
+        </EnablerContainer>
+      </des:RequiredTextValidator>
+      <des:FieldStateController ID="Fsc" runat="server" ControlIDToChange="FscNick"
+        ConditionFalse-Visible="false" ConditionFalse-Enabled="false">
+        <ConditionContainer>
+          <des:CheckStateCondition ControlIDToEvaluate="FscChk" />
+        </ConditionContainer>
+      </des:FieldStateController>
+      <des:Button ID="FscButton" runat="server" Text="Save" />
+    </p>
   </form>
 </body>
 </html>

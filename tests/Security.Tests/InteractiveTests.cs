@@ -22,5 +22,24 @@ namespace Security.Tests
       Assert.Matches("<span id=\"CalcResult\" class=\"DES_CalcInvalid\"[^>]*>Cannot divide by zero</span>", lPage.Body);
       Assert.Contains("<span id='CalcRequired_Txt'>The calculation has no result.</span>", lPage.Body);
     }
+
+    [Fact]
+    public void FieldStateControllerHidesTheFieldAndItsValidationFollows()
+    {
+      var lBrowser = new Browser(fSite, Site.Gecko);
+      Reply lPage = lBrowser.Get("Interactive.aspx");
+      const string cHidden = "<input type=\"text\" name=\"FscNick\" disabled=\"disabled\" id=\"FscNick\" style=\"visibility:hidden;\" />";
+      Assert.Contains(cHidden, lPage.Body);
+      Assert.Contains("IDToChg:'FscNick',CF_Vis:false,CF_Enab:false", lPage.Body);
+
+      // DES_JSE=1 is what the page's script posts in a scripting browser.
+      lPage = lBrowser.PostBack("DES_JSE", "1", "FscNick", "", "FscButton", "Save");
+      Assert.Contains(cHidden, lPage.Body);
+      Assert.Contains("style='visibility:hidden' class='DESVALErrorText'  id='FscNickRequired'", lPage.Body);
+
+      lPage = lBrowser.PostBack("FscChk", "on", "FscNick", "", "FscButton", "Save");
+      Assert.Contains("<input type=\"text\" name=\"FscNick\" id=\"FscNick\" />", lPage.Body);
+      Assert.Contains("style='visibility:inherit' class='DESVALErrorText'  id='FscNickRequired'", lPage.Body);
+    }
   }
 }
