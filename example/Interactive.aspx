@@ -3,9 +3,25 @@
 <!DOCTYPE html>
 <html>
 <head runat="server"><title>Menus and interactive pages</title></head>
+<script runat="server">
+  void Menu_MenuSelected(object pSender, GarlaNia.DES.MenuCommandIDEventArgs pArgs)
+  {
+    MenuResult.Text = ((Control)pSender).ID + " selected command " + pArgs.CommandID;
+  }
+</script>
 <body>
   <form id="form1" runat="server">
     <des:PageManager ID="PageManager1" runat="server" />
+    <h2>Menus</h2>
+    <p>
+      <asp:Label ID="MenuTarget" runat="server" Text="Right-click here" />
+      <des:ContextMenu ID="Menu" runat="server" OnMenuSelected="Menu_MenuSelected">
+        <des:ClickItem ControlID="MenuTarget" MouseButtonType="Right" />
+        <des:MenuCommandItem CommandID="1" CommandLabel="Copy" PostBack="true" />
+        <des:MenuCommandItem CommandID="2" CommandLabel="Paste" PostBack="true" />
+      </des:ContextMenu>
+      <asp:Label ID="MenuResult" runat="server" />
+    </p>
     <h2>Calculation</h2>
     <p>
       (<des:DecimalTextBox ID="CalcA" runat="server" Text="10" />

@@ -41,5 +41,20 @@ namespace Security.Tests
       Assert.Contains("<input type=\"text\" name=\"FscNick\" id=\"FscNick\" />", lPage.Body);
       Assert.Contains("style='visibility:inherit' class='DESVALErrorText'  id='FscNickRequired'", lPage.Body);
     }
+
+    [Fact]
+    public void ContextMenuRendersForScriptingBrowserAndRaisesMenuSelected()
+    {
+      Assert.DoesNotContain("DES_InitCM", new Browser(fSite).Get("Interactive.aspx").Body);
+
+      var lBrowser = new Browser(fSite, Site.Gecko);
+      Reply lPage = lBrowser.Get("Interactive.aspx");
+      Assert.Contains("<div id=\"Menu\" class=\"DESMenu\"", lPage.Body);
+      Assert.Contains("DES_InitMO({id:'Menu',Type:10,BL:1,Cmds:new Array({CID:1,Lbl:'Copy',PB:", lPage.Body);
+      Assert.Contains("DES_InitCM({TglID:'MenuTarget',id:'Menu',BT:1});", lPage.Body);
+
+      lPage = lBrowser.PostBack("DES_JSE", "1", "__EVENTTARGET", "Menu", "__EVENTARGUMENT", "2");
+      Assert.Contains("<span id=\"MenuResult\">Menu selected command 2</span>", lPage.Body);
+    }
   }
 }
