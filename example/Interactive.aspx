@@ -79,6 +79,12 @@
       </des:FieldStateController>
       <des:Button ID="FscButton" runat="server" Text="Save" />
     </p>
+    <h2>Required field markers</h2>
+    <p>
+      Name<des:RequiredFieldMarker ID="NameMarker" runat="server" ToolTip="Required" />
+      City<des:RequiredFieldMarker ID="CityMarker" runat="server" Text="(required)" />
+      <des:RequiredFieldsDescription ID="RequiredDescription" runat="server" />
+    </p>
   </form>
 </body>
 </html>

@@ -56,5 +56,14 @@ namespace Security.Tests
       lPage = lBrowser.PostBack("DES_JSE", "1", "__EVENTTARGET", "Menu", "__EVENTARGUMENT", "2");
       Assert.Contains("<span id=\"MenuResult\">Menu selected command 2</span>", lPage.Body);
     }
+
+    [Fact]
+    public void RequiredFieldMarkersRenderTextOrImage()
+    {
+      Reply lPage = new Browser(fSite).Get("Interactive.aspx");
+      Assert.Contains("<span id=\"NameMarker\" title=\"Required\" class=\"DESVALRequiredFieldMarker\">&nbsp;<img src='/DES/Appearance/Validation/RequiredDot.GIF' title='Required' alt='*' /></span>", lPage.Body);
+      Assert.Contains("<span id=\"CityMarker\" class=\"DESVALRequiredFieldMarker\">(required)</span>", lPage.Body);
+      Assert.Contains("<span id=\"RequiredDescription\" class=\"DESVALRequiredFieldsDescription\">Fields marked&nbsp;<img src='/DES/Appearance/Validation/RequiredDot.GIF' alt='*' /> require an entry.</span>", lPage.Body);
+    }
   }
 }
