@@ -8,10 +8,22 @@
   {
     MenuResult.Text = ((Control)pSender).ID + " selected command " + pArgs.CommandID;
   }
+
+  void Page_Load(object pSender, EventArgs pE)
+  {
+    // The PageManager hands its settings to the page at LoadComplete, after the buttons
+    // validate; the change monitor must be on when the validator's ChangeMonitorCondition runs.
+    PageManager1.TransferProperties();
+  }
+
+  void Page_PreRender(object pSender, EventArgs pE)
+  {
+    CmState.Text = "Contact changed: " + GarlaNia.DES.Globals.Page.ChangeMonitor.HasChanged("Contact");
+  }
 </script>
 <body>
   <form id="form1" runat="server">
-    <des:PageManager ID="PageManager1" runat="server" />
+    <des:PageManager ID="PageManager1" runat="server" ChangeMonitor-Enabled="True" />
     <h2>Menus</h2>
     <p>
       <asp:Label ID="MenuTarget" runat="server" Text="Right-click here" />
@@ -84,6 +96,18 @@
       Name<des:RequiredFieldMarker ID="NameMarker" runat="server" ToolTip="Required" />
       City<des:RequiredFieldMarker ID="CityMarker" runat="server" Text="(required)" />
       <des:RequiredFieldsDescription ID="RequiredDescription" runat="server" />
+    </p>
+    <h2>Change monitor</h2>
+    <p>
+      <des:TextBox ID="CmName" runat="server" ChangeMonitorGroups="Contact" />
+      <des:RequiredTextValidator ID="CmNameRequired" runat="server" ControlIDToEvaluate="CmName"
+        ErrorMessage="You changed the contact; enter a name.">
+        <EnablerContainer>
+          <des:ChangeMonitorCondition ChangeMonitorGroups="Contact" />
+        </EnablerContainer>
+      </des:RequiredTextValidator>
+      <asp:Label ID="CmState" runat="server" />
+      <des:Button ID="CmButton" runat="server" Text="Save contact" />
     </p>
   </form>
 </body>

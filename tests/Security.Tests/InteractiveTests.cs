@@ -65,5 +65,23 @@ namespace Security.Tests
       Assert.Contains("<span id=\"CityMarker\" class=\"DESVALRequiredFieldMarker\">(required)</span>", lPage.Body);
       Assert.Contains("<span id=\"RequiredDescription\" class=\"DESVALRequiredFieldsDescription\">Fields marked&nbsp;<img src='/DES/Appearance/Validation/RequiredDot.GIF' alt='*' /> require an entry.</span>", lPage.Body);
     }
+
+    [Fact]
+    public void ChangeMonitorStateDrivesHasChangedAndTheCondition()
+    {
+      var lBrowser = new Browser(fSite, Site.Gecko);
+      Reply lPage = lBrowser.Get("Interactive.aspx");
+      Assert.Equal("", lPage.Field("DES_ChgMon"));
+      Assert.Contains("{id:'CmName',Grp:'CONTACT'}", lPage.Body);
+
+      lPage = lBrowser.PostBack("DES_JSE", "1", "DES_ChgMon", "OTHER", "CmName", "", "CmButton", "Save contact");
+      Assert.Contains("<span id=\"CmState\">Contact changed: False</span>", lPage.Body);
+      Assert.Contains("style='visibility:hidden' class='DESVALErrorText'  id='CmNameRequired'", lPage.Body);
+
+      lPage = lBrowser.PostBack("DES_ChgMon", "OTHER|CONTACT", "CmName", "", "CmButton", "Save contact");
+      Assert.Equal("OTHER|CONTACT", lPage.Field("DES_ChgMon"));
+      Assert.Contains("<span id=\"CmState\">Contact changed: True</span>", lPage.Body);
+      Assert.Contains("style='visibility:inherit' class='DESVALErrorText'  id='CmNameRequired'", lPage.Body);
+    }
   }
 }
