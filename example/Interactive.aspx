@@ -23,7 +23,13 @@
 </script>
 <body>
   <form id="form1" runat="server">
-    <des:PageManager ID="PageManager1" runat="server" ChangeMonitor-Enabled="True" />
+    <des:PageManager ID="PageManager1" runat="server" ChangeMonitor-Enabled="True">
+      <HintManager DefaultSharedHintFormatterName="OnPage">
+        <SharedHintFormatters>
+          <des:HintFormatter Name="OnPage" DisplayMode="Static" HintControlID="HintArea" />
+        </SharedHintFormatters>
+      </HintManager>
+    </des:PageManager>
     <h2>Menus</h2>
     <p>
       <asp:Label ID="MenuTarget" runat="server" Text="Right-click here" />
@@ -108,6 +114,13 @@
       </des:RequiredTextValidator>
       <asp:Label ID="CmState" runat="server" />
       <des:Button ID="CmButton" runat="server" Text="Save contact" />
+    </p>
+    <h2>Native control extender and hints</h2>
+    <p>
+      <asp:TextBox ID="NceBox" runat="server" ToolTip="Plain tooltip" />
+      <des:NativeControlExtender ID="Nce" runat="server" ControlIDToExtend="NceBox"
+        ToolTip="Your phone number" Hint="Digits only, with the area code." />
+      <asp:Label ID="HintArea" runat="server" />
     </p>
   </form>
 </body>

@@ -1756,6 +1756,15 @@ namespace GarlaNia.DES
       {
         throw new NotSupportedException("If you need to remove an item, please use the Clear() method and add the items again.");
       }
+
+      /// <summary>
+      /// Removes all HintFormatters, and their names from the name index.
+      /// </summary>
+      public override void Clear()
+      {
+        base.Clear();
+        fByName.Clear();
+      }
       #endregion
 
     }

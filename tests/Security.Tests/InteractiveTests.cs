@@ -83,5 +83,22 @@ namespace Security.Tests
       Assert.Contains("<span id=\"CmState\">Contact changed: True</span>", lPage.Body);
       Assert.Contains("style='visibility:inherit' class='DESVALErrorText'  id='CmNameRequired'", lPage.Body);
     }
+
+    [Fact]
+    public void NativeControlExtenderSetsTheToolTipAndTheHint()
+    {
+      Reply lPage = new Browser(fSite).Get("Interactive.aspx");
+      Assert.Contains("<input type=\"text\" name=\"NceBox\" id=\"NceBox\" title=\"Your phone number\" />", lPage.Body);
+      Assert.DoesNotContain("DES_InitHints", lPage.Body);
+
+      var lBrowser = new Browser(fSite, Site.Gecko);
+      lPage = lBrowser.Get("Interactive.aspx");
+      Assert.Contains("var gDES_HFmts=new Array({Md:1,ID:'HintArea',TT:1});", lPage.Body);
+      Assert.Contains("DES_InitHints(new Array({CID:'NceBox',H:'Digits only, with the area code.',Idx:0,", lPage.Body);
+
+      lPage = lBrowser.PostBack("DES_JSE", "1");
+      Assert.Contains("<input type=\"text\" name=\"NceBox\" id=\"NceBox\" title=\"Your phone number\" />", lPage.Body);
+      Assert.Contains("{CID:'NceBox',H:'Digits only, with the area code.',Idx:0,", lPage.Body);
+    }
   }
 }
