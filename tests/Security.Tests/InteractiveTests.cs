@@ -100,5 +100,23 @@ namespace Security.Tests
       Assert.Contains("<input type=\"text\" name=\"NceBox\" id=\"NceBox\" title=\"Your phone number\" />", lPage.Body);
       Assert.Contains("{CID:'NceBox',H:'Digits only, with the area code.',Idx:0,", lPage.Body);
     }
+
+    [Fact]
+    public void MultiFieldAndCommandControllersSetTheirFields()
+    {
+      var lBrowser = new Browser(fSite, Site.Gecko);
+      Reply lPage = lBrowser.Get("Interactive.aspx");
+      Assert.Contains("<input type=\"text\" name=\"MfscStreet\" disabled=\"disabled\" id=\"MfscStreet\" />", lPage.Body);
+      Assert.Contains("<input type=\"text\" name=\"MfscCity\" disabled=\"disabled\" id=\"MfscCity\" />", lPage.Body);
+      // The command-run controllers show the opposite state until their command runs.
+      Assert.Contains("<input type=\"text\" name=\"CmdNotes\" id=\"CmdNotes\" style=\"visibility:hidden;\" />", lPage.Body);
+      Assert.Contains("<input type=\"text\" name=\"CmdFirst\" disabled=\"disabled\" id=\"CmdFirst\" />", lPage.Body);
+      Assert.Contains("ExHU:new Array('CmdEdit'),IDToChg:'CmdLast',CF_Enab:false", lPage.Body);
+
+      lPage = lBrowser.PostBack("DES_JSE", "1", "MfscChk", "on");
+      Assert.Contains("<input type=\"text\" name=\"MfscStreet\" id=\"MfscStreet\" />", lPage.Body);
+      Assert.Contains("<input type=\"text\" name=\"MfscCity\" id=\"MfscCity\" />", lPage.Body);
+      Assert.Contains("<input type=\"text\" name=\"CmdLast\" disabled=\"disabled\" id=\"CmdLast\" />", lPage.Body);
+    }
   }
 }
