@@ -14,6 +14,25 @@
     // The PageManager hands its settings to the page at LoadComplete, after the buttons
     // validate; the change monitor must be on when the validator's ChangeMonitorCondition runs.
     PageManager1.TransferProperties();
+    if (!IsPostBack)
+      BindGrid();
+  }
+
+  void BindGrid()
+  {
+    Grid.DataSource = new[] { new { Name = "Ann" }, new { Name = "Bob" } };
+    Grid.DataBind();
+  }
+
+  void Grid_RowCommand(object pSender, GridViewCommandEventArgs pArgs)
+  {
+    GridResult.Text = "Command " + pArgs.CommandName + " on row " + pArgs.CommandArgument;
+  }
+
+  void Grid_RowEditing(object pSender, GridViewEditEventArgs pArgs)
+  {
+    Grid.EditIndex = pArgs.NewEditIndex;
+    BindGrid();
   }
 
   void Page_PreRender(object pSender, EventArgs pE)
@@ -150,6 +169,16 @@
         ToolTip="Your phone number" Hint="Digits only, with the area code." />
       <asp:Label ID="HintArea" runat="server" />
     </p>
+    <h2>Grid commands</h2>
+    <asp:GridView ID="Grid" runat="server" AutoGenerateColumns="false" OnRowCommand="Grid_RowCommand"
+      OnRowEditing="Grid_RowEditing">
+      <Columns>
+        <asp:BoundField DataField="Name" HeaderText="Name" />
+        <des:CommandField ShowEditButton="true" ButtonType="Button" Group="Grid" />
+        <des:ButtonField CommandName="Pick" Text="Pick" ButtonType="Button" ValidationGroup="Grid" />
+      </Columns>
+    </asp:GridView>
+    <asp:Label ID="GridResult" runat="server" />
   </form>
 </body>
 </html>

@@ -301,8 +301,8 @@ namespace GarlaNia.DES
         if (lChild is IDESSubmitControl) continue;
 
         // Its a known submit control
-        if (lChild is Button || lChild is LinkButton ||
-            lChild is ImageButton || lChild is HtmlButton ||
+        if (lChild is System.Web.UI.WebControls.Button || lChild is System.Web.UI.WebControls.LinkButton ||
+            lChild is System.Web.UI.WebControls.ImageButton || lChild is HtmlButton ||
             lChild is HtmlInputButton || lChild is HtmlInputImage)
         {
           // Children without an ID get one from the page before registration, since the behavior

@@ -118,5 +118,23 @@ namespace Security.Tests
       Assert.Contains("<input type=\"text\" name=\"MfscCity\" id=\"MfscCity\" />", lPage.Body);
       Assert.Contains("<input type=\"text\" name=\"CmdLast\" disabled=\"disabled\" id=\"CmdLast\" />", lPage.Body);
     }
+
+    [Fact]
+    public void GridCommandFieldsGetTheLibraryIdsAndGroupAndTheirCommandsWork()
+    {
+      var lBrowser = new Browser(fSite, Site.Gecko);
+      Reply lPage = lBrowser.Get("Interactive.aspx");
+      Assert.Contains("<input type=\"button\" name=\"Grid$ctl02$Edit_1_0\" value=\"Edit\"", lPage.Body);
+      Assert.Matches("<input type=\"button\" name=\"Grid\\$ctl03\\$ID\\d+_0\" value=\"Pick\"", lPage.Body);
+      // The grid's buttons join the page's submit controls.
+      Assert.Matches("DES_InitSIOs\\(new Array\\(\\{id:'Grid_ctl02_Edit_1_0[^']*',CMG:''\\},\\{id:'Grid_ctl02_ID\\d+_0", lPage.Body);
+
+      lPage = lBrowser.PostBack("DES_JSE", "1", "__EVENTTARGET", "Grid", "__EVENTARGUMENT", "Pick$1");
+      Assert.Contains("<span id=\"GridResult\">Command Pick on row 1</span>", lPage.Body);
+
+      lPage = lBrowser.PostBack("__EVENTTARGET", "Grid", "__EVENTARGUMENT", "Edit$0");
+      Assert.Contains("<input type=\"button\" name=\"Grid$ctl02$Update_1_0\" value=\"Update\"", lPage.Body);
+      Assert.Matches("\\{id:'Grid_ctl02_Update_1_0[^']*',Grp:'GRID',", lPage.Body);
+    }
   }
 }
