@@ -49,34 +49,6 @@
         </SharedHintFormatters>
       </HintManager>
     </des:PageManager>
-    <h2>Several fields and commands</h2>
-    <p>
-      <asp:CheckBox ID="MfscChk" runat="server" Text="Ship elsewhere" />
-      <asp:TextBox ID="MfscStreet" runat="server" />
-      <asp:TextBox ID="MfscCity" runat="server" />
-      <des:MultiFieldStateController ID="Mfsc" runat="server" ConditionFalse-Enabled="false">
-        <ControlConnections>
-          <des:FSAControlConnection ControlID="MfscStreet" />
-          <des:FSAControlConnection ControlID="MfscCity" />
-        </ControlConnections>
-        <ConditionContainer>
-          <des:CheckStateCondition ControlIDToEvaluate="MfscChk" />
-        </ConditionContainer>
-      </des:MultiFieldStateController>
-      <input type="button" id="CmdEdit" runat="server" value="Edit" />
-      <asp:TextBox ID="CmdNotes" runat="server" />
-      <des:FSCOnCommand ID="FscCmd" runat="server" ControlIDToRunThisAction="CmdEdit"
-        ControlIDToChange="CmdNotes" VisibleState="True" />
-      <asp:TextBox ID="CmdFirst" runat="server" />
-      <asp:TextBox ID="CmdLast" runat="server" />
-      <des:MultiFSCOnCommand ID="MfscCmd" runat="server" ControlIDToRunThisAction="CmdEdit"
-        EnabledState="True">
-        <ControlConnections>
-          <des:FSAControlConnection ControlID="CmdFirst" />
-          <des:FSAControlConnection ControlID="CmdLast" />
-        </ControlConnections>
-      </des:MultiFSCOnCommand>
-    </p>
     <h2>Menus</h2>
     <p>
       <asp:Label ID="MenuTarget" runat="server" Text="Right-click here" />
@@ -143,6 +115,34 @@
         </ConditionContainer>
       </des:FieldStateController>
       <des:Button ID="FscButton" runat="server" Text="Save" />
+    </p>
+    <h2>Several fields and commands</h2>
+    <p>
+      <asp:CheckBox ID="MfscChk" runat="server" Text="Ship elsewhere" />
+      <asp:TextBox ID="MfscStreet" runat="server" />
+      <asp:TextBox ID="MfscCity" runat="server" />
+      <des:MultiFieldStateController ID="Mfsc" runat="server" ConditionFalse-Enabled="false">
+        <ControlConnections>
+          <des:FSAControlConnection ControlID="MfscStreet" />
+          <des:FSAControlConnection ControlID="MfscCity" />
+        </ControlConnections>
+        <ConditionContainer>
+          <des:CheckStateCondition ControlIDToEvaluate="MfscChk" />
+        </ConditionContainer>
+      </des:MultiFieldStateController>
+      <input type="button" id="CmdEdit" runat="server" value="Edit" />
+      <asp:TextBox ID="CmdNotes" runat="server" />
+      <des:FSCOnCommand ID="FscCmd" runat="server" ControlIDToRunThisAction="CmdEdit"
+        ControlIDToChange="CmdNotes" VisibleState="True" />
+      <asp:TextBox ID="CmdFirst" runat="server" />
+      <asp:TextBox ID="CmdLast" runat="server" />
+      <des:MultiFSCOnCommand ID="MfscCmd" runat="server" ControlIDToRunThisAction="CmdEdit"
+        EnabledState="True">
+        <ControlConnections>
+          <des:FSAControlConnection ControlID="CmdFirst" />
+          <des:FSAControlConnection ControlID="CmdLast" />
+        </ControlConnections>
+      </des:MultiFSCOnCommand>
     </p>
     <h2>Required field markers</h2>
     <p>
