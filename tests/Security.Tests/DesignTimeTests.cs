@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DesignHost;
+using GarlaNia.DES;
+using Xunit;
+using WebControl = System.Web.UI.Control;
+
+namespace Security.Tests
+{
+  /// <summary>Opens the design-time editors through the DesignHost's property grid (needs an X display: run under xvfb-run).</summary>
+  public class DesignTimeTests
+  {
+    /// <summary>A copy of the example site's web.config and DES.config: the config folder the editors write to.</summary>
+    static readonly string cSite = MakeSite();
+
+    static string MakeSite()
+    {
+      string lDir = AppDomain.CurrentDomain.BaseDirectory;
+      while (!Directory.Exists(Path.Combine(lDir, "example")))
+        lDir = Path.GetDirectoryName(lDir);
+      string lSite = Path.Combine(Path.GetTempPath(), "DesignHost" + Guid.NewGuid().ToString("N"));
+      Directory.CreateDirectory(Path.Combine(lSite, "DES"));
+      File.Copy(Path.Combine(lDir, "example", "web.config"), Path.Combine(lSite, "web.config"));
+      foreach (string lFile in new[] { "DES.config", "custom.DES.config" })
+        File.Copy(Path.Combine(lDir, "example", "DES", lFile), Path.Combine(lSite, "DES", lFile));
+      return lSite;
+    }
+
+    static string CustomConfig { get { return File.ReadAllText(Path.Combine(cSite, "DES", "custom.DES.config")); } }
+
+    /// <summary>Shows pControl in the grid on a UI thread, runs pEdit there and answers each dialog by its steps
+    /// (form type name, action) as the dialogs open; fails after a minute rather than hang.</summary>
+    static void Design(WebControl pControl, Action<HostForm> pEdit, params (string Form, Action<Form> Step)[] pSteps)
+    {
+      var lErrors = new List<Exception>();
+      var lSteps = new Queue<(string Form, Action<Form> Step)>(pSteps);
+      var lThread = new Thread(() =>
+      {
+        try
+        {
+          using (var lHost = new HostForm(cSite, pControl))
+          {
+            lHost.Show();
+            // The grid's drop-down runs a message loop of its own that fires no timers: its steps run when it shows.
+            Control lView = All(lHost.Grid).First(c => c.GetType().Name == "PropertyGridView");
+            var lDropDown = (Form)lView.GetType().GetField("dropdown_form", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(lView);
+            lDropDown.VisibleChanged += (s, e) => { if (lDropDown.Visible && lSteps.Count > 0 && lSteps.Peek().Form == "PropertyGridDropDown") Run(lSteps.Dequeue().Step, lDropDown, lErrors); };
+            Answer(lSteps, lErrors);
+            pEdit(lHost);
+          }
+        }
+        catch (Exception e) { lErrors.Add(e); }
+      });
+      lThread.IsBackground = true;
+      lThread.SetApartmentState(ApartmentState.STA);
+      lThread.Start();
+      Assert.True(lThread.Join(60000), "the dialogs did not close in time, waiting for " + (lSteps.Count > 0 ? lSteps.Peek().Form : "the grid"));
+      if (lErrors.Count > 0)
+        throw new Exception("design-time edit failed", lErrors[0]);
+      Assert.Empty(lSteps);
+    }
+
+    static void Run(Action<Form> pStep, Form pForm, List<Exception> pErrors)
+    {
+      try { pStep(pForm); }
+      catch (Exception e) { pErrors.Add(e); pForm.Close(); }
+    }
+
+    /// <summary>A timer that waits for the next step's form and runs the step on it; each step gets a fresh timer,
+    /// so that a dialog opened from a step is answered too.</summary>
+    static void Answer(Queue<(string Form, Action<Form> Step)> pSteps, List<Exception> pErrors)
+    {
+      var lTimer = new System.Windows.Forms.Timer { Interval = 50 };
+      lTimer.Tick += (s, e) =>
+      {
+        Form lForm = pSteps.Count == 0 ? null : Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().Name == pSteps.Peek().Form);
+        if (lForm == null)
+          return;
+        lTimer.Stop();
+        lTimer.Dispose();
+        var lStep = pSteps.Dequeue().Step;
+        Answer(pSteps, pErrors);
+        Run(lStep, lForm, pErrors);
+      };
+      lTimer.Start();
+    }
+
+    static T Find<T>(Control pParent, string pName) where T : Control
+    {
+      return (T)pParent.Controls.Find(pName, true).First();
+    }
+
+    static void Click(Control pParent, string pButton)
+    {
+      Find<System.Windows.Forms.Button>(pParent, pButton).PerformClick();
+    }
+
+    /// <summary>Picks pItem in the grid's drop-down list and clicks it, as the user does.</summary>
+    static void Pick(Form pDropDown, string pItem)
+    {
+      ListBox lList = All(pDropDown).OfType<ListBox>().First();
+      lList.SelectedItem = lList.Items.Cast<object>().First(i => i.ToString().StartsWith(pItem));
+      typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lList, new object[] { EventArgs.Empty });
+    }
+
+    static IEnumerable<Control> All(Control pParent)
+    {
+      foreach (Control lChild in pParent.Controls)
+      {
+        yield return lChild;
+        foreach (Control lGrandChild in All(lChild))
+          yield return lGrandChild;
+      }
+    }
+
+    [Fact]
+    public void StringTokenAndSkinEditorsSetTheValidatorAndSaveTheSkin()
+    {
+      var lValidator = new RequiredTextValidator();
+      string lToken = null, lSkin = null;
+      Design(lValidator, h => { h.Edit("ErrorMessageLookupID"); h.Edit("ErrorMessage"); h.Edit("ErrorFormatter"); h.Edit("ErrorFormatterSkinID"); h.Edit("ErrorFormatter"); },
+        ("StringEditorForm", f => { Find<System.Windows.Forms.TextBox>(f, "ValueTextBox").Text = "Msg1"; Click(f, "OKBtn"); }),
+        ("TokenInTextForm", f =>
+        {
+          var lBox = Find<System.Windows.Forms.TextBox>(f, "ValueTextBox");
+          lBox.Text = "Enter ";
+          lBox.Select(lBox.TextLength, 0);
+          var lButton = Find<Panel>(f, "TokensPanel").Controls.OfType<System.Windows.Forms.Button>().First();
+          lToken = (string)lButton.Tag;
+          lButton.PerformClick();
+          Click(f, "OKBtn");
+        }),
+        ("ErrorFormatterPropertyGridForm", f => Click(f, "SaveBtn")),
+        ("SaveErrorFormatterForm", f => { Find<System.Windows.Forms.TextBox>(f, "textBox1").Text = "RedSkin"; Click(f, "SaveBtn"); }),
+        ("ErrorFormatterPropertyGridForm", f => Click(f, "OKBtn")),
+        ("PropertyGridDropDown", f => Pick(f, "RedSkin")),
+        ("ErrorFormatterSkinForm", f => { lSkin = (string)Find<ListBox>(f, "SkinsListBox").SelectedItem; Click(f, "OKBtn"); }),
+        ("ErrorFormatterPropertyGridForm", f => Click(f, "CancelBtn")));
+      Assert.Equal("Msg1", lValidator.ErrorMessageLookupID);
+      Assert.Equal("Enter " + lToken, lValidator.ErrorMessage);
+      Assert.Equal("RedSkin", lValidator.ErrorFormatter.Name);
+      Assert.Contains("<ErrorFormatter name=\"RedSkin\"", CustomConfig);
+      Assert.Equal("RedSkin", lValidator.ErrorFormatterSkinID);
+      Assert.Equal("RedSkin", lSkin);
+    }
+  }
+}
