@@ -148,5 +148,26 @@ namespace Security.Tests
       Assert.Equal("RedSkin", lValidator.ErrorFormatterSkinID);
       Assert.Equal("RedSkin", lSkin);
     }
+
+    [Fact]
+    public void ControlIdDropDownsListThePagesMatchingControlsAndSetTheId()
+    {
+      var lValidator = new RequiredTextValidator();
+      var lCounter = new TextCounter();
+      string[] lValidatorList = null, lCounterList = null;
+      Design(lValidator, h => h.Edit("ControlIDToEvaluate"),
+        ("PropertyGridDropDown", f => { lValidatorList = Rows(f); Pick(f, "TextBox2"); }));
+      Design(lCounter, h => h.Edit("TextBoxControlID"),
+        ("PropertyGridDropDown", f => { lCounterList = Rows(f); Pick(f, "TextBox1"); }));
+      Assert.Equal(new[] { "DropDownList1    (DropDownList)", "TextBox1    (TextBox)", "TextBox2    (TextBox)" }, lValidatorList);
+      Assert.Equal("TextBox2", lValidator.ControlIDToEvaluate);
+      Assert.Equal(new[] { "TextBox1    (TextBox)", "TextBox2    (TextBox)" }, lCounterList);
+      Assert.Equal("TextBox1", lCounter.TextBoxControlID);
+    }
+
+    static string[] Rows(Form pDropDown)
+    {
+      return All(pDropDown).OfType<ListBox>().First().Items.Cast<object>().Select(i => i.ToString()).ToArray();
+    }
   }
 }
