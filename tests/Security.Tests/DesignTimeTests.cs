@@ -23,7 +23,9 @@ namespace Security.Tests
       string lDir = AppDomain.CurrentDomain.BaseDirectory;
       while (!Directory.Exists(Path.Combine(lDir, "example")))
         lDir = Path.GetDirectoryName(lDir);
-      string lSite = Path.Combine(Path.GetTempPath(), "DesignHost" + Guid.NewGuid().ToString("N"));
+      string lSite = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DesignSite");
+      if (Directory.Exists(lSite))
+        Directory.Delete(lSite, true);
       Directory.CreateDirectory(Path.Combine(lSite, "DES"));
       File.Copy(Path.Combine(lDir, "example", "web.config"), Path.Combine(lSite, "web.config"));
       foreach (string lFile in new[] { "DES.config", "custom.DES.config" })
@@ -163,6 +165,31 @@ namespace Security.Tests
       Assert.Equal("TextBox2", lValidator.ControlIDToEvaluate);
       Assert.Equal(new[] { "TextBox1    (TextBox)", "TextBox2    (TextBox)" }, lCounterList);
       Assert.Equal("TextBox1", lCounter.TextBoxControlID);
+    }
+
+    [Fact]
+    public void RegExEditorTestsSavesAndPicksAPattern()
+    {
+      var lValidator = new RegexValidator();
+      string lTest = null;
+      Design(lValidator, h => h.Edit("Expression"),
+        ("RegExEditorForm", f =>
+        {
+          Find<System.Windows.Forms.TextBox>(f, "ExpressionTextBox").Text = @"^\d{3}$";
+          Find<System.Windows.Forms.TextBox>(f, "TestTextBox").Text = "123";
+          Click(f, "TestBtn");
+          lTest = Find<System.Windows.Forms.Label>(f, "TestResultsLabel").Text;
+          Click(f, "SaveBtn");
+          Find<System.Windows.Forms.TextBox>(f, "ExpressionTextBox").Text = "x";
+          Click(f, "ChooseBtn");
+          Click(f, "OKBtn");
+        }),
+        ("SaveRegExForm", f => { Find<System.Windows.Forms.TextBox>(f, "textBox1").Text = "ThreeDigits"; Click(f, "SaveBtn"); }),
+        ("RegExListForm", f => { Find<ListBox>(f, "listBox1").SelectedItem = "ThreeDigits"; Click(f, "OKBtn"); }));
+      Assert.Equal("Pattern matches the text", lTest);
+      Assert.Contains("ThreeDigits", CustomConfig);
+      Assert.Contains(@"^\d{3}$", CustomConfig);
+      Assert.Equal(@"^\d{3}$", lValidator.Expression);
     }
 
     static string[] Rows(Form pDropDown)
