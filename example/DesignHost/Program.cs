@@ -1,6 +1,6 @@
 // A stand-in for the IDE's designer host and property grid. The IDE can't be had here, so this program does its part
 // and no more: it sites a chosen control of the library, with a Page holding a few controls, in a designer host that
-// answers IDesignerHost and IWebApplication (the site folder and its web.config), and shows the control in a
+// answers IDesignerHost, IComponentChangeService and IWebApplication (the site folder and its web.config), and shows the control in a
 // System.Windows.Forms.PropertyGrid. It creates no [Designer]: under Mono the constructor of every web control designer
 // (System.Web.UI.Design.HtmlControlDesigner) throws NotImplementedException, so the designers' design-time HTML and
 // smart tags can't run here. The grid then reaches the [Editor] type editors as the
@@ -45,7 +45,7 @@ namespace DesignHost
   }
 
   /// <summary>The designer host: the container of the page's controls, its services and each control's designer.</summary>
-  public class DesignerHost : Container, IDesignerHost
+  public class DesignerHost : Container, IDesignerHost, IComponentChangeService
   {
     readonly ServiceContainer fServices = new ServiceContainer();
     readonly WebApplication fWebApp;
@@ -56,6 +56,7 @@ namespace DesignHost
       fWebApp = new WebApplication(pSiteFolder);
       fServices.AddService(typeof(IDesignerHost), this);
       fServices.AddService(typeof(IWebApplication), fWebApp);
+      fServices.AddService(typeof(IComponentChangeService), this);
     }
 
     /// <summary>Sites pComponent in design mode; the first one added (the Page) is the root component.</summary>
@@ -95,6 +96,19 @@ namespace DesignHost
     public event DesignerTransactionCloseEventHandler TransactionClosing { add { } remove { } }
     public event EventHandler TransactionOpened { add { } remove { } }
     public event EventHandler TransactionOpening { add { } remove { } }
+
+    public event ComponentChangingEventHandler ComponentChanging;
+    public event ComponentChangedEventHandler ComponentChanged;
+    public event ComponentEventHandler ComponentAdded { add { } remove { } }
+    public event ComponentEventHandler ComponentAdding { add { } remove { } }
+    public event ComponentEventHandler ComponentRemoved { add { } remove { } }
+    public event ComponentEventHandler ComponentRemoving { add { } remove { } }
+    public event ComponentRenameEventHandler ComponentRename { add { } remove { } }
+    public void OnComponentChanging(object pComponent, MemberDescriptor pMember) { ComponentChanging?.Invoke(this, new ComponentChangingEventArgs(pComponent, pMember)); }
+    public void OnComponentChanged(object pComponent, MemberDescriptor pMember, object pOldValue, object pNewValue)
+    {
+      ComponentChanged?.Invoke(this, new ComponentChangedEventArgs(pComponent, pMember, pOldValue, pNewValue));
+    }
 
     public void AddService(Type pType, object pService) { fServices.AddService(pType, pService); }
     public void AddService(Type pType, object pService, bool pPromote) { fServices.AddService(pType, pService, pPromote); }

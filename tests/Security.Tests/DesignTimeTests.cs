@@ -61,7 +61,8 @@ namespace Security.Tests
       lThread.IsBackground = true;
       lThread.SetApartmentState(ApartmentState.STA);
       lThread.Start();
-      Assert.True(lThread.Join(60000), "the dialogs did not close in time, waiting for " + (lSteps.Count > 0 ? lSteps.Peek().Form : "the grid"));
+      Assert.True(lThread.Join(60000), "the dialogs did not close in time, waiting for " + (lSteps.Count > 0 ? lSteps.Peek().Form : "the grid")
+        + "; open: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " " + f.Text)));
       if (lErrors.Count > 0)
         throw new Exception("design-time edit failed", lErrors[0]);
       Assert.Empty(lSteps);
@@ -190,6 +191,21 @@ namespace Security.Tests
       Assert.Contains("ThreeDigits", CustomConfig);
       Assert.Contains(@"^\d{3}$", CustomConfig);
       Assert.Equal(@"^\d{3}$", lValidator.Expression);
+    }
+
+    [Fact]
+    public void ImagePickerSetsTheThemeAndTheExpandedEditorOpens()
+    {
+      var lCalendar = new GarlaNia.DES.Calendar();
+      lCalendar.NextMonthButtonImageUrl = "";
+      string[] lObjects = null;
+      Design(lCalendar, h => { h.Edit("PrevMonthButtonImageUrl"); h.Edit("PopupMonthYearPicker"); },
+        ("ImagePickerForm", f => { All(f).OfType<RadioButton>().First().PerformClick(); Click(f, "OKBtn"); }),
+        ("ExpandedPropertiesEditorForm", f => { lObjects = Find<ComboBox>(f, "comboBox1").Items.Cast<string>().ToArray(); Click(f, "OKBtn"); }));
+      // The picker sets the properties in place and returns the edited one unchanged (Mono's grid then writes that back).
+      Assert.Equal("{APPEARANCE}/Date And Time/RightCmd_3DBlue.GIF", lCalendar.NextMonthButtonImageUrl);
+      Assert.Equal("{APPEARANCE}/Date And Time/RightCmd2_3DBlue.GIF", lCalendar.JumpForwardButtonImageUrl);
+      Assert.NotEmpty(lObjects);
     }
 
     static string[] Rows(Form pDropDown)
