@@ -1,10 +1,11 @@
 // A stand-in for the IDE's designer host and property grid. The IDE can't be had here, so this program does its part
 // and no more: it sites a chosen control of the library, with a Page holding a few controls, in a designer host that
-// answers IDesignerHost, IComponentChangeService and IWebApplication (the site folder and its web.config), and shows the control in a
-// System.Windows.Forms.PropertyGrid. It creates no [Designer]: under Mono the constructor of every web control designer
-// (System.Web.UI.Design.HtmlControlDesigner) throws NotImplementedException, so the designers' design-time HTML and
-// smart tags can't run here. The grid then reaches the [Editor] type editors as the
-// IDE does: EditValue with an IWindowsFormsEditorService and a context.
+// answers IDesignerHost, IComponentChangeService and IWebApplication (the site folder and its web.config), and shows
+// the control in a System.Windows.Forms.PropertyGrid. The grid then reaches the [Editor] type editors as the IDE does:
+// EditValue with an IWindowsFormsEditorService and a context. Mono's grid context answers OnComponentChanging with
+// false, so each type editor gets a context that asks the host's IComponentChangeService instead, as the IDE's does.
+// It creates no [Designer]: under Mono the constructor of every web control designer (HtmlControlDesigner) throws
+// NotImplementedException, so the designers' design-time HTML and smart tags can't run here.
 // Usage: mono DesignHost.exe SITE_FOLDER [CONTROL_TYPE]   (e.g. example RequiredTextValidator; run under X or Xvfb)
 using System;
 using System.ComponentModel;
@@ -139,6 +140,97 @@ namespace DesignHost
     }
   }
 
+  /// <summary>What the IDE's grid gives a type editor and Mono's does not: Mono's grid context answers OnComponentChanging
+  /// with false (so an editor that asks it never opens its dialog) and tells no one of a change. The host hands each
+  /// type editor of the chosen control a context that asks the IComponentChangeService instead, as the IDE's does.</summary>
+  public class ChangeAwareProvider : TypeDescriptionProvider
+  {
+    readonly IComponentChangeService fChanges;
+
+    public ChangeAwareProvider(TypeDescriptionProvider pParent, IComponentChangeService pChanges) : base(pParent) { fChanges = pChanges; }
+
+    public override ICustomTypeDescriptor GetTypeDescriptor(Type pType, object pInstance)
+    {
+      return new Descriptor(base.GetTypeDescriptor(pType, pInstance), fChanges);
+    }
+
+    class Descriptor : CustomTypeDescriptor
+    {
+      readonly IComponentChangeService fChanges;
+      public Descriptor(ICustomTypeDescriptor pParent, IComponentChangeService pChanges) : base(pParent) { fChanges = pChanges; }
+      public override PropertyDescriptorCollection GetProperties() { return Wrap(base.GetProperties()); }
+      public override PropertyDescriptorCollection GetProperties(Attribute[] pAttributes) { return Wrap(base.GetProperties(pAttributes)); }
+
+      PropertyDescriptorCollection Wrap(PropertyDescriptorCollection pProperties)
+      {
+        var lWrapped = new PropertyDescriptor[pProperties.Count];
+        for (int i = 0; i < lWrapped.Length; i++)
+          lWrapped[i] = new Property(pProperties[i], fChanges);
+        return new PropertyDescriptorCollection(lWrapped);
+      }
+    }
+
+    class Property : PropertyDescriptor
+    {
+      readonly PropertyDescriptor fInner;
+      readonly IComponentChangeService fChanges;
+      public Property(PropertyDescriptor pInner, IComponentChangeService pChanges) : base(pInner) { fInner = pInner; fChanges = pChanges; }
+      public override object GetEditor(Type pBaseType)
+      {
+        object lEditor = fInner.GetEditor(pBaseType);
+        return lEditor is UITypeEditor ? new Editor((UITypeEditor)lEditor, fChanges) : lEditor;
+      }
+      public override TypeConverter Converter { get { return fInner.Converter; } }
+      public override Type ComponentType { get { return fInner.ComponentType; } }
+      public override bool IsReadOnly { get { return fInner.IsReadOnly; } }
+      public override Type PropertyType { get { return fInner.PropertyType; } }
+      public override bool CanResetValue(object pComponent) { return fInner.CanResetValue(pComponent); }
+      public override object GetValue(object pComponent) { return fInner.GetValue(pComponent); }
+      public override void ResetValue(object pComponent) { fInner.ResetValue(pComponent); }
+      public override void SetValue(object pComponent, object pValue) { fInner.SetValue(pComponent, pValue); }
+      public override bool ShouldSerializeValue(object pComponent) { return fInner.ShouldSerializeValue(pComponent); }
+    }
+
+    class Editor : UITypeEditor
+    {
+      readonly UITypeEditor fInner;
+      readonly IComponentChangeService fChanges;
+      public Editor(UITypeEditor pInner, IComponentChangeService pChanges) { fInner = pInner; fChanges = pChanges; }
+      public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext pContext) { return fInner.GetEditStyle(pContext); }
+      public override bool IsDropDownResizable { get { return fInner.IsDropDownResizable; } }
+      public override bool GetPaintValueSupported(ITypeDescriptorContext pContext) { return fInner.GetPaintValueSupported(pContext); }
+      public override void PaintValue(PaintValueEventArgs pArgs) { fInner.PaintValue(pArgs); }
+      public override object EditValue(ITypeDescriptorContext pContext, IServiceProvider pProvider, object pValue)
+      {
+        return fInner.EditValue(pContext == null ? null : new Context(pContext, fChanges), pProvider, pValue);
+      }
+    }
+
+    class Context : ITypeDescriptorContext
+    {
+      readonly ITypeDescriptorContext fInner;
+      readonly IComponentChangeService fChanges;
+      public Context(ITypeDescriptorContext pInner, IComponentChangeService pChanges) { fInner = pInner; fChanges = pChanges; }
+      public IContainer Container { get { return fInner.Container; } }
+      public object Instance { get { return fInner.Instance; } }
+      public PropertyDescriptor PropertyDescriptor { get { return fInner.PropertyDescriptor; } }
+      public object GetService(Type pType) { return fInner.GetService(pType); }
+      public void OnComponentChanged() { fChanges.OnComponentChanged(Instance, PropertyDescriptor, null, null); }
+      public bool OnComponentChanging()
+      {
+        try
+        {
+          fChanges.OnComponentChanging(Instance, PropertyDescriptor);
+          return true;
+        }
+        catch (CheckoutException e) when (e == CheckoutException.Canceled)
+        {
+          return false;
+        }
+      }
+    }
+  }
+
   /// <summary>The window: a PropertyGrid showing the chosen control.</summary>
   public class HostForm : Form
   {
@@ -171,6 +263,7 @@ namespace DesignHost
         Page.Controls.Add(lControl);
         Host.Add(lControl, lControl.ID);
       }
+      TypeDescriptor.AddProvider(new ChangeAwareProvider(TypeDescriptor.GetProvider(Chosen), Host), Chosen);
       Grid.Dock = DockStyle.Fill;
       Controls.Add(Grid);
       Grid.SelectedObject = Chosen;

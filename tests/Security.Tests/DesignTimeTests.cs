@@ -103,12 +103,15 @@ namespace Security.Tests
       Find<System.Windows.Forms.Button>(pParent, pButton).PerformClick();
     }
 
-    /// <summary>Picks pItem in the grid's drop-down list and clicks it, as the user does.</summary>
-    static void Pick(Form pDropDown, string pItem)
+    /// <summary>Picks pItem in the drop-down's (or picker form's) list and clicks it (the picker's OK), as the user does.</summary>
+    static void Pick(Form pForm, string pItem)
     {
-      ListBox lList = All(pDropDown).OfType<ListBox>().First();
+      ListBox lList = All(pForm).OfType<ListBox>().First();
       lList.SelectedItem = lList.Items.Cast<object>().First(i => i.ToString().StartsWith(pItem));
-      typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lList, new object[] { EventArgs.Empty });
+      if (pForm.GetType().Name == "PropertyGridDropDown")
+        typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lList, new object[] { EventArgs.Empty });
+      else
+        Click(pForm, "OKButton");
     }
 
     static IEnumerable<Control> All(Control pParent)
@@ -206,6 +209,35 @@ namespace Security.Tests
       Assert.Equal("{APPEARANCE}/Date And Time/RightCmd_3DBlue.GIF", lCalendar.NextMonthButtonImageUrl);
       Assert.Equal("{APPEARANCE}/Date And Time/RightCmd2_3DBlue.GIF", lCalendar.JumpForwardButtonImageUrl);
       Assert.NotEmpty(lObjects);
+    }
+
+    [Fact]
+    public void ConditionFormsBuildAndEditAValidatorsConditions()
+    {
+      var lValidator = new MultiConditionValidator();
+      var lController = new FieldStateController();
+      Action<Form> lPickMulti = f => Pick(f, "MultiCondition"), lPickText = f => Pick(f, "RequiredTextCondition");
+      Design(lValidator, h => h.Edit("Conditions"),
+        ("MultiConditionForm", f =>
+        {
+          var lTree = Find<TreeView>(f, "treeView1");
+          Click(f, "AddBtn");
+          lTree.SelectedNode = null;
+          Click(f, "AddBtn");
+          lTree.SelectedNode = lTree.Nodes[1];
+          Click(f, "MoveToBtn");
+          Click(f, "OKBtn");
+        }),
+        ("PickConditionForm", lPickMulti), ("PropertyGridForm", f => Click(f, "OKButton")),
+        ("PickConditionForm", lPickText), ("PropertyGridForm", f => Click(f, "OKButton")),
+        ("MoveConditionForm", f => { All(f).OfType<RadioButton>().Last().PerformClick(); Click(f, "OKBtn"); }));
+      Design(lController, h => h.Edit("Condition"),
+        ("PickConditionForm", lPickText),
+        ("OneConditionPropertyGridForm", f => { Click(f, "ChangeButton"); Click(f, "OKButton"); }),
+        ("PickConditionForm", f => Pick(f, "CompareToValueCondition")));
+      var lMulti = Assert.IsType<MultiCondition>(Assert.Single(lValidator.Conditions));
+      Assert.IsType<RequiredTextCondition>(Assert.Single(lMulti.Conditions));
+      Assert.IsType<CompareToValueCondition>(lController.Condition);
     }
 
     static string[] Rows(Form pDropDown)
