@@ -240,6 +240,33 @@ namespace Security.Tests
       Assert.IsType<CompareToValueCondition>(lController.Condition);
     }
 
+    [Fact]
+    public void AddToTimePickerAddsItemsAndTheAssistantOpensForAValidator()
+    {
+      // Both are reached only from the designers' verbs (TimePickerDesigner, BaseDESDesigner), which Mono can't
+      // construct: the test makes the calls those verbs make, on controls sited in the DesignHost.
+      var lTimePicker = new TimePicker();
+      var lValidator = new RequiredTextValidator();
+      bool lAssistant = false;
+      Design(lTimePicker, h => AddToTimePickerForm.AddToTimePicker(lTimePicker),
+        ("AddToTimePickerForm", f => Click(f, "OKBtn")));
+      Design(lValidator, h => new ExpandedPropertiesEditorComponentEditor().EditComponent(lValidator),
+        ("ExpandedPropertiesEditorForm", f =>
+        {
+          // Mono's grid shows the added "Best Order" tab as a button with no tool tip, and raises no PropertyTabChanged
+          // when it is pressed (.NET's grid does): the test presses it and raises the event as .NET's grid would.
+          var lGrid = Find<PropertyGrid>(f, "propertyGrid1");
+          All(lGrid).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripButton>()).Last(i => i.ToolTipText == "").PerformClick();
+          typeof(PropertyGrid).GetMethod("OnPropertyTabChanged", BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(lGrid, new object[] { new PropertyTabChangedEventArgs(lGrid.PropertyTabs[0], lGrid.SelectedTab) });
+          Click(f, "AssistantBtn");
+          Click(f, "OKBtn");
+        }),
+        ("PropertiesAssistantForm", f => { lAssistant = true; Click(f, "OKBtn"); }));
+      Assert.NotEmpty(lTimePicker.Items);
+      Assert.True(lAssistant);
+    }
+
     static string[] Rows(Form pDropDown)
     {
       return All(pDropDown).OfType<ListBox>().First().Items.Cast<object>().Select(i => i.ToString()).ToArray();
