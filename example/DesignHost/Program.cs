@@ -263,6 +263,9 @@ namespace DesignHost
         Page.Controls.Add(lControl);
         Host.Add(lControl, lControl.ID);
       }
+      // In the IDE each control's designer records the web application on Initialize (ADMESettings.SetDesignModeInfo,
+      // which the config folder's path comes from); Mono can't construct the designers, so the host makes that call.
+      typeof(GarlaNia.DES.ADMESettings).GetMethod("SetDesignModeInfo", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { Chosen });
       TypeDescriptor.AddProvider(new ChangeAwareProvider(TypeDescriptor.GetProvider(Chosen), Host), Chosen);
       Grid.Dock = DockStyle.Fill;
       Controls.Add(Grid);
