@@ -282,7 +282,7 @@ namespace DesignHost
       Grid.SelectedGridItem = lItem;
       UITypeEditor lEditor = (UITypeEditor)lItem.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
       System.Windows.Forms.Control lView = View(Grid);
-      string lButton = lEditor != null && lEditor.GetEditStyle() == UITypeEditorEditStyle.DropDown ? "DropDownButtonClicked" : "DialogButtonClicked";
+      string lButton = lEditor != null && lEditor.GetEditStyle((ITypeDescriptorContext)lItem) == UITypeEditorEditStyle.DropDown ? "DropDownButtonClicked" : "DialogButtonClicked";
       lView.GetType().GetMethod(lButton, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(lView, new object[] { lView, EventArgs.Empty });
       return lItem.PropertyDescriptor.GetValue(Chosen);
     }

@@ -205,7 +205,8 @@ namespace Security.Tests
       Design(lCalendar, h => { h.Edit("PrevMonthButtonImageUrl"); h.Edit("PopupMonthYearPicker"); },
         ("ImagePickerForm", f => { All(f).OfType<RadioButton>().First().PerformClick(); Click(f, "OKBtn"); }),
         ("ExpandedPropertiesEditorForm", f => { lObjects = Find<ComboBox>(f, "comboBox1").Items.Cast<string>().ToArray(); Click(f, "OKBtn"); }));
-      // The picker sets the properties in place and returns the edited one unchanged (Mono's grid then writes that back).
+      // The picker sets the properties in place and returns the edited one unchanged; Mono's grid writes that old value
+      // back (.NET's does not), so the test reads the other properties.
       Assert.Equal("{APPEARANCE}/Date And Time/RightCmd_3DBlue.GIF", lCalendar.NextMonthButtonImageUrl);
       Assert.Equal("{APPEARANCE}/Date And Time/RightCmd2_3DBlue.GIF", lCalendar.JumpForwardButtonImageUrl);
       Assert.NotEmpty(lObjects);
