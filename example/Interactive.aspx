@@ -121,7 +121,7 @@
       <asp:CheckBox ID="MfscChk" runat="server" Text="Ship elsewhere" />
       <asp:TextBox ID="MfscStreet" runat="server" />
       <asp:TextBox ID="MfscCity" runat="server" />
-      <des:MultiFieldStateController ID="Mfsc" runat="server" ConditionFalse-Enabled="false">
+      <des:MultiFieldStateController ID="Mfsc" runat="server" ConditionFalse-Enabled="false" ConditionFalse-ReadOnly="true">
         <ControlConnections>
           <des:FSAControlConnection ControlID="MfscStreet" />
           <des:FSAControlConnection ControlID="MfscCity" />

@@ -326,8 +326,8 @@ namespace GarlaNia.DES
         bool v = pSuccess ? ConditionTrue.ReadOnly : ConditionFalse.ReadOnly;
         // ReadOnly is applied only to TextBox and HtmlInputText. Other controls ignore this
         // setting.
-        if ( c is TextBox)
-          ((TextBox)c).ReadOnly = v;
+        if ( c is System.Web.UI.WebControls.TextBox)
+          ((System.Web.UI.WebControls.TextBox)c).ReadOnly = v;
         else if (c is HtmlInputText)
         {
           if (v)

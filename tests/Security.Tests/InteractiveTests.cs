@@ -106,8 +106,8 @@ namespace Security.Tests
     {
       var lBrowser = new Browser(fSite, Site.Gecko);
       Reply lPage = lBrowser.Get("Interactive.aspx");
-      Assert.Contains("<input type=\"text\" name=\"MfscStreet\" disabled=\"disabled\" id=\"MfscStreet\" />", lPage.Body);
-      Assert.Contains("<input type=\"text\" name=\"MfscCity\" disabled=\"disabled\" id=\"MfscCity\" />", lPage.Body);
+      Assert.Contains("<input type=\"text\" readonly=\"ReadOnly\" name=\"MfscStreet\" disabled=\"disabled\" id=\"MfscStreet\" />", lPage.Body);
+      Assert.Contains("<input type=\"text\" readonly=\"ReadOnly\" name=\"MfscCity\" disabled=\"disabled\" id=\"MfscCity\" />", lPage.Body);
       // The command-run controllers show the opposite state until their command runs.
       Assert.Contains("<input type=\"text\" name=\"CmdNotes\" id=\"CmdNotes\" style=\"visibility:hidden;\" />", lPage.Body);
       Assert.Contains("<input type=\"text\" name=\"CmdFirst\" disabled=\"disabled\" id=\"CmdFirst\" />", lPage.Body);
