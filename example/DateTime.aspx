@@ -63,7 +63,7 @@
 <body>
   <form id="form1" runat="server">
     <des:PageManager ID="PageManager1" runat="server" />
-    <des:Calendar ID="Cal1" runat="server" OnSelectedDateChanged="Cal1_SelectedDateChanged"
+    <des:Calendar ID="Cal1" runat="server" ShowSelectedDateControlID="Dtb1" OnSelectedDateChanged="Cal1_SelectedDateChanged"
       OnMonthViewChanged="Cal1_MonthViewChanged" />
     <des:MultiSelectionCalendar ID="Msc1" runat="server" SelectWeeks="true" SelectMonth="true" SelectDOW="true"
       MaximumSelectedDates="8" InitialMonthViewMode="InitialMonthView" OnSelectedDateChanged="Msc1_SelectedDateChanged" />

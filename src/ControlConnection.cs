@@ -418,7 +418,7 @@ namespace GarlaNia.DES
     public override bool IsValidControl(Control pControl) {
       // Accepts TextBox, Label or a plain Panel, but popup panels are excluded even though they
       // are panels.
-      return pControl is TextBox || pControl is Label || (pControl is Panel && ! (pControl is BasePopupPanel));
+      return pControl is System.Web.UI.WebControls.TextBox || pControl is Label || (pControl is Panel && ! (pControl is BasePopupPanel));
     }
   }
 

@@ -35,6 +35,8 @@ namespace Security.Tests
       var lGecko = new Browser(fSite, Site.Gecko);
       lPage = lGecko.Get("DateTime.aspx");
       Assert.Equal("2024|3|15", lPage.Field("Cal1_SelDate"));
+      // ShowSelectedDateControlID names the DateTextBox Dtb1, which the calendar's script updates.
+      Assert.Contains("OSC:DES_CALUpdateOther,C2UID:'Dtb1',DPC2U:'MM/dd/yyyy',DFC2U:0", lPage.Body);
       // DES_JSE is filled in by the page's script in a browser that runs it.
       lPage = lGecko.PostBack("DES_JSE", "1", "Cal1_SelDate", "2024|3|22", "Cal1_MonthView", "2024|5");
       Assert.Equal("Cal1 SelectedDateChanged 2024-03-22;Cal1 MonthViewChanged;", Events(lPage));
