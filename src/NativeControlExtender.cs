@@ -734,7 +734,7 @@ namespace GarlaNia.DES
         }
 
         // Smart change handling applies only to TextBox and only when that feature is licensed.
-        if (theControl is TextBox && ProductLicensing.TextBoxesFound)
+        if (theControl is System.Web.UI.WebControls.TextBox && ProductLicensing.TextBoxesFound)
         {
           theDESPage.RegisterTextBoxForSmartChanges(theControl, false);
         }

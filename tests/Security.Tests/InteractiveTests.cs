@@ -95,6 +95,7 @@ namespace Security.Tests
       lPage = lBrowser.Get("Interactive.aspx");
       Assert.Contains("var gDES_HFmts=new Array({Md:1,ID:'HintArea',TT:1});", lPage.Body);
       Assert.Contains("DES_InitHints(new Array({CID:'NceBox',H:'Digits only, with the area code.',Idx:0,", lPage.Body);
+      Assert.Contains("DES_InitSOC('NceBox',false);", lPage.Body);
 
       lPage = lBrowser.PostBack("DES_JSE", "1");
       Assert.Contains("<input type=\"text\" name=\"NceBox\" id=\"NceBox\" title=\"Your phone number\" />", lPage.Body);
