@@ -12,9 +12,11 @@
         Name: <des:TextBox ID="NameBox" runat="server" />
         <des:RequiredTextValidator ID="NameRequired" runat="server" ControlIDToEvaluate="NameBox"
           ErrorMessage="Please enter a name." />
+        Note: <asp:TextBox ID="NoteBox" runat="server" />
         <des:Button ID="SubmitButton" runat="server" Text="Submit" />
       </ContentTemplate>
     </asp:UpdatePanel>
+    <des:TextCounter ID="NoteCounter" runat="server" TextBoxControlID="NoteBox" Maximum="10" />
   </form>
 </body>
 </html>

@@ -1057,13 +1057,13 @@ namespace GarlaNia.DES
       Control vCtrl = this.TextBoxControl;
       // Only a standard TextBox is marked or reported as a connected control. Other control types
       // are left out.
-      if (vCtrl != null && vCtrl is TextBox) {
+      if (vCtrl != null && vCtrl is System.Web.UI.WebControls.TextBox) {
         AJAXManager.MarkInAJAXUpdate(vCtrl);
       }
     }
     public virtual void GetConnectedControls(UniqueControls pControls) {
       Control vCtrl = this.TextBoxControl;
-      if (vCtrl != null && vCtrl is TextBox)
+      if (vCtrl != null && vCtrl is System.Web.UI.WebControls.TextBox)
         pControls.Add(vCtrl);
     }
     private InAJAXUpdateModified fInAJAXUpdateModified = InAJAXUpdateModified.No ;

@@ -136,7 +136,7 @@ namespace Security.Tests
     public void AsyncPostBackValidatesInsideTheUpdatePanel()
     {
       // Ajax.aspx: ScriptManager, PageManager AJAXFramework="MicrosoftAJAX", UpdatePanel Panel1 holding NameBox,
-      // NameRequired and SubmitButton.
+      // NameRequired, NoteBox and SubmitButton; NoteCounter, outside the panel, counts NoteBox.
       var lBrowser = new Browser(fSite, Site.Gecko);
       Reply lPage = lBrowser.Get("Ajax.aspx");
       var lFields = new List<KeyValuePair<string, string>>();
@@ -150,6 +150,8 @@ namespace Security.Tests
       Assert.Matches(@"^\d+\|updatePanel\|Panel1\|", lDelta.Body);
       Assert.Contains("<span style='visibility:inherit' class='DESVALErrorText'  id='NameRequired'><span id='NameRequired_Txt'>Please enter a name.</span>", lDelta.Body);
       Assert.Contains("DES_StartCallback(", lDelta.Body);
+      // The counter's box is redrawn with the panel, so the counter is set up again in the reply.
+      Assert.Contains("DES_CallbackInit({id:\\u0027NoteCounter\\u0027,Tid:\\u0027NoteBox\\u0027,", lDelta.Body);
       Assert.DoesNotContain("<html", lDelta.Body);
     }
   }
