@@ -15,6 +15,7 @@ namespace Security.Tests
   {
     public const string Gecko = "Mozilla/5.0 (X11; Linux x86_64; rv:120.0) Gecko/20100101 Firefox/120.0";
     Process fHost;
+    string fTempFolder;
     public string Root;
     public string SiteFolder;
 
@@ -32,18 +33,21 @@ namespace Security.Tests
       var lStart = new ProcessStartInfo("mono", "\"" + Path.Combine(SiteFolder, "bin", "Host.exe") + "\" \"" + SiteFolder + "\" " + lPort + " --exit-on-eof")
       { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
       // Mono compiles the pages under $TMPDIR: a folder of this host's own keeps other hosts from emptying it.
-      lStart.EnvironmentVariables["TMPDIR"] = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "security-tests-" + lPort)).FullName;
+      fTempFolder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "security-tests-" + lPort)).FullName;
+      lStart.EnvironmentVariables["TMPDIR"] = fTempFolder;
       // Mono's EventLog writes one file per entry under this folder (LogAndRespond.UseEventLog in Global.asax).
       lStart.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + Path.Combine(SiteFolder, "App_Data", "EventLog");
       fHost = Process.Start(lStart);
       string lLine = fHost.StandardOutput.ReadLine();
       if (lLine == null || !lLine.StartsWith("Listening"))
         throw new InvalidOperationException("The host did not start: " + lLine);
+      // What ASP.NET prints later is read off, so that a full pipe never stops the host.
+      new System.Threading.Thread(() => fHost.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
     }
 
     public void Dispose()
     {
-      try { fHost.StandardInput.Close(); if (!fHost.WaitForExit(5000)) fHost.Kill(); } catch { }
+      try { fHost.StandardInput.Close(); if (!fHost.WaitForExit(5000)) fHost.Kill(); Directory.Delete(fTempFolder, true); } catch { }
     }
   }
 
