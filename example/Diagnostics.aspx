@@ -3,10 +3,18 @@
 <script runat="server">
   protected void Page_Load(object pSender, EventArgs pE)
   {
+    // DefaultGroup reaches Globals.Page here, before CheckButton_Click validates.
+    PageManager1.TransferProperties();
     if (!IsPostBack)
       AmountBox.DoubleValue = 1234.5;
     else
       AmountValue.Text = AmountBox.DoubleValueOrZero.ToString(System.Globalization.CultureInfo.InvariantCulture);
+  }
+
+  // A postback of a control outside the library: it posts DES_Group as the page wrote it ("MAIN").
+  protected void CheckButton_Click(object pSender, EventArgs pE)
+  {
+    GarlaNia.DES.Globals.Page.Validate();
   }
 
   protected void LockButton_Click(object pSender, EventArgs pE)
@@ -43,6 +51,8 @@
       <des:Button ID="LockButton" runat="server" Text="Lock" CausesValidation="false" OnClick="LockButton_Click" />
     </p>
     <des:Button ID="SubmitButton" runat="server" Text="Submit" />
+    <des:Button ID="OtherButton" runat="server" Text="Other" Group="Other" />
+    <asp:Button ID="CheckButton" runat="server" Text="Check" OnClick="CheckButton_Click" />
   </form>
 </body>
 </html>

@@ -403,9 +403,10 @@ namespace GarlaNia.DES
       // Regex.Escape turns each pipe into a backslash-pipe; undoing it makes the pipes act as
       // alternation, so a Group of "Save|Next" matches a supplied group of "save" or "next",
       // whole-string and case-insensitive.
-      string s = Regex.Escape(Group);
+      // An empty Group builds the pattern "^(|" + the page's DefaultGroup + ")$", so it matches an
+      // empty supplied group and the DefaultGroup.
+      string s = Regex.Escape(Group.Length > 0 ? Group : "|" + Globals.Page.DefaultGroup);
       s = s.Replace("\\|", "|");
-      // An empty Group builds the pattern "^()$", so it matches only an empty supplied group.
       if (Regex.IsMatch(pGroup, "^(" + s + ")$", RegexOptions.IgnoreCase))
         Validate();
     }

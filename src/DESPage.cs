@@ -930,7 +930,7 @@ namespace GarlaNia.DES
 
 
 
-      // Summary: The validation group assigned to validators when the ValidationGroup property is not set
+      // Summary: The validation group that validators also belong to when their Group property is not set
       public virtual string DefaultGroup
       {
         get { return fDefaultGroup; }

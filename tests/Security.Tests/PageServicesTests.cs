@@ -33,13 +33,18 @@ namespace Security.Tests
       }
       Assert.Contains("License folder: " + fSite.SiteFolder, lAllowed.Get("Diagnostics.aspx?DESDebug=licenses").Body.Replace("&nbsp;", " "));
 
-      // On a postback, validate reports the validators as evaluated.
+      // On a postback, validate reports the validators as evaluated. With DefaultGroup="Main" the ungrouped validators
+      // belong to "" and to MAIN: the ungrouped SubmitButton validates them, and so does CheckButton (outside the
+      // library, validated by Globals.Page.Validate() for the posted DES_Group) with MAIN but not with OTHER;
+      // OtherButton (Group="Other") doesn't.
       Reply lPage = lAllowed.Get("Diagnostics.aspx");
-      lPage = lAllowed.Post("Diagnostics.aspx?DESDebug=validate", new List<KeyValuePair<string, string>> {
-        new KeyValuePair<string, string>("__VIEWSTATE", lPage.Field("__VIEWSTATE")),
-        new KeyValuePair<string, string>("__EVENTVALIDATION", lPage.Field("__EVENTVALIDATION")),
-        new KeyValuePair<string, string>("AmountBox", ""), new KeyValuePair<string, string>("SubmitButton", "Submit") });
-      Assert.Contains("Validated: True<br />IsValid: False", lPage.Body);
+      foreach (string[] lCase in new[] { new[] { "SubmitButton", "MAIN", "False" }, new[] { "CheckButton", "MAIN", "False" },
+        new[] { "CheckButton", "OTHER", "True" }, new[] { "OtherButton", "MAIN", "True" } })
+        Assert.Contains("Validated: True<br />IsValid: " + lCase[2], lAllowed.Post("Diagnostics.aspx?DESDebug=validate", new List<KeyValuePair<string, string>> {
+          new KeyValuePair<string, string>("__VIEWSTATE", lPage.Field("__VIEWSTATE")),
+          new KeyValuePair<string, string>("__EVENTVALIDATION", lPage.Field("__EVENTVALIDATION")),
+          new KeyValuePair<string, string>("DES_Group", lCase[1]),
+          new KeyValuePair<string, string>("AmountBox", ""), new KeyValuePair<string, string>(lCase[0], "x") }).Body);
 
       // 127.0.0.1 is not allowed: the page renders as usual.
       lPage = new Browser(fSite).Get("Diagnostics.aspx?DESDebug=config");
