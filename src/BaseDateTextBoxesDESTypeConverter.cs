@@ -808,7 +808,7 @@ namespace GarlaNia.DES
           case 'Y':
             if (year == 0)
             {
-              if (dateParts[digitIndex] == "")
+              if (String.IsNullOrEmpty(dateParts[digitIndex]))
                 year = todayValue.Year;
               else
                 year = Convert.ToInt32(dateParts[digitIndex]);

@@ -1082,7 +1082,7 @@ namespace GarlaNia.DES.Security
       if (! Globals.Initialized)
         return;
 
-      if (pException is SecurityResponseException)
+      if ((pException is System.Web.HttpUnhandledException ? pException.InnerException : pException) is SecurityResponseException)
         // this is a deliberate exception to respond to a potential attack. 
         // It is not meant to be tracked.
         return;
@@ -1115,11 +1115,6 @@ namespace GarlaNia.DES.Security
       if (! Globals.Initialized)
         return;
 
-      if (pException is SecurityResponseException)
-        // this is a deliberate exception to respond to a potential attack. 
-        // It is not meant to be tracked.
-        return;
-
       Page p = null;
       // Page is null for non-page handlers and modules. Page-dependent steps such as tracing then
       // skip it.
@@ -1132,6 +1127,10 @@ namespace GarlaNia.DES.Security
           // If we didn't have this, we'd get double errors in nested pages. 
         pException = pException.InnerException;
       
+      if (pException is SecurityResponseException)
+        // this is a deliberate exception to respond to a potential attack. 
+        // It is not meant to be tracked.
+        return;
 
       StringBuilder b = new StringBuilder();
       b.Append("An error of type ");

@@ -129,6 +129,9 @@ namespace Security.Tests
           {
             Assert.Equal(500, lPage.Status);
             Assert.Contains("The message was refused.", lPage.Body);
+            // The response is deliberate: no error record follows the attack's.
+            string[] lRecords = Regex.Split(ReadFiles("Logs", "Log????????.txt"), "--- END OF RECORD ---");
+            Assert.DoesNotContain("SecurityResponseException", lRecords[Array.FindIndex(lRecords, lRecord => lRecord.Contains(lMark)) + 1]);
           }
         }
         Assert.True(lResponded);

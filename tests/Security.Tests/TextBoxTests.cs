@@ -61,6 +61,8 @@ namespace Security.Tests
       lPage = Post("DateBox", "0307");
       Assert.Equal("3/7/2024", lPage.Field("DateBox"));
       Assert.Equal("2024-03-07", Span(lPage, "DateResult"));
+      // The abbreviated box sets no TodaysDate, so a missing year is today's.
+      Assert.Equal("Mar 7, " + DateTime.Today.Year, Post("AbbreviatedDateBox", "mar 7").Field("AbbreviatedDateBox"));
 
       Assert.Equal("invalid", Span(Post("DateBox", "abc"), "DateResult"));
       Assert.Contains("Date out of range.", Post("DateBox", "12/31/2023").Body);
