@@ -35,6 +35,12 @@
     BindGrid();
   }
 
+  void Grid_EndEditing(object pSender, EventArgs pE)
+  {
+    Grid.EditIndex = -1;
+    BindGrid();
+  }
+
   void Page_PreRender(object pSender, EventArgs pE)
   {
     CmState.Text = "Contact changed: " + GarlaNia.DES.Globals.Page.ChangeMonitor.HasChanged("Contact");
@@ -171,7 +177,7 @@
     </p>
     <h2>Grid commands</h2>
     <asp:GridView ID="Grid" runat="server" AutoGenerateColumns="false" OnRowCommand="Grid_RowCommand"
-      OnRowEditing="Grid_RowEditing">
+      OnRowEditing="Grid_RowEditing" OnRowUpdating="Grid_EndEditing" OnRowCancelingEdit="Grid_EndEditing">
       <Columns>
         <asp:BoundField DataField="Name" HeaderText="Name" />
         <des:CommandField ShowEditButton="true" ButtonType="Button" Group="Grid" />

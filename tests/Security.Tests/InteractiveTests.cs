@@ -136,6 +136,17 @@ namespace Security.Tests
       lPage = lBrowser.PostBack("__EVENTTARGET", "Grid", "__EVENTARGUMENT", "Edit$0");
       Assert.Contains("<input type=\"button\" name=\"Grid$ctl02$Update_1_0\" value=\"Update\"", lPage.Body);
       Assert.Matches("\\{id:'Grid_ctl02_Update_1_0[^']*',Grp:'GRID',", lPage.Body);
+
+      // Update and Cancel end the edit.
+      lPage = lBrowser.PostBack("DES_JSE", "1", "__EVENTTARGET", "Grid$ctl02$Update_1_0", "__EVENTARGUMENT", "", "Grid$ctl02$ctl00", "Ann");
+      Assert.Equal(200, lPage.Status);
+      Assert.Contains("<span id=\"GridResult\">Command Update on row 0</span>", lPage.Body);
+      Assert.Contains("<input type=\"button\" name=\"Grid$ctl02$Edit_1_0\" value=\"Edit\"", lPage.Body);
+      lBrowser.PostBack("__EVENTTARGET", "Grid", "__EVENTARGUMENT", "Edit$1");
+      lPage = lBrowser.PostBack("__EVENTTARGET", "Grid", "__EVENTARGUMENT", "Cancel$1");
+      Assert.Equal(200, lPage.Status);
+      Assert.Contains("<span id=\"GridResult\">Command Cancel on row 1</span>", lPage.Body);
+      Assert.Contains("<input type=\"button\" name=\"Grid$ctl03$Edit_1_0\" value=\"Edit\"", lPage.Body);
     }
   }
 }
