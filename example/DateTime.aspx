@@ -88,7 +88,7 @@
     <des:DateTextBox ID="Dtb2" runat="server" SpecialDatesControlID="Sd1" ShowPopupCalendar="true" />
     <des:UnselectableDatesValidator ID="Udv1" runat="server" ControlIDToEvaluate="Dtb2" ErrorMessage="{DATELABEL} cannot be chosen." />
     <des:MonthYearTextBox ID="Mytb1" runat="server" ShowPopupMonthYearPicker="true" />
-    <des:TimeOfDayTextBox ID="Todtb1" runat="server" ShowPopupTimePicker="true" />
+    <des:TimeOfDayTextBox ID="Todtb1" runat="server" ShowPopupTimePicker="true" TimePickerFill="Manual" />
     <des:UnselectableTimesValidator ID="Utv1" runat="server" ControlIDToEvaluate="Todtb1" ErrorMessage="Pick a listed time." />
     <des:SpecialDates ID="Sd2" runat="server" />
     <des:Calendar ID="Cal3" runat="server" SpecialDatesControlID="Sd2" OnCommand="Cal3_Command">

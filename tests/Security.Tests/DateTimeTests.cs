@@ -146,6 +146,9 @@ namespace Security.Tests
 
       lPage = lGecko.PostBack("DES_JSE", "1", "Todtb1", "9:40 AM", "Submit", "Submit");
       Assert.Contains("<span style='visibility:inherit' class='DESVALErrorText'  id='Utv1'><span id='Utv1_Txt'>Pick a listed time.</span>", lPage.Body);
+      // The picker lists only the page's times, 9:00 to 11:00.
+      lPage = lGecko.PostBack("DES_JSE", "1", "Todtb1", "2:00 PM", "Submit", "Submit");
+      Assert.Contains("<span style='visibility:inherit' class='DESVALErrorText'  id='Utv1'><span id='Utv1_Txt'>Pick a listed time.</span>", lPage.Body);
       lPage = lGecko.PostBack("Todtb1", "9:30 AM", "Submit", "Submit");
       Assert.Equal("09:30", lPage.Field("Todtb1"));
       Assert.Contains("<span style='visibility:hidden' class='DESVALErrorText'  id='Utv1'>", lPage.Body);
