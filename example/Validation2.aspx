@@ -10,6 +10,11 @@
     Globals.Page.HiliteFieldsNearbyError = true;
     if (Request.QueryString["mode"] != null)
       Summary.DisplayMode = (GarlaNia.DES.ValidationSummaryDisplayMode)Enum.Parse(typeof(GarlaNia.DES.ValidationSummaryDisplayMode), Request.QueryString["mode"]);
+  }
+
+  void Page_PreRender(object sender, EventArgs e)
+  {
+    // After the buttons validate, which would otherwise mark the page valid again.
     if (IsPostBack && AddNote.Checked)
       Summary.AddMessage("Also read the note.");
   }

@@ -93,6 +93,10 @@ namespace Security.Tests
       Assert.Equal("B is required.", Error(lPage, "ValB"));
       Assert.Contains("<div id=\"Summary\" class=\"DESVALSummary\">\r\n\t<span class='DESVALSummaryHeader'>Please fix:</span>" + pList, lPage.Body);
       Assert.Contains(cHidden, lBrowser.PostBack("ButtonA", "Save A", "NameA", "x").Body);
+      // On a valid post the added note still shows, after the button's validation.
+      lPage = lBrowser.PostBack("ButtonA", "Save A", "NameA", "x", "AddNote", "on");
+      Assert.Contains("ButtonA clicked", lPage.Body);
+      Assert.Contains("Also read the note.", lPage.Body);
     }
 
     [Fact]
