@@ -202,7 +202,10 @@ namespace DesignHost
       public override void PaintValue(PaintValueEventArgs pArgs) { fInner.PaintValue(pArgs); }
       public override object EditValue(ITypeDescriptorContext pContext, IServiceProvider pProvider, object pValue)
       {
-        return fInner.EditValue(pContext == null ? null : new Context(pContext, fChanges), pProvider, pValue);
+        object lValue = fInner.EditValue(pContext == null ? null : new Context(pContext, fChanges), pProvider, pValue);
+        // The IDE's grid stores the result only when it differs from the value handed in; Mono's stores it when it differs
+        // from the value the property holds now, which an editor may have set itself: handing that back leaves it alone.
+        return pContext != null && Equals(lValue, pValue) ? pContext.PropertyDescriptor.GetValue(pContext.Instance) : lValue;
       }
     }
 
@@ -329,6 +332,9 @@ namespace DesignHost
         return 2;
       }
       Type lType = typeof(GarlaNia.DES.Globals).Assembly.GetType("GarlaNia.DES." + (pArgs.Length > 1 ? pArgs[1] : "RequiredTextValidator"), true);
+      // The IDE shows an error thrown in an editor's dialog and its grid stays open; Mono's default closes every window.
+      Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+      Application.ThreadException += (s, e) => MessageBox.Show(e.Exception.Message, "DesignHost", MessageBoxButtons.OK, MessageBoxIcon.Error);
       Application.Run(new HostForm(pArgs[0], (WebControl)Activator.CreateInstance(lType)));
       return 0;
     }

@@ -15,7 +15,7 @@ namespace Security.Tests
   /// <summary>Opens the design-time editors through the DesignHost's property grid (needs an X display: run under xvfb-run).</summary>
   public class DesignTimeTests
   {
-    /// <summary>A copy of the example site's web.config and DES.config: the config folder the editors write to.</summary>
+    /// <summary>A copy of the example site's web.config, DES.config and DES/Licenses (no licence): the config folder the editors write to.</summary>
     static readonly string cSite = MakeSite();
 
     static string MakeSite()
@@ -26,9 +26,9 @@ namespace Security.Tests
       string lSite = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DesignSite");
       if (Directory.Exists(lSite))
         Directory.Delete(lSite, true);
-      Directory.CreateDirectory(Path.Combine(lSite, "DES"));
+      Directory.CreateDirectory(Path.Combine(lSite, "DES", "Licenses"));
       File.Copy(Path.Combine(lDir, "example", "web.config"), Path.Combine(lSite, "web.config"));
-      foreach (string lFile in new[] { "DES.config", "custom.DES.config" })
+      foreach (string lFile in new[] { "DES.config", "custom.DES.config", Path.Combine("Licenses", "ReadMe.txt") })
         File.Copy(Path.Combine(lDir, "example", "DES", lFile), Path.Combine(lSite, "DES", lFile));
       return lSite;
     }
@@ -145,7 +145,13 @@ namespace Security.Tests
         ("SaveErrorFormatterForm", f => { Find<System.Windows.Forms.TextBox>(f, "textBox1").Text = "RedSkin"; Click(f, "SaveBtn"); }),
         ("ErrorFormatterPropertyGridForm", f => Click(f, "OKBtn")),
         ("PropertyGridDropDown", f => Pick(f, "RedSkin")),
-        ("ErrorFormatterSkinForm", f => { lSkin = (string)Find<ListBox>(f, "SkinsListBox").SelectedItem; Click(f, "OKBtn"); }),
+        ("ErrorFormatterSkinForm", f =>
+        {
+          var lFormatter = (TextErrorFormatter)Find<PropertyGrid>(f, "propertyGrid1").SelectedObject;
+          lSkin = lFormatter.Name;
+          lFormatter.HTMLBefore = "<b>";
+          Click(f, "OKButton");
+        }),
         ("ErrorFormatterPropertyGridForm", f => Click(f, "CancelBtn")));
       Assert.Equal("Msg1", lValidator.ErrorMessageLookupID);
       Assert.Equal("Enter " + lToken, lValidator.ErrorMessage);
@@ -153,6 +159,7 @@ namespace Security.Tests
       Assert.Contains("<ErrorFormatter name=\"RedSkin\"", CustomConfig);
       Assert.Equal("RedSkin", lValidator.ErrorFormatterSkinID);
       Assert.Equal("RedSkin", lSkin);
+      Assert.Equal("<b>", ((TextErrorFormatter)Globals.GetErrorFormatterByName("RedSkin")).HTMLBefore);
     }
 
     [Fact]
@@ -200,13 +207,13 @@ namespace Security.Tests
     public void ImagePickerSetsTheThemeAndTheExpandedEditorOpens()
     {
       var lCalendar = new GarlaNia.DES.Calendar();
-      lCalendar.NextMonthButtonImageUrl = "";
+      lCalendar.PrevMonthButtonImageUrl = lCalendar.NextMonthButtonImageUrl = "";
       string[] lObjects = null;
       Design(lCalendar, h => { h.Edit("PrevMonthButtonImageUrl"); h.Edit("PopupMonthYearPicker"); },
         ("ImagePickerForm", f => { All(f).OfType<RadioButton>().First().PerformClick(); Click(f, "OKBtn"); }),
         ("ExpandedPropertiesEditorForm", f => { lObjects = Find<ComboBox>(f, "comboBox1").Items.Cast<string>().ToArray(); Click(f, "OKBtn"); }));
-      // The picker sets the properties in place and returns the edited one unchanged; Mono's grid writes that old value
-      // back (.NET's does not), so the test reads the other properties.
+      // The picker sets the properties in place and returns the edited one unchanged, which the grid leaves alone.
+      Assert.Equal("{APPEARANCE}/Date And Time/LeftCmd_3DBlue.GIF", lCalendar.PrevMonthButtonImageUrl);
       Assert.Equal("{APPEARANCE}/Date And Time/RightCmd_3DBlue.GIF", lCalendar.NextMonthButtonImageUrl);
       Assert.Equal("{APPEARANCE}/Date And Time/RightCmd2_3DBlue.GIF", lCalendar.JumpForwardButtonImageUrl);
       Assert.NotEmpty(lObjects);
