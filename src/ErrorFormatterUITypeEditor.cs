@@ -77,7 +77,8 @@ namespace GarlaNia.DES
 							else
 							{
 								// edit the skin because its set rather than the new value
-								ErrorFormatterSkinForm tfrm = new ErrorFormatterSkinForm(lFormatter);
+								// The skin as stored, without the {...} overrides of this SkinID, which OK would save into it.
+								ErrorFormatterSkinForm tfrm = new ErrorFormatterSkinForm(GarlaNia.DES.Globals.GetErrorFormatterByName(lFormatter.Name));
 								// When a named skin exists, that skin is edited first. Cancelling
 								// this dialog skips editing the property value entirely.
 								tfrm.ShowDialog();
