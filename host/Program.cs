@@ -40,6 +40,9 @@ namespace Host
       while (true)
       {
         HttpListenerContext lContext = lListener.GetContext();
+        // Mono's listener answers a POST without Content-Length (411) itself, closes it and still hands it on.
+        if (lContext.Response.StatusCode != 200)
+          continue;
         try
         {
           SiteRequest lRequest = ReadRequest(lContext, lSite, lPort);
@@ -53,7 +56,8 @@ namespace Host
           else try { lResponse = lWorker.Process(lRequest); }
           catch (Exception lError) when (lError is AppDomainUnloadedException || lError is RemotingException)
           {
-            // ASP.NET unloads its domain when web.config or bin/ change: start it afresh and try once more.
+            // ASP.NET unloads its domain when web.config or bin/ change, or did not take the request: start it afresh
+            // and try once more.
             Console.Error.WriteLine("ASP.NET unloaded the site (" + lError.GetType().Name + "): starting it again");
             lWorker = StartSite(lSite);
             lResponse = lWorker.Process(lRequest);

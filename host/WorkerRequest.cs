@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using System.Threading;
 using System.Web;
 using System.Web.Hosting;
 using Microsoft.Win32.SafeHandles;
@@ -35,12 +34,15 @@ namespace Host
     /// <summary>Keeps the remote object alive however long the host sits idle.</summary>
     public override object InitializeLifetimeService() { return null; }
 
-    /// <summary>Runs one request through ASP.NET and waits for its end.</summary>
+    /// <summary>Runs one request through ASP.NET, which answers it on this thread before it returns.</summary>
     public SiteResponse Process(SiteRequest pRequest)
     {
       var lWorkerRequest = new WorkerRequest(pRequest);
       HttpRuntime.ProcessRequest(lWorkerRequest);
-      lWorkerRequest.Done.WaitOne();
+      // Mono ends its own error pages (a site that fails to compile or start) without EndOfRequest, and returns a
+      // request it does not take (its domain unloading, or queued for want of free threads) unanswered: start afresh.
+      if (!lWorkerRequest.Taken)
+        throw new AppDomainUnloadedException("ASP.NET did not take the request");
       lWorkerRequest.Response.Body = lWorkerRequest.Output.ToArray();
       return lWorkerRequest.Response;
     }
@@ -53,7 +55,7 @@ namespace Host
     readonly Dictionary<string, string> fHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
     internal readonly SiteResponse Response = new SiteResponse();
     internal readonly MemoryStream Output = new MemoryStream();
-    internal readonly ManualResetEvent Done = new ManualResetEvent(false);
+    internal bool Taken;
 
     /// <summary>Wraps one request.</summary>
     public WorkerRequest(SiteRequest pRequest) : base(pRequest.FilePath.TrimStart('/'), pRequest.Query, TextWriter.Null)
@@ -107,6 +109,7 @@ namespace Host
 
     public override void SendStatus(int pStatusCode, string pStatusDescription)
     {
+      Taken = true;
       Response.Status = pStatusCode;
       Response.StatusText = pStatusDescription;
     }
@@ -147,6 +150,6 @@ namespace Host
       Output.Write(lBuffer, 0, lRead);
     }
 
-    public override void EndOfRequest() => Done.Set();
+    public override void EndOfRequest() => Taken = true;
   }
 }
