@@ -11,17 +11,11 @@ namespace GarlaNia.DES
   public class ErrorFormatterSkinForm : PropertyGridForm
   {
     /// <summary>
-    /// The skin that ErrorFormatterSkinID names.
-    /// </summary>
-    protected BaseErrorFormatter fErrorFormatter;
-
-    /// <summary>
     /// pErrorFormatter is the skin that ErrorFormatterSkinID names: the copy that Globals.GetErrorFormatterByName
     /// returns, so the grid's edits reach the configuration only through OK. It must not be null.
     /// </summary>
     public ErrorFormatterSkinForm(BaseErrorFormatter pErrorFormatter)
     {
-      fErrorFormatter = pErrorFormatter;
       Name = "ErrorFormatterSkinForm";
       Configure(pErrorFormatter, "the skin '" + pErrorFormatter.Name + "' of ErrorFormatterSkinID");
     }
@@ -33,8 +27,9 @@ namespace GarlaNia.DES
     {
       if (DialogResult == DialogResult.OK)
       {
+        BaseErrorFormatter lSkin = (BaseErrorFormatter)Instance;
         ConfigFileEditor lEditor = new ConfigFileEditor();
-        lEditor.ModifyNamePropertiesNode(lEditor.PrepNodePath("/ErrorFormatters"), "ErrorFormatter", fErrorFormatter.Name, fErrorFormatter, true);
+        lEditor.ModifyNamePropertiesNode(lEditor.PrepNodePath("/ErrorFormatters"), "ErrorFormatter", lSkin.Name, lSkin, true);
       }
       base.OnFormClosing(e);
     }

@@ -1082,7 +1082,7 @@ namespace GarlaNia.DES.Security
       if (! Globals.Initialized)
         return;
 
-      if ((pException is System.Web.HttpUnhandledException ? pException.InnerException : pException) is SecurityResponseException)
+      if (pException is SecurityResponseException)
         // this is a deliberate exception to respond to a potential attack. 
         // It is not meant to be tracked.
         return;
