@@ -98,7 +98,7 @@ namespace GarlaNia.DES {
           fADMELoaded = true;
 
           // Need to setup events for tracking page swaps in the shell
-          System.ComponentModel.Design.IDesignerHost lHost = (System.ComponentModel.Design.IDesignerHost)pControl.Site.GetService(typeof(System.ComponentModel.Design.IDesignerHost));
+          System.ComponentModel.Design.IDesignerHost lHost = (System.ComponentModel.Design.IDesignerHost)(pControl.Site != null ? pControl.Site : pControl.Page.Site).GetService(typeof(System.ComponentModel.Design.IDesignerHost));
           // Removing first keeps one subscription per host when this runs again for the same host.
           lHost.Activated -= new EventHandler(Host_Activated);
           lHost.Activated += new EventHandler(Host_Activated);
