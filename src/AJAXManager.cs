@@ -1002,7 +1002,7 @@ namespace GarlaNia.DES
         // Subscribers are raised only for the newer RadAjaxManager, and after the Microsoft AJAX
         // setup has run.
         if (type.FullName == "Telerik.Web.UI.RadAjaxManager" && AJAXConnections != null)
-          AJAXConnections(pAJAXControl, EventArgs.Empty);
+          AJAXConnections(pAJAXControl, new CancelEventArgs());
         return;
       }
       else
