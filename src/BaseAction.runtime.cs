@@ -251,6 +251,8 @@ namespace GarlaNia.DES
       // nor validated. The page is still registered.
       if (HttpContext.Current != null)
       {
+        if (Condition == null)
+          throw new DESException(this.GetName() + "Condition property has not been assigned.");
         Condition.Prepare();
 
         // Callback conditions are found on the client by ID, so lookup support is forced on. That
