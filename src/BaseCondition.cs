@@ -409,9 +409,9 @@ namespace GarlaNia.DES
       // Prepare runs before anything else so the converter and callback mode are settled before
       // this evaluation uses them.
       Prepare();
-      // The result starts at 1 so an exception from CanEvaluate or the evaluation leaves a value
-      // other than -1; every normal exit overwrites it.
-      fLastEvaluateResult = 1;
+      // The result starts at -1 so an exception from CanEvaluate or the evaluation leaves the
+      // cannot-evaluate value; every normal exit overwrites it.
+      fLastEvaluateResult = -1;
       if (!(CanEvaluate()))
         throw new DESException("Attempted to call Evaluate when CanEvaluate is false.");
 
