@@ -211,10 +211,10 @@ namespace GarlaNia.DES
       {
          get
          {
-            // Reading DoubleValue here throws on non-blank text that does not parse, so invalid
-            // text raises an exception and does not become null. The MinValue test matches the
+            // Non-blank text that does not parse makes GetValue return null, so invalid text is
+            // treated as missing. The MinValue test matches the
             // sentinel that the DoubleValue setter turns into blank text.
-            if ( Text.Trim().Length <= 0 || DoubleValue == double.MinValue )
+            if ( Text.Trim().Length <= 0 || GetValue() == null || DoubleValue == double.MinValue )
             {
                // ADO.NET parameters expect DBNull.Value for a missing value, so SqlTypes mode
                // returns DBNull.Value. Every other mode returns null.
