@@ -1214,12 +1214,13 @@ namespace GarlaNia.DES {
 		/// </summary>
 		[EditorBrowsable( EditorBrowsableState.Never )]
 		public void RaisePostBackEvent(string pCommandIDStr) {
+			Int16 lCommandID ;
 			try {
-				Int16 lCommandID = Convert.ToInt16( pCommandIDStr ) ;
-				OnMenuSelected( lCommandID ) ;
+				lCommandID = Convert.ToInt16( pCommandIDStr ) ;
 			} catch (Exception) {
 				throw new DESException("Illegal data was sent from the server to the Menu [" + this.ID + "]. This may reflect an attempt to hack the page." ) ;
 			} 
+			OnMenuSelected( lCommandID ) ;
 		}
 
 		#endregion
