@@ -164,7 +164,7 @@ namespace GarlaNia.DES
       /// </summary>
       [Browsable(true),
       EditorBrowsable(EditorBrowsableState.Always),
-      DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+      DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
       public override ReportErrorsAfter ReportErrorsAfter
       {
          get
