@@ -1092,9 +1092,10 @@ namespace GarlaNia.DES
       else if (lControl is HtmlInputText)
       {
         string lAttrib = ((HtmlInputText)lControl).Attributes["ReadOnly"];
-        // Only the attribute text "true", compared case-insensitively, counts as read-only. A
-        // missing attribute, or any other text such as "readonly", counts as not read-only.
-        bool lIsReadOnly = lAttrib != null && String.Compare(lAttrib, "true", true) == 0;
+        // Only the attribute text "true" or "readonly", compared case-insensitively, counts as
+        // read-only. A missing attribute, or any other text, counts as not read-only.
+        bool lIsReadOnly = lAttrib != null && (String.Compare(lAttrib, "true", true) == 0 ||
+          String.Compare(lAttrib, "readonly", true) == 0);
         if (lIsReadOnly != this.IsReadOnly)
           return BaseCondition.EVALUATE_FALSE;
         return BaseCondition.EVALUATE_TRUE;
