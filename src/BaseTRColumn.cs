@@ -320,6 +320,8 @@ namespace GarlaNia.DES {
       // write your explicit code
       if (fOnClientSideClick.Length > 0) {
         sScript += fOnClientSideClick;
+        if (pUseCommands && !fOnClientSideClick.EndsWith(";"))
+          sScript += ";";
       }
 
       // Add the PostBack to it, if we need it.
