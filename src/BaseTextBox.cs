@@ -1222,7 +1222,7 @@ namespace GarlaNia.DES {
             , ref lExcludeCharacterSet);
         // The key object is emitted only when some key feature is active. With no filter, no
         // targets, no case change and no custom handlers, no DES_InitKey script is written.
-        if (lFilterOn || EnterSubmitsControl != null || NextControl != null
+        if (lFilterOn || EnterSubmitsControl != null || NextControl != null || PreviousControl != null
           || ConvertCase != ConvertCase.No || CustomKeyDownFunctionName.Length>0 || CustomKeyPressFunctionName.Length>0) {
           ScriptBuilder lScript = new ScriptBuilder(50);
           lScript.StartObject();
@@ -1354,9 +1354,9 @@ namespace GarlaNia.DES {
       if (lDoAutoPostBack || AutoPostBackTracksFocus) {
         AutoPostBackValidates lAPBValidates = GarlaNia.DES.AutoPostBackValidates.No;
         if (lDoAutoPostBack) {
-          // CausesValidation takes priority: it validates the whole ValidationGroup. Otherwise
-          // AutoPostBackValidates chooses between this control's own validators and no validation.
-          if (CausesValidation)
+          // When AutoPostBackValidates is true, CausesValidation validates the whole ValidationGroup.
+          // Otherwise AutoPostBackValidates chooses between this control's own validators and no validation.
+          if (CausesValidation && AutoPostBackValidates)
             lAPBValidates = GarlaNia.DES.AutoPostBackValidates.ValidationGroup;
           else
             lAPBValidates = AutoPostBackValidates ? GarlaNia.DES.AutoPostBackValidates.Control :
