@@ -363,7 +363,8 @@ namespace GarlaNia.DES
 
     public override void GetConnectedControls(UniqueControls pControls)
     {
-      // Only the second control is added here, and the base list is not called.
+      // The base controls are added first, then the second control.
+      base.GetConnectedControls(pControls);
       pControls.Add(SecondControlToEvaluate);
     }
 
