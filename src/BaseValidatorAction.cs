@@ -80,6 +80,8 @@ namespace GarlaNia.DES
     {
       if (pErrorFormatter != null)
         ErrorFormatter = (BaseErrorFormatter)pErrorFormatter;
+      ErrorMessage = pErrorMessage;
+      SummaryErrorMessage = pSummaryErrorMessage;
       ErrorMessageLookupID = pErrorMessageLookupID;
       SummaryErrorMessageLookupID = pSummaryErrorMessageLookupID;
       Group = pGroup;
