@@ -453,10 +453,13 @@ namespace GarlaNia.DES
         pItems.Add(new DesignerActionMethodItem(this, "SetEnabler",
              "Select an Enabler Condition", "When to use", "Enable or disable the validator based on some condition of the page.", true));
         // A null Enabler means the validator is always enabled.
-        if (fAnyValidator.Enabler == null)
-          pItems.Add(new DesignerActionTextItem("Current Enabler: No condition defined - Always enabled.", "When to use"));
-        else
-          pItems.Add(new DesignerActionTextItem("Current Enabler: " + fAnyValidator.Enabler.Describe(), "When to use"));
+        if (fAnyValidator != null)
+        {
+          if (fAnyValidator.Enabler == null)
+            pItems.Add(new DesignerActionTextItem("Current Enabler: No condition defined - Always enabled.", "When to use"));
+          else
+            pItems.Add(new DesignerActionTextItem("Current Enabler: " + fAnyValidator.Enabler.Describe(), "When to use"));
+        }
       }
 
       /// <summary>
