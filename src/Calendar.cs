@@ -171,8 +171,11 @@ namespace GarlaNia.DES
             }
             if (value is SqlDateTime)
             {
-               // A SqlDateTime that is null would throw here when its Value is read.
-               SelectedDate = ((SqlDateTime)value).Value;
+               // A SqlDateTime that is null clears the selection.
+               if (((SqlDateTime)value).IsNull)
+                  SelectedDate = System.DateTime.MinValue;
+               else
+                  SelectedDate = ((SqlDateTime)value).Value;
                return;
             }
             if (value is System.String)
