@@ -606,8 +606,8 @@ namespace GarlaNia.DES
 		/// </summary>
 		public virtual void SetChangedOnAllGroups()
 		{
-			// "*" stands for every group; HasChanged with any names does not expand it, only the
-			// "*" query or a literal "*" entry matches.
+			// "*" stands for every group; while a "*" entry is present, HasChanged returns true
+			// for any names.
 			fCurrentState = "*";
 		}
 
@@ -655,7 +655,7 @@ namespace GarlaNia.DES
 			// With an empty state nothing has changed, even for a "*" query.
 			if ( CurrentState.Length > 0 )
 			{
-				if ( pGroupNames == "*" ) return true;
+				if ( pGroupNames == "*" || Regex.IsMatch( CurrentState, "(^|\\|)\\*($|\\|)" ) ) return true;
 
 				// Each pipe-separated name is matched as a whole entry, upper-cased; an empty
 				// query checks the "_EMPTY" group.
