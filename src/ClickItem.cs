@@ -326,7 +326,7 @@ namespace GarlaNia.DES
          else if (pValue is String)
             return "'" + ((string)pValue).Replace(@"\", @"\\").Replace("'", @"\'") + "'"; 
          else if (pValue is Int32) return pValue.ToString();
-         else if (pValue is double) return pValue.ToString();
+         else if (pValue is double) return ((double)pValue).ToString(System.Globalization.CultureInfo.InvariantCulture);
          else if (pValue is bool) {
             // Written in lowercase, as script expects, instead of the True/False that
             // bool.ToString gives.
