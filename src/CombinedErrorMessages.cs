@@ -92,7 +92,7 @@ namespace GarlaNia.DES
         ]
         public virtual BaseErrorFormatter ErrorFormatter
         {
-            // Lazily fills the container with the first configured formatter, or a
+            // Lazily fills the container with a copy of the first configured formatter, or a
             // TextErrorFormatter when none is configured. The container therefore holds at most
             // one entry, and this getter never returns null.
             get
@@ -106,7 +106,7 @@ namespace GarlaNia.DES
                     if (Globals.Config.ErrorFormatters.Count == 0)
                         lVal = new TextErrorFormatter();
                     else
-                        lVal = (BaseErrorFormatter)Globals.Config.ErrorFormatters[0];
+                        lVal = (BaseErrorFormatter)((BaseErrorFormatter)Globals.Config.ErrorFormatters[0]).Clone();
                     fErrorFormatterContainer.Add(lVal);
                     return lVal;
                 }
