@@ -380,6 +380,7 @@ namespace GarlaNia.DES
          DataMember = ((CompareToStringsCondition)pSource).DataMember;
          DataSource = ((CompareToStringsCondition)pSource).DataSource;
          DataTextField = ((CompareToStringsCondition)pSource).DataTextField;
+         MatchTextRule = ((CompareToStringsCondition)pSource).MatchTextRule;
          // Items are deep-cloned, so later edits to the source's items do not reach this instance;
          // DataSource is assigned by reference.
          fItems = (CompareToStringsCollection)((CompareToStringsCondition)pSource).Items.Clone();
