@@ -141,7 +141,8 @@ namespace GarlaNia.DES
 
         // The current file is moved aside before the save, so the catch block below can move it
         // back if the save or reload fails.
-        File.Move(loc, bkfile);   // rename to bku
+        if (File.Exists(loc))
+          File.Move(loc, bkfile);   // rename to bku
         fCustomConfigDocument.Save(loc);
 
         // Now we need to have DESConfiguration read all the files again.
@@ -157,7 +158,8 @@ namespace GarlaNia.DES
         if (File.Exists(loc))
           File.Delete(loc);
 
-        File.Move(bkfile, loc);
+        if (File.Exists(bkfile))
+          File.Move(bkfile, loc);
         throw new DESException("Could not save the changes. The file " + loc + " remains unchanged.\n\n" + pE.Message);
       }
 
@@ -208,8 +210,10 @@ namespace GarlaNia.DES
           {
             // create a node.
             cxmlnode = fCustomConfigDocument.CreateElement(pElementName);
-            // The new element is appended to the custom parent found by the same XPath, so that
-            // parent must already exist in the custom file.
+            // The new element is appended to the custom parent found by the same XPath; that
+            // parent is created in the custom file when it is missing.
+            if (cxmlndparent == null)
+              cxmlndparent = EnsureCustomNode(pNode);
             cxmlndparent.AppendChild(cxmlnode);
             // name attribute
             XmlAttribute cxmlattname = fCustomConfigDocument.CreateAttribute("name");
@@ -266,6 +270,22 @@ namespace GarlaNia.DES
     }
 
     /// <summary>
+    /// Returns the node at the simple path pNode in the custom config file, creating each missing element along the way.
+    /// </summary>
+    private XmlNode EnsureCustomNode(string pNode)
+    {
+      XmlNode parent = fCustomConfigDocument;
+      foreach (string part in pNode.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+      {
+        XmlNode child = parent.SelectSingleNode(part);
+        if (child == null)
+          child = parent.AppendChild(fCustomConfigDocument.CreateElement(part));
+        parent = child;
+      }
+      return parent;
+    }
+
+    /// <summary>
     /// Remove a definition in the custom config file, if the name provided matches. Does not change the main config file.
     /// </summary>
     /// <param name="pNode">The XPath location of the parent node whose children we need to find.
@@ -315,8 +335,10 @@ namespace GarlaNia.DES
       {
         // No, this does not exist in the custom file. Add it.
         cxmlnd = fCustomConfigDocument.CreateElement(pElementName);
-        // A new element is appended to the custom parent, so that parent node must already exist
-        // in the custom file.
+        // A new element is appended to the custom parent, which is created in the custom file
+        // when it is missing.
+        if (cxmlndparent == null)
+          cxmlndparent = EnsureCustomNode(pNode);
         cxmlndparent.AppendChild(cxmlnd);
         cxmlattname = fCustomConfigDocument.CreateAttribute("name");
         cxmlattname.Value = pAttributeName;
@@ -329,8 +351,10 @@ namespace GarlaNia.DES
       }
       if (pValueIsPattern)
       {
-        // A pattern value goes in as element text. Existing child nodes are not cleared first, so
-        // the new text is added after any text already there.
+        // A pattern value goes in as element text. Existing child nodes are cleared first, so
+        // the new text replaces any text already there.
+        while (cxmlnd.HasChildNodes)
+          cxmlnd.RemoveChild(cxmlnd.FirstChild);
         XmlNode cxmltext = fCustomConfigDocument.CreateTextNode(pAttributeValue);
         cxmlnd.AppendChild(cxmltext);
       }
@@ -377,6 +401,8 @@ namespace GarlaNia.DES
       {
         // No, this does not exist in the custom file. Add it.
         cxmlnd = fCustomConfigDocument.CreateElement (pElementName);
+        if (cxmlndparent == null)
+          cxmlndparent = EnsureCustomNode (pNode);
         cxmlndparent.AppendChild (cxmlnd);
         cxmlattname = fCustomConfigDocument.CreateAttribute ("name");
         cxmlattname.Value = pAttributeName;
