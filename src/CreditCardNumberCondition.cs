@@ -127,7 +127,7 @@ namespace GarlaNia.DES
 			
 			// Only ASCII-digit-style characters pass here, which lets the checksum loop below
 			// convert each character without a format error.
-			if (! Regex.IsMatch(TextToTest, @"^(\d+)$")) return 0;
+			if (! Regex.IsMatch(TextToTest, @"^([0-9]+)$")) return 0;
 			
 			
 			PrefixesByLength prefixes;
