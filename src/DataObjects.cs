@@ -84,8 +84,7 @@ namespace GarlaNia.DES {
     }
 
         /// <summary>
-        /// FiveErrors is given the value 4, the same as FourErrors, so the two names compare equal
-        /// and both convert back to whichever one the runtime picks.
+        /// Each error member's value is its number of errors, so FiveErrors is 5.
         /// </summary>
         public enum AutoUpdateFirstShows
         {
@@ -94,7 +93,7 @@ namespace GarlaNia.DES {
             TwoErrors,
             ThreeErrors,
             FourErrors,
-            FiveErrors = 4
+            FiveErrors = 5
         }
 
         // Internal use only
