@@ -56,6 +56,8 @@ namespace GarlaNia.DES
       {
 				lCheckCommandname = ParameterName;
 				lDebugValue = pPage.Request.QueryString[ParameterName];
+				if (lDebugValue != null && (fAllowedIPsRegex == null || fAllowedIPsRegex.IsMatch(pPage.Request.ServerVariables["REMOTE_ADDR"]) == false))
+					return;
       }
 
       // Try again with checking AppSettings
@@ -219,6 +221,8 @@ namespace GarlaNia.DES
 				bool lLocalHost = false;
 				foreach (string lIP in fAllowedIPs.Split(';'))
 				{
+					if (lIP.Length == 0)
+						continue;
 					if( lLocalHost == false && lIP=="127.0.0.1" )
 						lLocalHost = true;
 
