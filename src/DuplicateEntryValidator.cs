@@ -473,9 +473,8 @@ namespace GarlaNia.DES
             this.Owner = pSource.Owner;
             this.ControlConnection.CopyFrom(pSource.ControlConnection);
             // This runs after ControlConnection.CopyFrom so the parent naming object is this
-            // copy's owner, not whatever the source connection held. If the owner is set, it must
-            // implement INamingObject, or this cast throws.
-            this.ControlConnection.ParentNamingObject = (INamingObject)this.Owner;
+            // copy, not whatever the source connection held.
+            this.ControlConnection.ParentNamingObject = this;
             this.Label.Apply(pSource.Label);
         }
         public virtual string GetName()
