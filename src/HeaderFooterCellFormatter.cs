@@ -321,10 +321,16 @@ namespace GarlaNia.DES
         }
         if (fHeaderHorizontalAlign != HorizontalAlign.NotSet)
         {
-          // This adds a second style attribute after the one in fHeaderOpenTag.
-          sb.Append(" style='text-align:");
-          sb.Append(this.fHeaderHorizontalAlign.ToString().ToLower());
-          sb.Append(";'");
+          // This joins the style attribute in fHeaderOpenTag when it has one.
+          int vHeaderStylePos = fHeaderOpenTag.IndexOf("style='");
+          if (vHeaderStylePos >= 0)
+            sb.Insert(vHeaderStylePos + 7, "text-align:" + this.fHeaderHorizontalAlign.ToString().ToLower() + ";");
+          else
+          {
+            sb.Append(" style='text-align:");
+            sb.Append(this.fHeaderHorizontalAlign.ToString().ToLower());
+            sb.Append(";'");
+          }
         }
         sb.Append(" >");
         // The text is inserted as raw HTML with no encoding, as the Header description allows.
@@ -344,9 +350,15 @@ namespace GarlaNia.DES
         }
         if (fFooterHorizontalAlign != HorizontalAlign.NotSet)
         {
-          sb.Append(" style='text-align:");
-          sb.Append(this.fFooterHorizontalAlign.ToString().ToLower());
-          sb.Append(";'");
+          int vFooterStylePos = fFooterOpenTag.IndexOf("style='");
+          if (vFooterStylePos >= 0)
+            sb.Insert(vFooterStylePos + 7, "text-align:" + this.fFooterHorizontalAlign.ToString().ToLower() + ";");
+          else
+          {
+            sb.Append(" style='text-align:");
+            sb.Append(this.fFooterHorizontalAlign.ToString().ToLower());
+            sb.Append(";'");
+          }
         }
         sb.Append(" >");
         sb.Append(GetLookedUpFooter());
