@@ -231,9 +231,9 @@ namespace GarlaNia.DES
 			// Create the HyperLink
 			HyperLink lLink = new HyperLink ();
 			lLink.ID = pParentID + "_Link";
-			// The raw HyperLinkText is used here, not GetLookedUpHyperLinkText, so
-			// HyperLinkTextLookupID has no effect on this link.
-			lLink.Text = HyperLinkText;
+			// The text comes from GetLookedUpHyperLinkText, so HyperLinkTextLookupID
+			// can supply localized link text.
+			lLink.Text = GetLookedUpHyperLinkText ();
 			lLink.CssClass = StyleSheetManager.Current.PrepCssClassForBrowser (HyperLinkCssClass, pControl);
 			// Without client script the alert is built on the server, escaped the same way as in
 			// AlertImageErrorFormatter. Otherwise NavigateUrl is left for the client formatter.
