@@ -116,8 +116,7 @@ namespace GarlaNia.DES
         }
 
         /// <summary>
-        /// Declared here but never appended by GetCellInnerHTML in this class, so setting it has no
-        /// effect on the cell output.
+        /// Appended by GetCellInnerHTML in this class before the link, through GetLookedUpHTMLBefore.
         /// </summary>
         protected string fHTMLBefore = "";
         /// <summary>
@@ -193,7 +192,7 @@ namespace GarlaNia.DES
         }
 
         /// <summary>
-        /// Like HTMLBefore, this is never emitted by this class's GetCellInnerHTML.
+        /// Like HTMLBefore, this is emitted by this class's GetCellInnerHTML, after the link.
         /// </summary>
         protected string fHTMLAfter = "";
         /// <summary>
@@ -348,6 +347,7 @@ namespace GarlaNia.DES
         {
             // The href is written unencoded; a single quote in NavigateUrl would end the
             // attribute.
+            pHTML.Append(GetLookedUpHTMLBefore());
             pHTML.Append("<a href='");
             pHTML.Append(this.fNavigateUrl);
             pHTML.Append("'");
@@ -384,6 +384,7 @@ namespace GarlaNia.DES
             }
 
             pHTML.Append("</a>");
+            pHTML.Append(GetLookedUpHTMLAfter());
         }
         /// <summary>
         /// Determines if onclick will be provided.
