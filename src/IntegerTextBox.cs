@@ -101,9 +101,9 @@ namespace GarlaNia.DES
         ]
         public virtual object IntegerBindable {
             get {
-                // Blank text returns DBNull.Value in SqlTypes mode and null otherwise; the
-                // MinValue check only runs when text is present and throws if it fails to parse.
-                if (Text.Trim().Length == 0 || IntegerValue == Int32.MinValue) {
+                // Blank or unparsable text returns DBNull.Value in SqlTypes mode and null otherwise;
+                // the MinValue check only runs when text is present and parses.
+                if (Text.Trim().Length == 0 || GetValue() == null || IntegerValue == Int32.MinValue) {
                     if(fBindableMode==BindMode.SqlTypes)
                         return System.DBNull.Value;
                     else
