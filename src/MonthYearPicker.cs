@@ -2781,8 +2781,8 @@ namespace GarlaNia.DES {
                     Panel C = new Panel();
                     C.Width = new Unit(this.FooterButtonCellWidth);
                     Footer.Controls.Add(C);
-                    ApplyButtonProperties(C, this.FooterButtonCssClass, this.CloseButtonText, this.CloseButtonText,
-                        this.CloseButtonImageUrl, this.CloseButtonToolTip, "_Close", HorizontalAlign.Center, "DES_FYPCancel('" + this.ClientID + "');");
+                    ApplyButtonProperties(C, this.FooterButtonCssClass, S, S,
+                        this.CloseButtonImageUrl, this.GetLookedUpCloseButtonToolTip(), "_Close", HorizontalAlign.Center, "DES_FYPCancel('" + this.ClientID + "');");
                     // Auto margins on each side give the alignment of the button cell within the
                     // footer.
                     if (this.FooterHorizontalAlign == HorizontalAlign.Left || this.FooterHorizontalAlign == HorizontalAlign.Center) {
