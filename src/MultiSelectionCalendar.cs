@@ -2365,7 +2365,7 @@ namespace GarlaNia.DES
 		/// </summary>
 		public virtual void GetSelectedDateRanges(ArrayList pList) {
 			// Walks the dates in collection order and starts a new range when a date is more than
-			// one day after the previous one. Example: 1, 2, 3 and 5 March give 1–3 March and 5–5
+			// one day after the previous one or falls in a different month. Example: 1, 2, 3 and 5 March give 1–3 March and 5–5
 			// March. This relies on the collection being in ascending order.
 			pList.Clear();
 			if ( fSelectedDates.Count > 0 ) {
@@ -2378,7 +2378,7 @@ namespace GarlaNia.DES
 					if ( li == 0 ) {
 						ldFirst = ldDate;
 					}
-					else if ( ldLast.AddDays( 1 ) < ldDate ) {
+					else if ( ldLast.AddDays( 1 ) < ldDate || ldLast.Month != ldDate.Month ) {
 						pList.Add( new SelectedDateRange( ldFirst, ldLast ) );
 						ldFirst = ldDate;
 					}
