@@ -164,7 +164,9 @@ namespace GarlaNia.DES {
 			}
 			// Now run through each one in ControlsToEvaluate
 			foreach (BaseRequiredControls lRequired in ControlsToEvaluate) {
-				// Every collection entry adds to the total, whatever its visibility.
+				// Hidden collection entries are left out of both totals.
+				if (lRequired.ControlToEvaluate != null && !lRequired.ControlToEvaluate.Visible)
+					continue;
 				totalControls++;
 				if (lRequired is RequiredTextControl) {
 					RequiredTextControl textControl = (RequiredTextControl) lRequired;
