@@ -239,13 +239,12 @@ namespace GarlaNia.DES
                AJAXManager.PreregisterForAJAX(AJAXManager.FeatureList.TimeTextBoxes);
             if (this.PreLoadForAJAX.ValidationSummary)
                AJAXManager.PreregisterForAJAX(AJAXManager.FeatureList.ValidationSummary);
-            // The Validators flag controls both this registration and the CombinedErrorMessages
-            // one below. The CombinedErrorMessages property of PreLoadFeatures is never read here.
+            // The Validators flag controls this registration and the CombinedErrorMessages flag
+            // controls the one below.
             if (this.PreLoadForAJAX.Validators)
                AJAXManager.PreregisterForAJAX(AJAXManager.FeatureList.Validators);
-            // This line tests Validators, not CombinedErrorMessages, so setting only
-            // CombinedErrorMessages preregisters nothing.
-            if (this.PreLoadForAJAX.Validators)
+            // This line tests CombinedErrorMessages, independently of Validators.
+            if (this.PreLoadForAJAX.CombinedErrorMessages)
                AJAXManager.PreregisterForAJAX(AJAXManager.FeatureList.CombinedErrorMessages);
             if (this.PreLoadForAJAX.AutoPostBack)
                AJAXManager.PreregisterForAJAX(AJAXManager.FeatureList.AutoPostBack);
