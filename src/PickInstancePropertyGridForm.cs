@@ -373,6 +373,8 @@ namespace GarlaNia.DES
 
 		private void RevertBtn_Click(object sender, System.EventArgs e)
 		{
+			if (this.AvailableTypes.SelectedItem == null)
+				return;
 			if (MessageBox.Show("Would you like to revert all the settings to those saved under the name '" + this.AvailableTypes.SelectedItem.ToString() + "'?",
 				"Revert", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
@@ -382,6 +384,8 @@ namespace GarlaNia.DES
 
 		private void DeleteBtn_Click(object sender, System.EventArgs e)
 		{
+			if (this.AvailableTypes.SelectedItem == null)
+				return;
 			// At least one item must remain, since deleting selects index 0 afterwards.
 			if (this.AvailableTypes.Items.Count < 2)
 			{
