@@ -26,9 +26,10 @@ namespace GarlaNia.DES
         /// <param name="pControl">That MonthYearPicker control</param>
         public override void ShowComponentEditor(object pControl)
         {
-            // The value passed in is cast directly, so anything other than a MonthYearPicker
-            // throws InvalidCastException.
-            MonthYearPickerDesigner.EditNavButtons((MonthYearPicker) pControl);
+            // A popup picker supplies its embedded MonthYearPicker. Any other value is cast
+            // directly, so anything other than a MonthYearPicker throws InvalidCastException.
+            BasePopupMonthYearPicker vPopup = pControl as BasePopupMonthYearPicker;
+            MonthYearPickerDesigner.EditNavButtons(vPopup != null ? vPopup.MonthYearPicker : (MonthYearPicker) pControl);
         }
     }
 
