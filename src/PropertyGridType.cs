@@ -38,7 +38,7 @@ namespace GarlaNia.DES
                     // ShowDialog.
                     fEdSvc = (IWindowsFormsEditorService)pProvider.GetService(
                         typeof( IWindowsFormsEditorService ) );
-                    if (fEdSvc != null)
+                    if (fEdSvc != null && pValue != null)
                     {
                         PropertyGridForm pgForm = new PropertyGridForm();
                         pgForm.Configure( pValue, pContext.PropertyDescriptor.Name );
