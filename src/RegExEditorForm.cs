@@ -348,9 +348,18 @@ namespace GarlaNia.DES
 				else
 					opt |= RegexOptions.Multiline;
 			}
-			// The Regex constructor throws on an invalid pattern and nothing here catches it, so a
-			// malformed pattern raises an exception from the Test click.
-			Regex Rex = new Regex (ExpressionTextBox.Text, opt);
+			// The Regex constructor throws on an invalid pattern; the error is shown in the
+			// results label instead of leaving the Test click.
+			Regex Rex;
+			try
+			{
+				Rex = new Regex (ExpressionTextBox.Text, opt);
+			}
+			catch (ArgumentException ex)
+			{
+				TestResultsLabel.Text = "Invalid pattern: " + ex.Message;
+				return;
+			}
 			// IsMatch searches anywhere in the text, so without ^ and $ a pattern passes if any
 			// part of the test text matches.
 			if (Rex.IsMatch(TestTextBox.Text))
