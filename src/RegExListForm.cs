@@ -193,6 +193,11 @@ namespace GarlaNia.DES
 			// collection leaves nothing selected and the buttons stay disabled.
 			if (listBox1.SelectedIndex == -1 && listBox1.Items.Count > 0)
 				listBox1.SelectedIndex = 0;
+			if (listBox1.Items.Count == 0)
+			{
+				DeleteBtn.Enabled = false;
+				RestoreBtn.Enabled = false;
+			}
 		}
 
 		/// <summary>
