@@ -203,6 +203,8 @@ namespace GarlaNia.DES
       }
       else if (lValue.GetType().IsPrimitive)
         lResult = Convert.ToInt32(lValue) == HasNoSelectionValue ? false : true;
+      else if (lValue is string)
+        lResult = ((string) lValue).Trim().Length != 0;
 
       return lResult;
     }
