@@ -508,14 +508,14 @@ namespace GarlaNia.DES.Security
 							else
 								tPattern += tChar;
 						}
-						// Anchored with ^ and $, so every character must belong to the class. With
-						// digits and uppercase only, the pattern is "^[A-Z0-9]*$": "AB12" passes
+						// Anchored with ^ and \z, so every character must belong to the class. With
+						// digits and uppercase only, the pattern is "^[A-Z0-9]*\z": "AB12" passes
 						// and "ab12" fails.
-						tPattern += "]*$";
-						// With Multiline, ^ and $ also match at line breaks, so when PermitEnter
-						// adds the line break characters the value can still match as a whole
-						// across several lines.
-						if ( ! Regex.IsMatch( pSourceVal, tPattern, RegexOptions.Multiline) )
+						tPattern += @"]*\z";
+						// The anchors match only at the start and end of the whole value, so when
+						// PermitEnter adds the line break characters the value must still match as
+						// a whole across several lines.
+						if ( ! Regex.IsMatch( pSourceVal, tPattern, RegexOptions.None) )
 						{
 							PageSecurityValidator.TrackAttack( new AttackDetails( AttackType.IllegalValue, 
 								pAttackInputType, this.GetName(), pLNRValue,
