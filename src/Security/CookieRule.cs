@@ -122,11 +122,12 @@ namespace GarlaNia.DES.Security
 		}
 	  public override object Clone()
 	  {
-		// Required is not a constructor argument, so the clone keeps its default of false rather
-		// than this rule's setting.
-		return new CookieRule( Name, DataType, TypeFormatting, Minimum, Maximum, BlankValueAllowed, DetectInjection, 
+		// Required is not a constructor argument, so it is copied onto the clone after construction.
+		CookieRule vClone = new CookieRule( Name, DataType, TypeFormatting, Minimum, Maximum, BlankValueAllowed, DetectInjection, 
 		  SQLDetectionLevel, HTMLTagMode, HTMLTags, CharacterSetFiltering, PermitLettersUppercase, PermitLettersLowercase, PermitDigits, PermitSpace,
 		  PermitEnter, PermitSQLAttackChars, PermitScriptAttackChars, PermitTheseCharacters );
+		vClone.Required = Required;
+		return vClone;
 	  }
 
 	}
