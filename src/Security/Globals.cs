@@ -1257,16 +1257,16 @@ namespace GarlaNia.DES.Security
                                 lMatches = fFindDangerousSQLKeywords.Matches(pText, lStart);
                                 if (lMatches != null && lMatches.Count > 0)
                                 {
-                                    int lSQLFunctionIndex = lMatches[0].Groups[1].Index;
+                                    int lSQLFunctionIndex = lMatches[0].Groups[2].Index;
                                     if (lNextQuote > lSQLFunctionIndex &&
                                         SentenceStart(pText, lSQLFunctionIndex) &&
-                                        !SentenceEnd(pText, lSQLFunctionIndex+lMatches[0].Groups[1].Length, false))
+                                        !SentenceEnd(pText, lSQLFunctionIndex+lMatches[0].Groups[2].Length, false))
                                     {
                                         return new AttackResults(
                                             211,
                                             false,
                                             "Common hacking pattern: single quote (') followed by the dangerous SQL keyword [{0}] and another single quote.",
-                                            lMatches[0].Groups[1].Value);
+                                            lMatches[0].Groups[2].Value);
                                     }
                                 }
                             }
