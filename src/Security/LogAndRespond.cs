@@ -574,8 +574,9 @@ namespace GarlaNia.DES.Security
     /// </summary>
 		public virtual void UseEventLog(EventLog pEventLog)
     {
-      // The log is assigned before the test write, so it stays set even when the write fails and
-      // this method throws.
+      // The log is assigned before the test write. If the write fails, the previous log is put
+      // back before this method throws.
+      EventLog previousLog = fEventLog;
       fEventLog = pEventLog;
       try
       {
@@ -585,11 +586,13 @@ namespace GarlaNia.DES.Security
       }
       catch (System.Security.SecurityException e)
       {
-        throw new DESException("LogAndRespond.UseEventLog: Cannot write to the event log with source '" + fEventLog.Source + "'. Your server does not give this application EventLogPermission.", e);
+        fEventLog = previousLog;
+        throw new DESException("LogAndRespond.UseEventLog: Cannot write to the event log with source '" + pEventLog.Source + "'. Your server does not give this application EventLogPermission.", e);
       }
       catch (Exception e)
       {
-        throw new DESException("LogAndRespond.UseEventLog: Cannot write to the event log with source '" + fEventLog.Source + "'. Either the registry lacks a key for this source in HKEY_LOCAL_MACHINE\\SYSTEM\\CurrentControlSet\\Services\\EventLog.", e);
+        fEventLog = previousLog;
+        throw new DESException("LogAndRespond.UseEventLog: Cannot write to the event log with source '" + pEventLog.Source + "'. Either the registry lacks a key for this source in HKEY_LOCAL_MACHINE\\SYSTEM\\CurrentControlSet\\Services\\EventLog.", e);
       }
     }
 
