@@ -99,6 +99,8 @@ namespace GarlaNia.DES.Security {
             }
 
             // Add the HTTP_X_FORWARDED_FOR address, keyed by the ticks count
+            while (this.fForwarded_For_IPs.ContainsKey(lCurTickCount))
+              lCurTickCount++;
             this.fForwarded_For_IPs.Add(lCurTickCount, pIPAddress);
 
             // Check to see if valid used proxy servers are indicated.
