@@ -261,7 +261,9 @@ namespace GarlaNia.DES.Security {
     /// </summary>
     /// <param name="pPage">The page</param>
     public virtual void TryToBlock(Page pPage) {
-      DeleteOldURLs();
+      lock (this) {
+        DeleteOldURLs();
+      }
 
       string lPagePath = GetPagePath (pPage);
       SlowDownURL lURL = (SlowDownURL) this.URLs[lPagePath];
@@ -281,8 +283,10 @@ namespace GarlaNia.DES.Security {
       string lPagePath = GetPagePath (pPage);
       SlowDownURL lURL = (SlowDownURL) this.URLs[lPagePath];
       if (lURL != null) {
-        SlowDownIP lDownIP = GetSlowDownIP(pPage);
-        return lURL.GetAttackCount(pPage, lDownIP);
+        lock (this) {
+          SlowDownIP lDownIP = GetSlowDownIP(pPage);
+          return lURL.GetAttackCount(pPage, lDownIP);
+        }
       }
 
       return 0;
@@ -386,14 +390,15 @@ namespace GarlaNia.DES.Security {
     protected long fURLExpiresAfterMS = 0;
     protected AutoSortArrayList fURLsByCreation = new AutoSortArrayList(true, new SDURLLastAttackComparer(), AutoSortDuplicatesMode.Allow);
     public virtual void DeleteOldURLs() {
-      uint lLimitTicks = ((uint) Environment.TickCount) - (uint) this.fURLExpiresAfterMS;
+      uint lNowTicks = (uint) Environment.TickCount;
       int i = 0;
       while (fURLsByCreation.Count > 0) {
         SlowDownURL lURL = (SlowDownURL) fURLsByCreation[i];
-        if ((uint) lURL.LastAttack > lLimitTicks)
+        if (lNowTicks - (uint) lURL.LastAttack < (uint) this.fURLExpiresAfterMS)
           break;    // all users have been updated since this entry, quit
         else {
           fURLsByCreation.RemoveAt(0);
+          this.URLs.Remove(lURL.URL);
         }
       }
     }
