@@ -427,7 +427,7 @@ namespace GarlaNia.DES.Security {
 							doesAllowChars = !doesAllowChars;
 						}
             
-						if (doesAllowChars && doesAllowAngleTags)
+						if (doesAllowAngleTags)
 						{
 							fScriptDetails.Details.Add(strVal + " allows the &lt;, &gt;, left parenthesis, right parenthesis, equals (=), period (.) or semicolon (;) characters, which provides no protection against Script injection.");
 						} else if (doesAllowChars) {
