@@ -34,6 +34,8 @@ namespace GarlaNia.DES
 		      lValue1 = ((TimeRow)pObj1).GetValue(fSecondarySortToken);
 		      lValue2 = ((TimeRow)pObj2).GetValue(fSecondarySortToken);
 					lResult = CompareBody (lValue1, lValue2);
+					if (0 == lResult)
+						lResult = ((TimeRow)pObj1).fAddPosition.CompareTo(((TimeRow)pObj2).fAddPosition);
 		    }
 		    else
 		    {
