@@ -280,7 +280,7 @@ namespace GarlaNia.DES
       get { return fDayOffset; }
       set
       {
-        if (fDayOffset > 0 && fDayOffset <= 31)
+        if (value > 0 && value <= 31)
           fDayOffset = value;
         else
           throw new ArgumentException("DayOffset must be between 1 and 31.");
