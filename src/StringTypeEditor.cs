@@ -55,7 +55,7 @@ namespace GarlaNia.DES
 						string lDefaultValue = null;
 						DefaultValueAttribute lDefaultAttribute = 
 							(DefaultValueAttribute)pContext.PropertyDescriptor.Attributes[typeof(DefaultValueAttribute)];
-						if (lDefaultAttribute != null)
+						if (lDefaultAttribute != null && lDefaultAttribute.Value != null)
 						{
 							lDefaultValue = lDefaultAttribute.Value.ToString();
 						}
