@@ -245,6 +245,9 @@ namespace GarlaNia.DES
       set
       {
         fClientIDTemplate = value.Trim();
+        // A template that starts with "{server}" uses the server side ClientID as it is.
+        if (fClientIDTemplate.StartsWith("{server}"))
+          fClientIDTemplate = "{CLIENTID}";
         // A template with no placeholder is treated as a suffix: e.g. "_input" becomes
         // "{CLIENTID}_input".
         if (fClientIDTemplate.IndexOf("{") == -1)
