@@ -124,7 +124,7 @@ namespace GarlaNia.DES
          if (pText.IndexOf(".") > -1 &&
             this.DecimalMode == BaseTimeTextBox.TimeDecimalMode.Decimal &&
             pCultureInfo.DateTimeFormat.TimeSeparator[0] != '.')
-            return TimeSpan.FromHours(Convert.ToDouble(pText));
+            return TimeSpan.FromHours(Convert.ToDouble(pText, CultureInfo.InvariantCulture));
          else
             return Convert.ToDateTime(pText, pCultureInfo.DateTimeFormat).TimeOfDay;
       }
