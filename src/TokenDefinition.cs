@@ -227,7 +227,7 @@ namespace GarlaNia.DES
  				  {
             // Return the number of hours and minutes as a duration, not as a time of day
  						string[] args = new String[4];
-						args[0] = lTS.Hours.ToString();
+						args[0] = ((long)lTS.TotalHours).ToString();
 						args[1] = localCultureInfo.DateTimeFormat.TimeSeparator[0].ToString();
 						args[2] = lTS.Minutes < 10 ? "0" : "";
 						args[3] = lTS.Minutes.ToString();
