@@ -57,9 +57,9 @@ namespace GarlaNia.DES
 						string lDefaultValue = null;
 						DefaultValueAttribute lDefaultAttribute = 
 							(DefaultValueAttribute)pContext.PropertyDescriptor.Attributes[typeof(DefaultValueAttribute)];
-						if (lDefaultAttribute != null)
+						if (lDefaultAttribute != null && lDefaultAttribute.Value != null)
 						{
-							// A DefaultValueAttribute whose value is null throws here.
+							// A DefaultValueAttribute whose value is null leaves no default label.
 							lDefaultValue = lDefaultAttribute.Value.ToString();
 						} 
 						tfrm.Configure(lPropertyName, GetDescribeTokensClass(pContext.Instance),
