@@ -119,7 +119,7 @@ namespace GarlaNia.DES
 				return base.ToolTipLookupID;
 			}
 			set {
-				base.ToolTipLookupID = value.Trim ();
+				base.ToolTipLookupID = (value != null) ? value.Trim () : "";
 			}
 		}
 
