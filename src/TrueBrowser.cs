@@ -852,7 +852,7 @@ namespace GarlaNia.DES
     public static TrueBrowserCustomizer Customize = null;
 
     /// <summary>
-    /// Holds the TrueBrowserArgs that have already been created. If so, 
+    /// Used to synchronize creating TrueBrowserArgs, which are kept in the application cache. If one exists, 
     /// it returns that object instead of recreating a new one.
     /// </summary>
     protected static Hashtable fTrueBrowsers = new Hashtable();
@@ -896,12 +896,12 @@ namespace GarlaNia.DES
         {
           lsUserAgent = "blank/1.0";
         }
-        lTrueBrowser = (TrueBrowser)fTrueBrowsers[lsUserAgent];
+        lTrueBrowser = HttpRuntime.Cache["TrueBrowser:" + lsUserAgent] as TrueBrowser;
         if (lTrueBrowser == null)
         {
           lock (fTrueBrowsers)
           {
-            lTrueBrowser = (TrueBrowser)fTrueBrowsers[lsUserAgent];
+            lTrueBrowser = HttpRuntime.Cache["TrueBrowser:" + lsUserAgent] as TrueBrowser;
             if (lTrueBrowser == null)
             {
 
@@ -912,7 +912,7 @@ namespace GarlaNia.DES
                 TrueBrowser.Customize(new TrueBrowserArgs(lTrueBrowser));
               }
 
-              fTrueBrowsers.Add(lsUserAgent, lTrueBrowser);
+              HttpRuntime.Cache.Insert("TrueBrowser:" + lsUserAgent, lTrueBrowser);
             }
           }
         }
