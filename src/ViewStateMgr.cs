@@ -434,7 +434,8 @@ namespace GarlaNia.DES
 					SetPropValue((string) names[i], vals[i], Owner);
 					// Re-tracks each restored name so it is saved again on the next request even
 					// if the page does not call TrackProperty again.
-					TrackProperty((string) names[i]);
+					if (fPropertiesTracked == null || !fPropertiesTracked.Contains(names[i]))
+						TrackProperty((string) names[i]);
 				}
 			}
 		}
