@@ -46,10 +46,16 @@ namespace Security.Tests
           new KeyValuePair<string, string>("DES_Group", lCase[1]),
           new KeyValuePair<string, string>("AmountBox", ""), new KeyValuePair<string, string>(lCase[0], "x") }).Body);
 
-      // 127.0.0.1 is not allowed: the page renders as usual.
-      lPage = new Browser(fSite).Get("Diagnostics.aspx?DESDebug=config");
-      Assert.Contains("id=\"AmountBox\"", lPage.Body);
-      Assert.DoesNotContain("Debug DES", lPage.Body);
+      // web.config also names the parameter DES (DES_DebugParameterName).
+      Assert.Contains("Licenses Folder:", lAllowed.Get("Diagnostics.aspx?DES=config").Body.Replace("&nbsp;", " "));
+
+      // 127.0.0.1 is not allowed, under either parameter: the page renders as usual.
+      foreach (string lQuery in new[] { "DESDebug=config", "DES=config" })
+      {
+        lPage = new Browser(fSite).Get("Diagnostics.aspx?" + lQuery);
+        Assert.Contains("id=\"AmountBox\"", lPage.Body);
+        Assert.DoesNotContain("Debug DES", lPage.Body);
+      }
     }
 
     [Fact]
