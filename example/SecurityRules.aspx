@@ -12,6 +12,8 @@
     <des:PageSecurityValidator ID="RulesGuard" runat="server" ErrorMessage="The request was refused." NoChangesToQueryString="true">
       <QueryStringRules>
         <des:ParameterRule Name="id" DataType="Integer" Minimum="1" Maximum="100" Required="true" />
+        <des:ParameterRule Name="note" DataType="String" CharacterSetFiltering="true" PermitLettersUppercase="true"
+          PermitLettersLowercase="true" PermitSpace="true" PermitEnter="true" />
       </QueryStringRules>
       <CookieRules>
         <des:CookieRule Name="theme" DataType="Enumerated" TypeFormatting="light;dark" />

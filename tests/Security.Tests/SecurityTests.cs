@@ -149,6 +149,9 @@ namespace Security.Tests
       Assert.Equal(2001, RuleCode(lBrowser, "SecurityRules.aspx"));
       Assert.Equal(1000, RuleCode(lBrowser, "SecurityRules.aspx?id=5&x=a%00"));
       Assert.Equal(2301, RuleCode(lBrowser, "SecurityRules.aspx?id=5&x=%3Cb%3E"));
+      // note permits letters, spaces and line breaks: every line must keep to them.
+      Assert.False(Shows(lBrowser.Get("SecurityRules.aspx?id=5&note=Two%0D%0Alines%0D%0A"), "RulesGuard"));
+      Assert.Equal(2007, RuleCode(lBrowser, "SecurityRules.aspx?id=5&note=Two%0D%0Alines%3F"));
       lBrowser.Cookies["theme"] = "purple";
       Assert.Equal(2010, RuleCode(lBrowser, "SecurityRules.aspx?id=5"));
       lBrowser.Cookies["theme"] = "dark";
