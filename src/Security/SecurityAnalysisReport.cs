@@ -1401,6 +1401,7 @@ namespace GarlaNia.DES.Security {
           string lWork = "";
           string[] lIPs = AllowedIPs.Split(new Char[] { ';' });
           foreach (string lIP in lIPs) {
+            if (lIP.Length == 0) continue;
             if (lWork.Length > 0) lWork += "|";
 
             string[] lOctets = lIP.Split(new Char[] { '.' });
