@@ -482,7 +482,7 @@ namespace GarlaNia.DES
          if (lAllowDecimal && lDot)
          {
             // convert what we have so far:
-            GarlaNia.DES.Globals.ConvertDecimalToHMS(System.Convert.ToDecimal(lTimeStr), out lHrs, out lMins, out lSecs);
+            GarlaNia.DES.Globals.ConvertDecimalToHMS(System.Convert.ToDecimal(lTimeStr, CultureInfo.InvariantCulture), out lHrs, out lMins, out lSecs);
          }
          else
          {
