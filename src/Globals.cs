@@ -3444,7 +3444,7 @@ namespace GarlaNia.DES
                     pCultureInfo.DateTimeFormat.TimeSeparator[0] != '.')
                 {
                   // decimal - its a duration in hours
-                  double vDouble = Convert.ToDouble(vTime);
+                  double vDouble = Convert.ToDouble(vTime, CultureInfo.InvariantCulture);
                   if (vDouble >= 0.0)
                     return TimeSpan.FromHours(vDouble);
                 } else {
@@ -3518,7 +3518,7 @@ namespace GarlaNia.DES
             pCultureInfo.DateTimeFormat.TimeSeparator[0] != '.')
         {
           // decimal - its a duration in hours
-          double vDouble = Convert.ToDouble(vTime);
+          double vDouble = Convert.ToDouble(vTime, CultureInfo.InvariantCulture);
           return TimeSpan.FromHours(vDouble);
         }
         int vHour = 0, vMin = 0,  vSec = 0;
