@@ -168,8 +168,9 @@ namespace GarlaNia.DES
       {
          get
          {
-            // Non-blank invalid text throws inside IntegerValue and never gets to the null branch.
-            if ( Text.Trim().Length <= 0 || IntegerValue == int.MinValue )
+            // Blank or unparsable text takes the null branch; IntegerValue is read only when the
+            // text parses.
+            if ( Text.Trim().Length <= 0 || GetValue() == null || IntegerValue == int.MinValue )
             {
                // A blank or illegal value.
                if ( fBindableMode == BindMode.SqlTypes )
