@@ -288,8 +288,13 @@ namespace GarlaNia.DES {
               this.DateValue = (System.DateTime)value;
           } else
             this.DateValue = (System.DateTime)value;
-        } else if (value is System.Data.SqlTypes.SqlDateTime) 
-          this.DateValue = ((System.Data.SqlTypes.SqlDateTime)value).Value;
+        } else if (value is System.Data.SqlTypes.SqlDateTime) {
+          // A null SqlDateTime clears the box, as null and DBNull do.
+          if (((System.Data.SqlTypes.SqlDateTime)value).IsNull)
+            this.DateValue = System.DateTime.MinValue;
+          else
+            this.DateValue = ((System.Data.SqlTypes.SqlDateTime)value).Value;
+        }
         else if (value is System.String) {
           string vValue = ((System.String)value).Trim();
           if (vValue.Length == 0)
