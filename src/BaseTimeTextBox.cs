@@ -577,7 +577,13 @@ namespace GarlaNia.DES
           DateTimeValue = (System.DateTime)value;
         }
         else if (value is System.Data.SqlTypes.SqlDateTime)
-          DateTimeValue = ((System.Data.SqlTypes.SqlDateTime)value).Value;
+        {
+          // A null SqlDateTime clears the box, as null and DBNull do.
+          if (((System.Data.SqlTypes.SqlDateTime)value).IsNull)
+            DateTimeValue = DateTime.MinValue;
+          else
+            DateTimeValue = ((System.Data.SqlTypes.SqlDateTime)value).Value;
+        }
         else if (value is string)
         {
           string newValue = ((string)value).Trim();
