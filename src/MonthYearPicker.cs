@@ -295,7 +295,11 @@ namespace GarlaNia.DES {
                     return;
                 }
                 if (value is SqlDateTime) {
-                    this.MonthYearAsDateTime = ((SqlDateTime)value).Value;
+                    // A null SqlDateTime clears the selection, as null and DBNull do.
+                    if (((SqlDateTime)value).IsNull)
+                        this.MonthYearAsDateTime = DateTime.MinValue;
+                    else
+                        this.MonthYearAsDateTime = ((SqlDateTime)value).Value;
                     return;
                 }
                 if (value is string) {
