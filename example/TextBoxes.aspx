@@ -27,11 +27,18 @@
     CurrencyResult.Text = CurrencyBox.IsValid ? CurrencyBox.DecimalValue.ToString(CultureInfo.InvariantCulture) : "invalid";
     WholeCurrencyResult.Text = WholeCurrencyBox.IsValid ? WholeCurrencyBox.DecimalValue.ToString(CultureInfo.InvariantCulture) : "invalid";
     PercentResult.Text = PercentBox.IsValid ? PercentBox.DoubleValue.ToString(CultureInfo.InvariantCulture) : "invalid";
+    BindableResult.Text = Bound(() => IntegerBox.IntegerBindable) + " " + Bound(() => DecimalBox.DoubleBindable) + " " + Bound(() => PercentBox.IntegerBindable);
     TimeResult.Text = TimeBox.IsValid ? TimeBox.TimeValue.ToString() : "invalid";
     DurationResult.Text = DurationBox.IsValid ? DurationBox.TimeValue + " " + DurationBox.TimeAsHours.ToString(CultureInfo.InvariantCulture) : "invalid";
     AnniversaryResult.Text = AnniversaryBox.IsValid ? AnniversaryBox.DateValue.ToString("MM-dd") : "invalid";
     MonthYearResult.Text = MonthYearBox.IsValid ? MonthYearBox.DateValue.ToString("yyyy-MM") : "invalid";
     PhoneResult.Text = "[" + PhoneEntry.Text + "] [" + PhoneEntry.TextNoSeparators + "]";
+  }
+  // What a data source would read from a Bindable property (or the exception it would meet).
+  static string Bound(Func<object> pGet)
+  {
+    try { return (pGet() ?? "null").ToString(); }
+    catch (Exception lE) { return lE.GetType().Name; }
   }
   void FillPhoneButton_Click(object pSender, EventArgs pArgs)
   {
@@ -83,6 +90,7 @@
       <asp:Label ID="WholeCurrencyResult" runat="server" />
       Percent: <des:PercentTextBox ID="PercentBox" runat="server" UsePercentSymbol="true" WholeNumbersOnly="false" MaxDecimalPlaces="1" />
       <asp:Label ID="PercentResult" runat="server" />
+      <asp:Label ID="BindableResult" runat="server" />
     </p>
     <p>
       Anniversary: <des:AnniversaryTextBox ID="AnniversaryBox" runat="server" />

@@ -42,6 +42,8 @@ namespace Security.Tests
 
       lPage = Post("IntegerBox", "abc");
       Assert.Equal("invalid or 0", Span(lPage, "IntegerResult"));
+      // The Bindable properties give null for unparsable text, as for blank text.
+      Assert.Equal("null null null", Span(Post("IntegerBox", "abc", "DecimalBox", "x", "PercentBox", "y"), "BindableResult"));
 
       Assert.Contains("Integer out of range.", Post("IntegerBox", "0").Body);
       Assert.Contains("Integer out of range.", Post("IntegerBox", "5001").Body);
