@@ -142,6 +142,11 @@ namespace Security.Tests
       Assert.Equal("invalid", Span(lPage, "TimeResult"));
       Assert.Equal("2:30", lPage.Field("DurationBox"));
       Assert.Equal("02:30:00 2.5", Span(lPage, "DurationResult"));
+
+      // The period stays the decimal point where the culture groups thousands with it.
+      lPage = PostIn("de-DE", "TimeBox", "9.5", "DurationBox", "2.5");
+      Assert.Equal("09:30:00", Span(lPage, "TimeResult"));
+      Assert.Equal("02:30:00 2.5", Span(lPage, "DurationResult"));
     }
   
     [Fact]
