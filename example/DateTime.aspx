@@ -93,7 +93,7 @@
     <des:SpecialDates ID="Sd2" runat="server" />
     <des:Calendar ID="Cal3" runat="server" SpecialDatesControlID="Sd2" OnCommand="Cal3_Command">
       <DayCellFormatter Format="Table">
-        <TableFormatter>
+        <TableFormatter Header="Slots" HeaderHorizontalAlign="Center">
           <Columns>
             <des:ButtonTRColumn Text="Book" CommandName="Book" CommandArgument="morning" />
             <des:LinkButtonTRColumn Text="Cancel" CommandName="Cancel" CommandArgument="morning" />

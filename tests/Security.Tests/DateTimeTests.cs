@@ -161,6 +161,8 @@ namespace Security.Tests
       Reply lPage = lBrowser.Get("DateTime.aspx");
       Assert.Contains("<input type='submit' onclick='__doPostBack(&quot;Cal3&quot;,&quot;SDOC|Book|morning&quot;); return false;' value='Book'/>", lPage.Body);
       Assert.Contains("onclick='__doPostBack(&quot;Cal3&quot;,&quot;SDOC|Cancel|morning&quot;); return false;'", lPage.Body);
+      // The header's alignment joins the style attribute of its tag, not a second one.
+      Assert.Contains("<div style='text-align:center;width:100%;' >Slots</div>", lPage.Body);
       lPage = lBrowser.PostBack("__EVENTTARGET", "Cal3", "__EVENTARGUMENT", "SDOC|Book|morning");
       Assert.Equal("Cal3 Command Book morning;", Events(lPage));
     }
