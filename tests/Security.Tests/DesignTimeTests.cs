@@ -204,6 +204,34 @@ namespace Security.Tests
     }
 
     [Fact]
+    public void RegExEditorSavesWithoutACustomFileReplacesAPatternAndReportsABadOne()
+    {
+      // A site may have no custom.DES.config yet: the first save creates it.
+      File.Delete(Path.Combine(cSite, "DES", "custom.DES.config"));
+      var lValidator = new RegexValidator();
+      string lTest = null;
+      Design(lValidator, h => h.Edit("Expression"),
+        ("RegExEditorForm", f =>
+        {
+          var lBox = Find<System.Windows.Forms.TextBox>(f, "ExpressionTextBox");
+          lBox.Text = "(ab";
+          Click(f, "TestBtn");
+          lTest = Find<System.Windows.Forms.Label>(f, "TestResultsLabel").Text;
+          lBox.Text = "^a$";
+          Click(f, "SaveBtn");
+          lBox.Text = "^b$";
+          Click(f, "SaveBtn");
+          Click(f, "OKBtn");
+        }),
+        ("SaveRegExForm", f => { Find<System.Windows.Forms.TextBox>(f, "textBox1").Text = "Letters"; Click(f, "SaveBtn"); }),
+        ("SaveRegExForm", f => { Find<System.Windows.Forms.TextBox>(f, "textBox1").Text = "Letters"; Click(f, "SaveBtn"); }),
+        ("MessageBoxForm", f => f.DialogResult = DialogResult.Yes));
+      Assert.StartsWith("Invalid pattern", lTest);
+      Assert.Contains("<RegExPattern name=\"Letters\">^b$</RegExPattern>", CustomConfig);
+      Assert.Equal("^b$", Globals.FindRegExPattern("Letters"));
+    }
+
+    [Fact]
     public void ImagePickerSetsTheThemeAndTheExpandedEditorOpens()
     {
       var lCalendar = new GarlaNia.DES.Calendar();
