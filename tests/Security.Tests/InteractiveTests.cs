@@ -82,6 +82,11 @@ namespace Security.Tests
       Assert.Equal("OTHER|CONTACT", lPage.Field("DES_ChgMon"));
       Assert.Contains("<span id=\"CmState\">Contact changed: True</span>", lPage.Body);
       Assert.Contains("style='visibility:inherit' class='DESVALErrorText'  id='CmNameRequired'", lPage.Body);
+
+      // A "*" entry (a control in the "*" group was edited) marks every group as changed.
+      lPage = lBrowser.PostBack("DES_ChgMon", "OTHER|*", "CmName", "", "CmButton", "Save contact");
+      Assert.Contains("<span id=\"CmState\">Contact changed: True</span>", lPage.Body);
+      Assert.Contains("style='visibility:inherit' class='DESVALErrorText'  id='CmNameRequired'", lPage.Body);
     }
 
     [Fact]
