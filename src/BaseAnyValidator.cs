@@ -396,7 +396,7 @@ namespace GarlaNia.DES {
           if (Globals.Config.ErrorFormatters.Count == 0)
             errorFormatter = new TextErrorFormatter();
           else
-            errorFormatter = (BaseErrorFormatter) Globals.Config.ErrorFormatters[0];  // return the first element
+            errorFormatter = (BaseErrorFormatter) ((BaseErrorFormatter) Globals.Config.ErrorFormatters[0]).Clone();  // return a copy of the first element
           fErrorFormatterContainer.Add(errorFormatter);
           return errorFormatter; 
         } else
