@@ -97,7 +97,7 @@ namespace GarlaNia.DES {
         }
       // Length is checked first so the digit test and the fixed loop of 9 always see exactly nine
       // characters.
-      if (!Regex.IsMatch(textValue, @"^(\d+)$"))
+      if (!Regex.IsMatch(textValue, @"^([0-9]+)$"))
       {
         return (int)Result.Failed;
       }
