@@ -38,7 +38,8 @@
       <asp:TextBox ID="NameA" runat="server" />
       <des:RequiredTextValidator ID="ValA" runat="server" ControlIDToEvaluate="NameA" Group="A" ErrorMessage="A is required." />
       <asp:TextBox ID="NameB" runat="server" />
-      <des:RequiredTextValidator ID="ValB" runat="server" ControlIDToEvaluate="NameB" Group="B" ErrorMessage="B is required." />
+      <des:RequiredTextValidator ID="ValB" runat="server" ControlIDToEvaluate="NameB" Group="B" ErrorMessage="B is required."
+        ErrorFormatter-ForeColor="Blue" />
     </p>
     <p>
       <asp:TextBox ID="Styled" runat="server" />
@@ -60,7 +61,7 @@
       </des:RequiredTextValidator>
       <asp:TextBox ID="LastName" runat="server" />
       <des:RequiredTextValidator ID="LastReq" runat="server" ControlIDToEvaluate="LastName" Group="C" ErrorMessage="Last name?" />
-      <des:CombinedErrorMessages ID="Combined" runat="server">
+      <des:CombinedErrorMessages ID="Combined" runat="server" ErrorFormatter-ForeColor="Green">
         <Validators>
           <des:ValidatorControlConnection ControlID="FirstReq" /><des:ValidatorControlConnection ControlID="LastReq" />
         </Validators>

@@ -51,6 +51,17 @@ namespace Security.Tests
     }
 
     [Fact]
+    public void RoutingNumberInFullWidthDigitsIsNotARoutingNumberRatherThanAnError()
+    {
+      var lBrowser = new Browser(fSite);
+      lBrowser.Get("Validation.aspx");
+      // 011000015 in the digits an East Asian input method types (U+FF10 to U+FF19).
+      Reply lPage = lBrowser.PostBack("Submit", "Submit", "Routing", "\uFF10\uFF11\uFF11\uFF10\uFF10\uFF10\uFF10\uFF11\uFF15");
+      Assert.Equal(200, lPage.Status);
+      Assert.Equal("Not a routing number.", Error(lPage, "AbaVal"));
+    }
+
+    [Fact]
     public void GroupsValidateOnlyTheirOwnValidatorsAndInvalidPagesSkipClick()
     {
       var lBrowser = new Browser(fSite);
@@ -117,6 +128,19 @@ namespace Security.Tests
       lPage = lBrowser.PostBack("ButtonStyled", "Check", "Styled", "x");
       Assert.Contains("<span id='FmtText_NEF' >Looks good.</span>", lPage.Body);
       Assert.DoesNotContain("id='Fmt", lPage.Body.Replace("id='FmtText_NEF'", ""));
+    }
+
+    [Fact]
+    public void ErrorFormatterSettingsOfOneControlDoNotReachTheOthers()
+    {
+      var lBrowser = new Browser(fSite);
+      lBrowser.Get("Validation2.aspx");
+      // ValB and Combined set their default formatter's ForeColor in markup; the others keep the default red.
+      Reply lPage = lBrowser.PostBack("ButtonAll", "Save all", "NameA", "", "NameB", "", "FirstName", "", "LastName", "");
+      Assert.Contains("color:Red' class='DESVALErrorText'  id='ValA'>", lPage.Body);
+      Assert.Contains("color:Blue' class='DESVALErrorText'  id='ValB'>", lPage.Body);
+      Assert.Contains("color:Green' class='DESVALErrorText'  id='Combined'>", lPage.Body);
+      Assert.Contains("color:Red' class='DESVALErrorText'  id='ReasonReq'>", lPage.Body);
     }
 
     [Fact]
