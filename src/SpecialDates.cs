@@ -1564,7 +1564,7 @@ namespace GarlaNia.DES {
               {
                 if (df.DataField.Length == 0) { continue; }
 
-                object foo = null;
+                object tokenValue = null;
                 val = GetColumnFromDataSource(Item, df.DataField);
                 if (val != null && val != System.DBNull.Value)
                 {
@@ -1573,22 +1573,22 @@ namespace GarlaNia.DES {
                     TimeSpan toTimeSpan = Globals.NormalizeTime(val, ci);
                     if (toTimeSpan != System.TimeSpan.MinValue)
                     {
-                      foo = toTimeSpan;
+                      tokenValue = toTimeSpan;
                     }
                   }
                   else if (val is System.DateTime)
                   {
-                    foo = Globals.NormalizeDate(val, ci);
+                    tokenValue = Globals.NormalizeDate(val, ci);
                   }
                   else
                   {
-                    foo = val;
-                    if (this.HTMLEncodeDataFields && foo is string)
+                    tokenValue = val;
+                    if (this.HTMLEncodeDataFields && tokenValue is string)
                     {
-                      foo = this.Page.Server.HtmlEncode((string)foo);
+                      tokenValue = this.Page.Server.HtmlEncode((string)tokenValue);
                     }
                   }
-                  if (foo != null) {
+                  if (tokenValue != null) {
                     // Extra fields with no time data still need a row. An empty TimeRow is created
                     // for this record and shared by the remaining fields.
                     if (tr == null)
@@ -1603,7 +1603,7 @@ namespace GarlaNia.DES {
                     // The token name defaults to the field name, matching the key that
                     // CreateTokenMap registers for this field.
                     string tokenName = df.TokenName.Length > 0 ? df.TokenName : df.DataField;
-                    tr.SetValue(tokenName, foo);
+                    tr.SetValue(tokenName, tokenValue);
                   }
                 }
               }
