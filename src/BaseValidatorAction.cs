@@ -444,30 +444,30 @@ namespace GarlaNia.DES
         // To show a NoErroFormatter, it must be outside of the absolute positioned display.  The easy way is to wrap it with its own absolute wrapper.
         // Step 1: check the ErrorFormatter settings.
 
-        string key1 = "unknown";
-        string key2 = "unknown";
-        string key3 = "unknown";
-        string key4 = "unknown";
+        string positionKey = "unknown";
+        string leftKey = "unknown";
+        string topKey = "unknown";
+        string zIndexKey = "unknown";
         foreach (string key in ErrorFormatter.Style.Keys)
         {
           string key_lower = key.ToLower();
           switch (key_lower)
           {
             case "position" : 
-              key1 = key;
+              positionKey = key;
               break;
             case "left" :
-              key2 = key;
+              leftKey = key;
               break;
             case "top" :
-              key3 = key;
+              topKey = key;
               break;
             case "z-index" :
-              key4 = key;
+              zIndexKey = key;
               break;
           } // end switch
         }
-        string checkPosition = ErrorFormatter.Style[key1];
+        string checkPosition = ErrorFormatter.Style[positionKey];
         // When the formatter is absolutely positioned, its position, left, top and z-index are
         // moved onto a wrapping span and removed from the formatter, so later renders do not
         // position it a second time inside the wrapper.
@@ -475,25 +475,25 @@ namespace GarlaNia.DES
         {          
           // It can change from absolute to normal when the support client side is off.  To support the 
           // NoErrorFormatter, we have to add an absolute style wrapper.
-          ErrorFormatter.Style.Remove(key1); 
+          ErrorFormatter.Style.Remove(positionKey); 
           string wrapper = "<span style='position:absolute;";
-          string check = ErrorFormatter.Style[key2];
+          string check = ErrorFormatter.Style[leftKey];
           if (check != null)
           {
             wrapper += "left:" + check + ";";
-            ErrorFormatter.Style.Remove(key2); // so the next call doesn't use it.
+            ErrorFormatter.Style.Remove(leftKey); // so the next call doesn't use it.
           }
-          check  = ErrorFormatter.Style[key3];
+          check  = ErrorFormatter.Style[topKey];
           if (check != null)
           {
             wrapper += "top:" + check + ";";
-            ErrorFormatter.Style.Remove(key3);
+            ErrorFormatter.Style.Remove(topKey);
           }
-          check = ErrorFormatter.Style[key4];
+          check = ErrorFormatter.Style[zIndexKey];
           if (check != null)
           {
             wrapper += "z-index:" + check + ";";
-            ErrorFormatter.Style.Remove(key4);
+            ErrorFormatter.Style.Remove(zIndexKey);
           }
           wrapper += "'>";
           // The wrapper is opened before the marker and both formatters are added, and closed
