@@ -2497,8 +2497,6 @@ namespace GarlaNia.DES
 		protected override void SetupMainObjectProperties(ScriptBuilder pScriptBuilder) {
 			base.SetupMainObjectProperties (pScriptBuilder);
 
-			TrueBrowser iContext = fDESPage.Browser;
-
 			//Main object
 			pScriptBuilder.RegisterValue("MSC", 1);
 			pScriptBuilder.RegisterTrueAsOne("RngMd", this.RangeMode);
