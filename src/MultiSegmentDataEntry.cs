@@ -1319,37 +1319,37 @@ namespace GarlaNia.DES
                     AJAXManager mgr = AJAXManager.Current;
 
                     // Prepare scripts that create each segment
-                    ScriptBuilder scrnum = new ScriptBuilder();
+                    ScriptBuilder lInitScript = new ScriptBuilder();
                     // During an AJAX callback the init data is built as a bare array and handed to
                     // the AJAX manager. On a full page load it becomes a DES_InitMSDE call that is
                     // emitted as a startup script.
                     if (mgr.InCallback)
                     {
-                        fInitMSDEScript = scrnum;
-                        scrnum.StartArray();
+                        fInitMSDEScript = lInitScript;
+                        lInitScript.StartArray();
                     }
                     else
-                        scrnum.StartFunction("DES_InitMSDE");
+                        lInitScript.StartFunction("DES_InitMSDE");
 
-                    scrnum.RegisterValue(this.ClientID);
-                    scrnum.StartArray();
+                    lInitScript.RegisterValue(this.ClientID);
+                    lInitScript.StartArray();
 
                     // Only visible segments are sent to the client, so the client-side segment
                     // order is the visible order.
                     foreach (BaseSegment sg in fSegments)
                         if (sg.Visible)
-                            sg.DefineJavascript(scrnum);
+                            sg.DefineJavascript(lInitScript);
 
                     // The first end closes the segment array, and the second closes the outer
                     // function call or array that was opened above.
-                    scrnum.EndElement();
+                    lInitScript.EndElement();
                     // extra end for multisegmentdataentry
-                    scrnum.EndElement();
+                    lInitScript.EndElement();
 
                     if (mgr.InCallback)
                     {
                         if ( mgr.ControlInAJAXUpdate( this ) )
-                            mgr.AddScriptToCallback(this, scrnum, ScriptFunction.DES_InitMSDE, 25);
+                            mgr.AddScriptToCallback(this, lInitScript, ScriptFunction.DES_InitMSDE, 25);
                     }
                     else 
                     {
@@ -1357,7 +1357,7 @@ namespace GarlaNia.DES
                         Page.ScriptFileManager.Register(ScriptFileManager.ScriptFiles.MultiSegmentDataEntry);
                         Page.ScriptFileManager.Register(ScriptFileManager.ScriptFiles.TextBoxes); // uses the widgets
                         Page.ScriptFileManager.Register(ScriptFileManager.ScriptFiles.GroupedOnChange);
-                        Page.ClientScripts.RegisterStartupScript(this.UniqueID + "_Init", scrnum.GetScript(), true, -1);
+                        Page.ClientScripts.RegisterStartupScript(this.UniqueID + "_Init", lInitScript.GetScript(), true, -1);
                     }
                     if (fOnChangeScript.Length > 0 || fAutoPostBack == true)
                     {
