@@ -736,7 +736,7 @@ namespace GarlaNia.DES
       pCondition.DESPage.MoreCultureInfo.Include(ClientSideCultureInfo.Feature.Currency);
       if (WholeNumbersOnly)
         pScriptBuilder.RegisterValue("CDDig", 0);
-      //2.0.6: Fixed bug 123 - we need to block decimals if UseDecimalDigits is false.
+      //2.0.6: we need to block decimals if UseDecimalDigits is false.
       else if (!UseDecimalDigits)
         pScriptBuilder.RegisterValue("CDDig", 99); 
       pScriptBuilder.RegisterBoolAsInt("Sym", UseCurrencySymbol);
