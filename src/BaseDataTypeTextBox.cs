@@ -264,7 +264,7 @@ namespace GarlaNia.DES
           lAction.CreateClientSideObject(fOutputInitFunction, "");
           // The initializer has to travel with the callback response, because the page's own
           // startup script does not run again on a partial update.
-          lManager.AddScriptToCallback(this, fOutputInitFunction, ScriptFunction.DES_InitActionCB, 18);
+          lManager.AddScriptToCallback(this, fOutputInitFunction, ScriptFunction.DES_InitActionCB, AJAXManager.cDataTypeTextBoxOrder);
         }
       }
 

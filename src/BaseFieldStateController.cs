@@ -818,7 +818,7 @@ namespace GarlaNia.DES
 				{
 					fOutputInitFunction = new ScriptBuilder();
 					fAction.CreateClientSideObject(fOutputInitFunction, "");
-					lAM.AddScriptToCallback(this, fOutputInitFunction, ScriptFunction.DES_InitActionCB, 13);
+					lAM.AddScriptToCallback(this, fOutputInitFunction, ScriptFunction.DES_InitActionCB, AJAXManager.cFieldStateCtrlOrder);
 				}
 			}
 

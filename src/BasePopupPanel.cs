@@ -685,7 +685,7 @@ namespace GarlaNia.DES
             {
                if (pAJAXManager.ControlInAJAXUpdate((IControlSupportsAJAXPanels)this))
                {
-                  pAJAXManager.AddScriptToCallback(this, fMOScript, ScriptFunction.DES_InitMO, 30);
+                  pAJAXManager.AddScriptToCallback(this, fMOScript, ScriptFunction.DES_InitMO, AJAXManager.cMainObject);
                }
             }
             else
@@ -746,7 +746,7 @@ namespace GarlaNia.DES
             {
                if (pAJAXManager.ControlInAJAXUpdate((IControlSupportsAJAXPanels)this))
                {
-                  pAJAXManager.AddScriptToCallback(this, lPOScript, ScriptFunction.DES_InitPopup, 20);
+                  pAJAXManager.AddScriptToCallback(this, lPOScript, ScriptFunction.DES_InitPopup, AJAXManager.cPopupObject);
                }
             }
             else

@@ -1292,7 +1292,7 @@ namespace GarlaNia.DES {
           if (pAJAXManager.InCallback) {
             if (pAJAXManager.ControlInAJAXUpdate(this))
               pAJAXManager.AddScriptToCallback(this, lScript,
-                ScriptFunction.DES_InitKey, 20);
+                ScriptFunction.DES_InitKey, AJAXManager.cInitKeyOrder);
           } else {
             string lInitKeyScript = "DES_InitKey(" + lScript.GetScript() + ");";
 

@@ -1022,7 +1022,7 @@ namespace GarlaNia.DES
             fOutputInitFunction = new ScriptBuilder();
             CreateClientSideObject(fOutputInitFunction);
             // Now assign the object instance to the variable.
-            lAJAXMgr.AddScriptToCallback(this, fOutputInitFunction, ScriptFunction.DES_AddValidationSummary, 20);
+            lAJAXMgr.AddScriptToCallback(this, fOutputInitFunction, ScriptFunction.DES_AddValidationSummary, AJAXManager.cValidationSummaryOrder);
           }
         } else
           // not in a callback - register the declaration of the control on the browser-side.

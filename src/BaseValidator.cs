@@ -363,7 +363,7 @@ namespace GarlaNia.DES
             {
                fOutputInitFunction = new ScriptBuilder();
                fValidatorAction.CreateClientSideObject(fOutputInitFunction, "");
-               manager.AddScriptToCallback(this, fOutputInitFunction, ScriptFunction.DES_InitActionCB, 10);
+               manager.AddScriptToCallback(this, fOutputInitFunction, ScriptFunction.DES_InitActionCB, AJAXManager.cValidatorOrder);
             }
          }
       }

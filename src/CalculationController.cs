@@ -703,7 +703,7 @@ namespace GarlaNia.DES {
           fOutputInitFunction = new ScriptBuilder();
           lAction.CreateClientSideObject(fOutputInitFunction, "");
           lAJAXManager.AddScriptToCallback(this, fOutputInitFunction, ScriptFunction.DES_InitActionCB,
-             15);
+             AJAXManager.cCalcCntrlOrder);
         }
       }
     }

@@ -554,7 +554,7 @@ namespace GarlaNia.DES
 				{
 					fDESPage.AJAXManager.AddScriptToCallback(fDESPage.OwnerPage, 
 						scriptControlsBuilder, 
-						ScriptFunction.DES_CMonInitList, 140);
+						ScriptFunction.DES_CMonInitList, AJAXManager.cChangeMonitorOrder);
 				}
 			}
 		}

@@ -550,10 +550,8 @@ namespace GarlaNia.DES
                     }
 
                     fAction.CreateClientSideObject(fOutputInitFunction, "");
-                    // 15 is the ordering value passed with this init script among the callback
-                    // scripts.
                     lMan.AddScriptToCallback(this, fOutputInitFunction, ScriptFunction.DES_InitActionCB,
-                        15);
+                        AJAXManager.cCombinedErrorMessagesOrder);
                 }
             }
         }

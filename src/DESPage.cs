@@ -2909,7 +2909,7 @@ namespace GarlaNia.DES
         if (lAJAXManager.InCallback)          
         {
           GetAutoPostBackScript(lBuilder);
-          lAJAXManager.AddScriptToCallback(OwnerPage, lBuilder, ScriptFunction.DES_AutoPostBack, 130);
+          lAJAXManager.AddScriptToCallback(OwnerPage, lBuilder, ScriptFunction.DES_AutoPostBack, AJAXManager.cAutoPostBackOrder);
 
         } else
         {
@@ -3358,7 +3358,7 @@ namespace GarlaNia.DES
             lBuilder.RegisterValue(lClientID);
             lBuilder.RegisterValue(pDisableAutoComplete);
             lBuilder.EndElement();
-            this.AJAXManager.AddScriptToCallback(pControl, lBuilder, ScriptFunction.DES_InitSOC, 110);
+            this.AJAXManager.AddScriptToCallback(pControl, lBuilder, ScriptFunction.DES_InitSOC, AJAXManager.cSmartOnChangeOrder);
           }
         }
       }
@@ -3446,7 +3446,7 @@ namespace GarlaNia.DES
             bool lHasScript = GetValueWhenBlankScript(lBuilder);
             lBuilder.EndElement();
             if (lHasScript)
-              lAJAXManager.AddScriptToCallback(fOwnerPage, lBuilder, ScriptFunction.DES_VWBInit, 21);
+              lAJAXManager.AddScriptToCallback(fOwnerPage, lBuilder, ScriptFunction.DES_VWBInit, AJAXManager.cInitVWBOrder);
           }
         }
       }

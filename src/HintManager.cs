@@ -650,7 +650,7 @@ namespace GarlaNia.DES
       }
       else
       {
-        fDESPage.AJAXManager.AddScriptToCallback(fDESPage.OwnerPage, pBuilder, ScriptFunction.DES_InitHint, 120);
+        fDESPage.AJAXManager.AddScriptToCallback(fDESPage.OwnerPage, pBuilder, ScriptFunction.DES_InitHint, AJAXManager.cHintOrder);
       }
 
     }
@@ -819,7 +819,7 @@ namespace GarlaNia.DES
         fDESPage.ClientScripts.RegisterStartupScript("ToolTipDefs", lScript, true, 21);
       }
       else
-        fDESPage.AJAXManager.AddScriptToCallback(fDESPage.OwnerPage, pBuilder, ScriptFunction.DES_InitToolTipReplace, 125);
+        fDESPage.AJAXManager.AddScriptToCallback(fDESPage.OwnerPage, pBuilder, ScriptFunction.DES_InitToolTipReplace, AJAXManager.cToolTipReplacementsOrder);
     }
 
     /// <summary>

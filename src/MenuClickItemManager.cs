@@ -37,7 +37,7 @@ namespace GarlaNia.DES {
                      // A null builder means the item has no script, so it is skipped.
                      if (sb != null)
                         lAjaxManager.AddScriptToCallback(
-                             menu, sb, ScriptFunction.DES_ContextMenu, 100
+                             menu, sb, ScriptFunction.DES_ContextMenu, AJAXManager.cMenuClickItem
                              );
                   }
                } else {

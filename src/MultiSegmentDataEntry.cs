@@ -1349,7 +1349,7 @@ namespace GarlaNia.DES
                     if (mgr.InCallback)
                     {
                         if ( mgr.ControlInAJAXUpdate( this ) )
-                            mgr.AddScriptToCallback(this, lInitScript, ScriptFunction.DES_InitMSDE, 25);
+                            mgr.AddScriptToCallback(this, lInitScript, ScriptFunction.DES_InitMSDE, AJAXManager.cInitMSDEOrder);
                     }
                     else 
                     {

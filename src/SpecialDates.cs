@@ -1380,7 +1380,7 @@ namespace GarlaNia.DES {
       {
           ScriptBuilder scr = new ScriptBuilder();
           scr.Append(scriptV);
-          pAJAXManager.AddScriptToCallback(this, scr, ScriptFunction.DES_SpecialDates, 21);
+          pAJAXManager.AddScriptToCallback(this, scr, ScriptFunction.DES_SpecialDates, AJAXManager.cSpecialDates);
 	  }
 	  else
 	  {

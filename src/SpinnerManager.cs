@@ -288,7 +288,7 @@ namespace GarlaNia.DES
         // Spin script file and a startup call instead.
         if (lAJAX.InCallback)
         {
-          lAJAX.AddScriptToCallback(pPage.OwnerPage, lScript, ScriptFunction.DES_InitSpinners, 30); // JavaScript
+          lAJAX.AddScriptToCallback(pPage.OwnerPage, lScript, ScriptFunction.DES_InitSpinners, AJAXManager.cInitSpinner); // JavaScript
         }
         else
         {
