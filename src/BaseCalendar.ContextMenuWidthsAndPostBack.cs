@@ -195,41 +195,41 @@ namespace GarlaNia.DES {
         fContextMenu.SharedOwnerName = this.GetType().Name;
         // Order by Category.
 
-        fContextMenu.Items.AddCommand(30,
+        fContextMenu.Items.AddCommand(DateAndTimeConsts.cApplyCommandId,
                 "{0}", "{0}", "{0}");
 
         // Command 31 (Close) exists only inside a popup calendar. SetupContextMenu removes it
         // again in the other cases.
         if (this.Parent is BasePopupCalendar) {
-          fContextMenu.Items.AddCommand(31,
+          fContextMenu.Items.AddCommand(DateAndTimeConsts.cCloseCommandId,
                   "{0}", "{0}", "{0}");
         }
 
         fContextMenu.Items.AddSeparator();
-        fContextMenu.Items.AddCommand(2,
+        fContextMenu.Items.AddCommand(DateAndTimeConsts.cTodayCommandId,
                 "{0}", "{0}", "{0}");
-        fContextMenu.Items.AddCommand(32,
+        fContextMenu.Items.AddCommand(DateAndTimeConsts.cClearCommandId,
                 "{0}", "{0}", "{0}");
-        fContextMenu.Items.AddCommand(3,
+        fContextMenu.Items.AddCommand(DateAndTimeConsts.cSpecialCommandId,
                 "{0}", "{0}", "{0}");
         // I know this is a SpecialDateCommand, but its positioned in Command Navigation
         // because it shows selection.
-        fContextMenu.Items.AddCommand(100,
+        fContextMenu.Items.AddCommand(DateAndTimeConsts.cSpecialDatesCommandId,
           "{0}", "{0}", "{0}");
-        fContextMenu.Items.AddCommand(33,
+        fContextMenu.Items.AddCommand(DateAndTimeConsts.cShowSelectionCommandId,
                 "{0}", "{0}", "{0}");
 
         fContextMenu.Items.AddSeparator();
         // Command Navigation
-        fContextMenu.Items.AddCommand(12,
+        fContextMenu.Items.AddCommand(DateAndTimeConsts.cPrevMonthCommandId,
                 "{0}", "{0}", "{0}");
-        fContextMenu.Items.AddCommand(13,
+        fContextMenu.Items.AddCommand(DateAndTimeConsts.cNextMonthCommandId,
                 "{0}", "{0}", "{0}");
-        fContextMenu.Items.AddCommand(34,
+        fContextMenu.Items.AddCommand(DateAndTimeConsts.cJumpBackCommandId,
                 "{0}", "{0}", "{0}");
-        fContextMenu.Items.AddCommand(35,
+        fContextMenu.Items.AddCommand(DateAndTimeConsts.cJumpForwardCommandId,
                 "{0}", "{0}", "{0}");
-        fContextMenu.Items.AddCommand(14,
+        fContextMenu.Items.AddCommand(DateAndTimeConsts.cMYPCommandId,
                 "{0}", "{0}", "{0}");
 
         // Add back in anything that was there previously.
@@ -254,54 +254,54 @@ namespace GarlaNia.DES {
           BaseMenu sharedMenu = (BaseMenu)BasePopupPanel.GetSharedControl(fContextMenu);
           // Only owner does the setup
           if (sharedMenu == fContextMenu) {            
-            fContextMenu.Items.UpdateMenuCommandTokens(30, this.GetLookedUpApplyCommandName(),
+            fContextMenu.Items.UpdateMenuCommandTokens(DateAndTimeConsts.cApplyCommandId, this.GetLookedUpApplyCommandName(),
                                   PrepCMKeys(this.GetLookedUpApplyCommandKeys()), "");
             if (this.Parent is BasePopupCalendar)
-              fContextMenu.Items.UpdateMenuCommandTokens(31, this.GetLookedUpCloseCommandName(),
+              fContextMenu.Items.UpdateMenuCommandTokens(DateAndTimeConsts.cCloseCommandId, this.GetLookedUpCloseCommandName(),
                                     PrepCMKeys(this.GetLookedUpCloseCommandKeys()), "");
             else
-              fContextMenu.Items.RemoveByID(31);
+              fContextMenu.Items.RemoveByID(DateAndTimeConsts.cCloseCommandId);
              
-            fContextMenu.Items.UpdateMenuCommandTokens(2, this.GetLookedUpTodayCommandName(),
+            fContextMenu.Items.UpdateMenuCommandTokens(DateAndTimeConsts.cTodayCommandId, this.GetLookedUpTodayCommandName(),
                                         PrepCMKeys(this.GetLookedUpTodayCommandKeys()),"");
               
-            fContextMenu.Items.UpdateMenuCommandTokens(32, this.GetLookedUpClearCommandName(),
+            fContextMenu.Items.UpdateMenuCommandTokens(DateAndTimeConsts.cClearCommandId, this.GetLookedUpClearCommandName(),
                                         PrepCMKeys(this.GetLookedUpClearCommandKeys()), "");
 
-            fContextMenu.Items.UpdateMenuCommandTokens(3, this.GetLookedUpSpecialCommandName(),
+            fContextMenu.Items.UpdateMenuCommandTokens(DateAndTimeConsts.cSpecialCommandId, this.GetLookedUpSpecialCommandName(),
                                          PrepCMKeys(this.GetLookedUpSpecialCommandKeys()), "");
 
             // Each special date's Selectability will create an entry. 
-            int pos = fContextMenu.Items.FindPosByID(100);
-            fContextMenu.Items.RemoveByID(100);
+            int pos = fContextMenu.Items.FindPosByID(DateAndTimeConsts.cSpecialDatesCommandId);
+            fContextMenu.Items.RemoveByID(DateAndTimeConsts.cSpecialDatesCommandId);
             SpecialDates specialDates = (SpecialDates)this.SpecialDatesConnection.ControlInstance;
             if (pos > -1 && specialDates != null)            
               specialDates.UpdateContextMenu(fContextMenu, pos, "DES_CALSetDate(gDES_Menu.Token1, {0},{1},{2},true,false)", -1);
-            fContextMenu.Items.UpdateMenuCommandTokens(33, this.GetLookedUpShowSelectionCommandName(),
+            fContextMenu.Items.UpdateMenuCommandTokens(DateAndTimeConsts.cShowSelectionCommandId, this.GetLookedUpShowSelectionCommandName(),
                                          PrepCMKeys(this.GetLookedUpShowSelectionCommandKeys()), "");
 
             string count = Convert.ToString(fMultiMonthRowCount * fMultiMonthColumnCount);
-            fContextMenu.Items.UpdateMenuCommandTokens(12, this.GetLookedUpPrevMonthCommandName(),
+            fContextMenu.Items.UpdateMenuCommandTokens(DateAndTimeConsts.cPrevMonthCommandId, this.GetLookedUpPrevMonthCommandName(),
                                         PrepCMKeys(this.GetLookedUpPrevMonthCommandKeys()), "");
-            fContextMenu.Items.UpdateMenuCommandTokens(13, this.GetLookedUpNextMonthCommandName(),
+            fContextMenu.Items.UpdateMenuCommandTokens(DateAndTimeConsts.cNextMonthCommandId, this.GetLookedUpNextMonthCommandName(),
                                         PrepCMKeys(this.GetLookedUpNextMonthCommandKeys()), "");
 
             // Both jump entries show the absolute JumpBy count in the name's {1} slot. Index {0}
             // gets an empty string.
             count = Convert.ToString(Math.Abs(JumpBy));
-            fContextMenu.Items.UpdateMenuCommandTokens(34, 
+            fContextMenu.Items.UpdateMenuCommandTokens(DateAndTimeConsts.cJumpBackCommandId, 
                                     string.Format(this.GetLookedUpJumpBackCommandName(),"",count),
                                         PrepCMKeys(this.GetLookedUpJumpBackCommandKeys()), "");
-            fContextMenu.Items.UpdateMenuCommandTokens(35, 
+            fContextMenu.Items.UpdateMenuCommandTokens(DateAndTimeConsts.cJumpForwardCommandId, 
                                     string.Format(this.GetLookedUpJumpForwardCommandName(), "", count),
                                     PrepCMKeys(this.GetLookedUpJumpForwardCommandKeys()), "");
             
             // remove the MYP if not supports MYP or no JavaScript
             if (fDESPage.Browser.SupportsMonthYearPicker && this.SupportsClientSideScripts()) {
-              fContextMenu.Items.UpdateMenuCommandTokens(14, this.GetLookedUpMYPCommandName(),
+              fContextMenu.Items.UpdateMenuCommandTokens(DateAndTimeConsts.cMYPCommandId, this.GetLookedUpMYPCommandName(),
                                           PrepCMKeys(this.GetLookedUpMYPCommandKeys()), "");
             } else
-              fContextMenu.Items.RemoveByID(14);
+              fContextMenu.Items.RemoveByID(DateAndTimeConsts.cMYPCommandId);
             // Fixes a default menu width only when none was set.
             if (fContextMenu.Width.IsEmpty)
               fContextMenu.Width = new Unit("180px");

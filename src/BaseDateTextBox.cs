@@ -1435,27 +1435,27 @@ namespace GarlaNia.DES {
       string vUnneededChars = ((BaseDateTextBoxesDESTypeConverter)this.DESTypeConverter).GetUnneededShortDateCharacter();
       // Today is skipped when the year is not part of the format.
       if (vUnneededChars != "y")
-        pContextMenu.Items.AddCommand( 2, "{0}", "{0}", "{0}");
-      pContextMenu.Items.AddCommand( 3, "{0}", "{0}", "{0}");
-      // Item 100 is a placeholder that CleanupContextMenu removes again by the same ID; the two
-      // must keep using 100.
-      pContextMenu.Items.AddCommand( 100, "Temp", "", "" );
+        pContextMenu.Items.AddCommand( DateAndTimeConsts.cTodayCommandId, "{0}", "{0}", "{0}");
+      pContextMenu.Items.AddCommand( DateAndTimeConsts.cSpecialCommandId, "{0}", "{0}", "{0}");
+      // The special dates item is a placeholder: DateTextBox puts the SpecialDates items at its
+      // place, and CleanupContextMenu removes it again by the same ID.
+      pContextMenu.Items.AddCommand( DateAndTimeConsts.cSpecialDatesCommandId, "Temp", "", "" );
       // Subclasses return 0 from GetPopupCommandID when they have no popup calendar, so no popup
       // item is added then.
       if (this.GetPopupCommandID() > 0)
         pContextMenu.Items.AddCommand( this.GetPopupCommandID(), "{0}", "{0}", "{0}");
       pContextMenu.Items.AddSeparator();
       if (vUnneededChars != "d") {
-        pContextMenu.Items.AddCommand( 10, "{0}", "{0}", "{0}");
-        pContextMenu.Items.AddCommand( 11, "{0}", "{0}", "{0}");
+        pContextMenu.Items.AddCommand( DateAndTimeConsts.cPrevDayCommandId, "{0}", "{0}", "{0}");
+        pContextMenu.Items.AddCommand( DateAndTimeConsts.cNextDayCommandId, "{0}", "{0}", "{0}");
       }
       if (vUnneededChars != "M") {
-        pContextMenu.Items.AddCommand( 12, "{0}", "{0}", "{0}");
-        pContextMenu.Items.AddCommand(13, "{0}", "{0}", "{0}");
+        pContextMenu.Items.AddCommand( DateAndTimeConsts.cPrevMonthCommandId, "{0}", "{0}", "{0}");
+        pContextMenu.Items.AddCommand(DateAndTimeConsts.cNextMonthCommandId, "{0}", "{0}", "{0}");
       }
       if (vUnneededChars != "y") {
-        pContextMenu.Items.AddCommand( 15, "{0}", "{0}", "{0}");
-        pContextMenu.Items.AddCommand( 16, "{0}", "{0}", "{0}");
+        pContextMenu.Items.AddCommand( DateAndTimeConsts.cPrevYearCommandId, "{0}", "{0}", "{0}");
+        pContextMenu.Items.AddCommand( DateAndTimeConsts.cNextYearCommandId, "{0}", "{0}", "{0}");
       }
     }
 
@@ -1469,27 +1469,27 @@ namespace GarlaNia.DES {
       // This must match the condition used when item 2 was added, or an item that was never added
       // gets updated.
       if (vUnneededChars != "y")
-        this.fContextMenu.Items.UpdateMenuCommandTokens( 2, this.GetLookedUpTodayCommandName(), this.GetLookedUpTodayCommandKeys(), "" );
-      this.fContextMenu.Items.UpdateMenuCommandTokens( 3, this.GetLookedUpSpecialCommandName(), this.GetLookedUpSpecialCommandKeys(), "" );
+        this.fContextMenu.Items.UpdateMenuCommandTokens( DateAndTimeConsts.cTodayCommandId, this.GetLookedUpTodayCommandName(), this.GetLookedUpTodayCommandKeys(), "" );
+      this.fContextMenu.Items.UpdateMenuCommandTokens( DateAndTimeConsts.cSpecialCommandId, this.GetLookedUpSpecialCommandName(), this.GetLookedUpSpecialCommandKeys(), "" );
       // The popup item gets its text only when a popup exists, is shown and commands may edit;
       // otherwise item 20 is removed.
       if (this.GetPopupCommandID() > 0 && this.ShowPopupControl() && this.CmdsCanEdit() )
         this.fContextMenu.Items.UpdateMenuCommandTokens( this.GetPopupCommandID(), this.GetLookedUpPopupCommandName(), this.GetLookedUpPopupCommandKeys(), "" );
       else
-        this.fContextMenu.Items.RemoveByID( 20 );
+        this.fContextMenu.Items.RemoveByID( DateAndTimeConsts.cPopupCalendarCommandId );
       if (vUnneededChars != "d") {
-        this.fContextMenu.Items.UpdateMenuCommandTokens( 10, this.GetLookedUpPrevDayCommandName(), this.GetLookedUpPrevDayCommandKeys(), "" );
-        this.fContextMenu.Items.UpdateMenuCommandTokens( 11, this.GetLookedUpNextDayCommandName(), this.GetLookedUpNextDayCommandKeys(), "" );
+        this.fContextMenu.Items.UpdateMenuCommandTokens( DateAndTimeConsts.cPrevDayCommandId, this.GetLookedUpPrevDayCommandName(), this.GetLookedUpPrevDayCommandKeys(), "" );
+        this.fContextMenu.Items.UpdateMenuCommandTokens( DateAndTimeConsts.cNextDayCommandId, this.GetLookedUpNextDayCommandName(), this.GetLookedUpNextDayCommandKeys(), "" );
       }
       if (vUnneededChars != "M") {
-        this.fContextMenu.Items.UpdateMenuCommandTokens( 12, this.GetLookedUpPrevMonthCommandName(), this.GetLookedUpPrevMonthCommandKeys(), "" );
-        this.fContextMenu.Items.UpdateMenuCommandTokens( 13, this.GetLookedUpNextMonthCommandName(), this.GetLookedUpNextMonthCommandKeys(), "" );
+        this.fContextMenu.Items.UpdateMenuCommandTokens( DateAndTimeConsts.cPrevMonthCommandId, this.GetLookedUpPrevMonthCommandName(), this.GetLookedUpPrevMonthCommandKeys(), "" );
+        this.fContextMenu.Items.UpdateMenuCommandTokens( DateAndTimeConsts.cNextMonthCommandId, this.GetLookedUpNextMonthCommandName(), this.GetLookedUpNextMonthCommandKeys(), "" );
       }
       // Year items are updated next-then-previous, while they were added previous-then-next; the
       // order of the calls does not change the menu order.
       if (vUnneededChars != "y") {
-        this.fContextMenu.Items.UpdateMenuCommandTokens( 16, this.GetLookedUpNextYearCommandName(), this.GetLookedUpNextYearCommandKeys(), "" );
-        this.fContextMenu.Items.UpdateMenuCommandTokens( 15, this.GetLookedUpPrevYearCommandName(), this.GetLookedUpPrevYearCommandKeys(), "" );
+        this.fContextMenu.Items.UpdateMenuCommandTokens( DateAndTimeConsts.cNextYearCommandId, this.GetLookedUpNextYearCommandName(), this.GetLookedUpNextYearCommandKeys(), "" );
+        this.fContextMenu.Items.UpdateMenuCommandTokens( DateAndTimeConsts.cPrevYearCommandId, this.GetLookedUpPrevYearCommandName(), this.GetLookedUpPrevYearCommandKeys(), "" );
       }
     }
     /// <summary>
@@ -1501,7 +1501,7 @@ namespace GarlaNia.DES {
     }
 
     protected override void CleanupContextMenu( BaseDateAndTimeTextBoxesContextMenu pContextMenu ) {
-      pContextMenu.Items.RemoveByID( 100 );
+      pContextMenu.Items.RemoveByID( DateAndTimeConsts.cSpecialDatesCommandId );
     }
 
     protected override string GetProcessCommandFunctionName() {
@@ -1603,20 +1603,19 @@ namespace GarlaNia.DES {
     /// </summary>
     protected override void MakeKeyCommandsString(MapKeyToCommand pMap) {
       if (this.EnableKeystrokeCommands) {
-        pMap.AddCommandKeys( this.GetLookedUpTodayCommandKeys(), 2 );
-        pMap.AddCommandKeys( this.GetLookedUpPrevMonthCommandKeys(), 12 );
-        pMap.AddCommandKeys( this.GetLookedUpNextMonthCommandKeys(), 13 );
-        pMap.AddCommandKeys( this.GetLookedUpPrevDayCommandKeys(), 10 );
-        pMap.AddCommandKeys( this.GetLookedUpNextDayCommandKeys(), 11 );
-        pMap.AddCommandKeys( this.GetLookedUpPrevYearCommandKeys(), 15 );
-        pMap.AddCommandKeys( this.GetLookedUpNextYearCommandKeys(), 16 );
+        pMap.AddCommandKeys( this.GetLookedUpTodayCommandKeys(), DateAndTimeConsts.cTodayCommandId );
+        pMap.AddCommandKeys( this.GetLookedUpPrevMonthCommandKeys(), DateAndTimeConsts.cPrevMonthCommandId );
+        pMap.AddCommandKeys( this.GetLookedUpNextMonthCommandKeys(), DateAndTimeConsts.cNextMonthCommandId );
+        pMap.AddCommandKeys( this.GetLookedUpPrevDayCommandKeys(), DateAndTimeConsts.cPrevDayCommandId );
+        pMap.AddCommandKeys( this.GetLookedUpNextDayCommandKeys(), DateAndTimeConsts.cNextDayCommandId );
+        pMap.AddCommandKeys( this.GetLookedUpPrevYearCommandKeys(), DateAndTimeConsts.cPrevYearCommandId );
+        pMap.AddCommandKeys( this.GetLookedUpNextYearCommandKeys(), DateAndTimeConsts.cNextYearCommandId );
         // The Special key is mapped only when a SpecialDate is set, since the command would have
         // no date to assign.
         if (this.SpecialDate != System.DateTime.MinValue)
-          pMap.AddCommandKeys( this.GetLookedUpSpecialCommandKeys(), 3 );
+          pMap.AddCommandKeys( this.GetLookedUpSpecialCommandKeys(), DateAndTimeConsts.cSpecialCommandId );
 
-        // ID 1 is the Help command.
-        pMap.AddCommandKeys( this.GetLookedUpHelpCommandKeys(), 1 );
+        pMap.AddCommandKeys( this.GetLookedUpHelpCommandKeys(), DateAndTimeConsts.cHelpCommandId );
 
         // The popup key is mapped only when the popup is shown and commands may edit, the same
         // rule as for its menu item.

@@ -492,7 +492,7 @@ namespace GarlaNia.DES
       /// </summary>
       protected override short GetPopupCommandID()
       {
-          return 14;
+          return DateAndTimeConsts.cMYPCommandId;
       }
       protected override void ApplyPropertiesToControls()
       {

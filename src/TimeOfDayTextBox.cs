@@ -312,13 +312,13 @@ namespace GarlaNia.DES {
 
     protected override void CreateContextMenuItems(BaseDateAndTimeTextBoxesContextMenu pContextMenu) {
       // set tokens later
-      fContextMenu.Items.AddCommand(50, "{0}", "{0}", "{0}");
+      fContextMenu.Items.AddCommand(DateAndTimeConsts.cNowCommandId, "{0}", "{0}", "{0}");
       base.CreateContextMenuItems(pContextMenu);
     }
     protected override void UpdateContextMenuItems(BaseDateAndTimeTextBoxesContextMenu pContextMenu) {
       base.UpdateContextMenuItems(pContextMenu);
       // Done after the base update so the Now command text reflects the looked-up name and keys.
-      fContextMenu.Items.UpdateMenuCommandTokens(50, GetLookedUpNowCommandName(), GetLookedUpNowCommandKeys(), "");
+      fContextMenu.Items.UpdateMenuCommandTokens(DateAndTimeConsts.cNowCommandId, GetLookedUpNowCommandName(), GetLookedUpNowCommandKeys(), "");
     }
     protected override void MakeKeyCommandsString(MapKeyToCommand pMap) {
       base.MakeKeyCommandsString(pMap);
@@ -326,7 +326,7 @@ namespace GarlaNia.DES {
       // Now shortcuts are added only when keystroke commands are enabled; the menu entry exists
       // either way.
       if (EnableKeystrokeCommands) {
-        pMap.AddCommandKeys(GetLookedUpNowCommandKeys(), 50);
+        pMap.AddCommandKeys(GetLookedUpNowCommandKeys(), DateAndTimeConsts.cNowCommandId);
       }
     }
 
