@@ -236,7 +236,7 @@ namespace GarlaNia.DES
       serverInfo = Globals.Page.CultureInfo.DateTimeFormat;
       // Cloned so the pattern edits below never touch the page culture's own DateTimeFormatInfo.
       fConversionFormatInfo = (DateTimeFormatInfo) serverInfo.Clone();
-      fDateSeparator = (string) fConversionFormatInfo.DateSeparator;
+      fDateSeparator = fConversionFormatInfo.DateSeparator;
 
       // ==========
       // For the abbreviated and long formats, build the short pattern

@@ -120,7 +120,7 @@ namespace GarlaNia.DES
                   // raises the same FormatException as text that cannot be parsed.
                   if ( !( AllowNegatives ) &&
                      newValue != null &&
-                     (decimal) newValue < (decimal) 0 )
+                     (decimal) newValue < 0 )
                      newValue = null;
                }
             }

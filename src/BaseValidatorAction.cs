@@ -66,7 +66,7 @@ namespace GarlaNia.DES
                 : base(pOwner, pCondition, pEnabler)
     {
       if (pErrorFormatter != null)
-        ErrorFormatter = (BaseErrorFormatter)pErrorFormatter;
+        ErrorFormatter = pErrorFormatter;
       ErrorMessage = pErrorMessage;
       SummaryErrorMessage = pSummaryErrorMessage;
     }
@@ -79,7 +79,7 @@ namespace GarlaNia.DES
                 : base(pOwner, pCondition, pEnabler)
     {
       if (pErrorFormatter != null)
-        ErrorFormatter = (BaseErrorFormatter)pErrorFormatter;
+        ErrorFormatter = pErrorFormatter;
       ErrorMessage = pErrorMessage;
       SummaryErrorMessage = pSummaryErrorMessage;
       ErrorMessageLookupID = pErrorMessageLookupID;
@@ -99,7 +99,7 @@ namespace GarlaNia.DES
           fErrorFormatter = new TextErrorFormatter();
         return fErrorFormatter;
       }
-      set { fErrorFormatter = (BaseErrorFormatter)value; }
+      set { fErrorFormatter = value; }
     }
     /// <summary>
     /// Container that formats alternative content for valid conditions.
@@ -700,7 +700,7 @@ namespace GarlaNia.DES
           // The original class is restored only if no other validator has marked this control
           // invalid, so one valid result cannot clear another validator's error hilite.
           if (!this.DESPage.HF_ControlIsInvalid(wc) )
-            wc.CssClass = (string)origCss;
+            wc.CssClass = origCss;
         }
         else 
         { 
@@ -730,7 +730,7 @@ namespace GarlaNia.DES
         if (pIsValid)
         {
           if (!this.DESPage.HF_ControlIsInvalid(hc) )
-            hc.Attributes["class"] = (string)origCss;
+            hc.Attributes["class"] = origCss;
         }
         else 
         { 

@@ -72,7 +72,7 @@ namespace GarlaNia.DES
         /// <summary>
         /// The cast to BaseCalendar is redundant because the parameter already has that type.
         /// </summary>
-        public ExpandedSpecialDatesFormatter( BaseCalendar pOwner ) : base( (BaseCalendar) pOwner )
+        public ExpandedSpecialDatesFormatter( BaseCalendar pOwner ) : base( pOwner )
         {
             // The popup shows no day cell formatting of its own, so Format starts as None, which
             // matches the DefaultValue on the Format override.
@@ -380,7 +380,7 @@ namespace GarlaNia.DES
         }
         
         [
-        DefaultValue( (int)500 ),
+        DefaultValue( 500 ),
         Category( "Behavior" ),
         Description( "Delays popping up until this many milliseconds after entering the day cell.")
         ]
@@ -415,7 +415,7 @@ namespace GarlaNia.DES
         }
 
         [
-        DefaultValue( (int)300),
+        DefaultValue( 300),
         Category( "Behavior" ),
         Description( "Delays popping down until this many milliseconds after exiting the day cell.")
         ]

@@ -694,7 +694,7 @@ namespace GarlaNia.DES
       {
         // Patterns are looked up by exact Hashtable key. A missing name yields "" rather than
         // null, so callers can test Length.
-        string vItem = (string) Config.RegExPatterns[pNameOfPattern];
+        string vItem = Config.RegExPatterns[pNameOfPattern];
         if (vItem == null)  return "";
          
         return vItem;

@@ -1237,7 +1237,7 @@ namespace GarlaNia.DES
         {
             base.OnPreRender(e);
 
-            DESPage Page = (DESPage)Globals.Page;
+            DESPage Page = Globals.Page;
             Page.RequiresTextBoxesControls();
 
             // When no segment is visible, the control hides itself and skips all script and style
@@ -1375,7 +1375,7 @@ namespace GarlaNia.DES
                                 mgr.fFrameworkName == AJAXFrameworkName.TelerikRadAJAX)
                                 lScriptText += AJAXManager.Current.fRadAJAXClientID + ".AjaxRequestWithTarget('" + this.UniqueID + "','');";
                             else
-                                lScriptText += (string)this.Page.ClientScript.GetPostBackEventReference(this, "") + ";";
+                                lScriptText += this.Page.ClientScript.GetPostBackEventReference(this, "") + ";";
                         }
                         if (mgr.InCallback)
                         {

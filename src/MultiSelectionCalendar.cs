@@ -2423,7 +2423,7 @@ namespace GarlaNia.DES
 						MaxDate = MinDate.AddMonths( fMonthsLimit );
 					}
 					else {
-						DateTime ldMax = (DateTime) MinDate;
+						DateTime ldMax = MinDate;
 						// When both bounds are set, only MaxDate is pulled in to keep the span
 						// within MonthsLimit. MinDate is never moved.
 						if ( ldMax.AddMonths(fMonthsLimit) < MaxDate ) {
@@ -3080,7 +3080,7 @@ namespace GarlaNia.DES
 			string lsText = this.GetLookedUpSelectMonthText();
 
 			if ( SelectMonth ) {
-				TableCell lCell = (TableCell) pDayOfWeekRow.Cells[0];
+				TableCell lCell = pDayOfWeekRow.Cells[0];
 				if ( ShowWeekNumbers && SelectMonthSeparator.Length > 0 )
 					lCell.Controls.Add(new LiteralControl(SelectMonthSeparator));
 				if ( SelectMonthImageUrl.Length > 0 ) {
@@ -3113,7 +3113,7 @@ namespace GarlaNia.DES
 				// week-number/month-toggle cell and the days start at 1.
 				int liFirstDayPos = (pDayOfWeekRow.Cells.Count == 7 ? 0 : 1);
 				for ( int li = liFirstDayPos; li < pDayOfWeekRow.Cells.Count; li++ ) {
-					TableCell lCell = (TableCell) pDayOfWeekRow.Cells[li];
+					TableCell lCell = pDayOfWeekRow.Cells[li];
 					if ( SelectDOWSeparator.Length > 0 )
 						lCell.Controls.Add(new LiteralControl(SelectDOWSeparator));
 					if ( SelectDOWImageUrl.Length > 0 ) {

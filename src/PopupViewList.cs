@@ -19,7 +19,7 @@ namespace GarlaNia.DES {
      #region Constructor
       public PopupViewList(Type pType, bool pStatic) {
          this.fType = pType;
-         this.fStatic = (bool) pStatic;
+         this.fStatic = pStatic;
       }
      #endregion
 

@@ -311,7 +311,7 @@ namespace GarlaNia.DES
           return -1;
         try
         {
-          string[] pieces = ((string)token).Split('|');
+          string[] pieces = token.Split('|');
           if (pieces.Length != 2)
             throw new Exception("Value is not the right format.");
           // A non-numeric first piece also lands in the catch, so callers see a single wrapped
@@ -353,7 +353,7 @@ namespace GarlaNia.DES
           return "";
         try
         {
-          string[] pieces = ((string)token).Split('|');
+          string[] pieces = token.Split('|');
           if (pieces.Length != 2)
             throw new Exception("Value is not the right format.");
           // The label is returned exactly as posted and is not checked against Items.

@@ -345,7 +345,7 @@ namespace GarlaNia.DES
     /// <summary>
     /// When true, the items must match whole words.
     /// </summary>
-    [DefaultValue((bool)false)
+    [DefaultValue(false)
       , Category("Condition")
       , Description("When true, all items in UnwantedWords must be whole words. When false, the text may be embedded in a larger word.")
       , OrderedPropertyTabRules(OrderedPropertyTabImportance.Recommended, 150)]
@@ -361,7 +361,7 @@ namespace GarlaNia.DES
     /// <summary>
     /// Enables broken word detecting.
     /// </summary>
-    [DefaultValue((bool)false)
+    [DefaultValue(false)
     , Category("Condition")
     , Description("When true, look for a word whose characters are broken up by non-letter characters. For example, 'crap' can be written 'c*r*a*p'.")
       , OrderedPropertyTabRules(OrderedPropertyTabImportance.Recommended, 160)]

@@ -70,7 +70,7 @@ namespace GarlaNia.DES.Security {
       foreach (BaseRule wR in this) {
         wRules.Add(wR.Clone());
       }
-      return (Object)wRules;
+      return wRules;
     }
 
     #endregion
