@@ -280,7 +280,7 @@ namespace GarlaNia.DES {
             fContextMenu.Items.UpdateMenuCommandTokens(DateAndTimeConsts.cShowSelectionCommandId, this.GetLookedUpShowSelectionCommandName(),
                                          PrepCMKeys(this.GetLookedUpShowSelectionCommandKeys()), "");
 
-            string count = Convert.ToString(fMultiMonthRowCount * fMultiMonthColumnCount);
+            string count;
             fContextMenu.Items.UpdateMenuCommandTokens(DateAndTimeConsts.cPrevMonthCommandId, this.GetLookedUpPrevMonthCommandName(),
                                         PrepCMKeys(this.GetLookedUpPrevMonthCommandKeys()), "");
             fContextMenu.Items.UpdateMenuCommandTokens(DateAndTimeConsts.cNextMonthCommandId, this.GetLookedUpNextMonthCommandName(),

@@ -681,8 +681,7 @@ namespace GarlaNia.DES {
           }
           // The cast requires the property to be declared as string; any other type throws
           // InvalidCastException.
-          string sAddress = (string)descProp.GetValue(Component, null);
-          return sAddress;
+          return (string)descProp.GetValue(Component, null);
        }
 
        /// <summary>

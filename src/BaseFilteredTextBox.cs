@@ -61,9 +61,7 @@ namespace GarlaNia.DES
           Regexoptions |= RegexOptions.Multiline;
         Regex RX = new Regex(strwork, Regexoptions);
 
-        bool bResult = RX.IsMatch(this.Text);
-
-        return bResult;
+        return RX.IsMatch(this.Text);
       }
     }
     #endregion

@@ -277,8 +277,7 @@ namespace GarlaNia.DES
 	    if (Calendar != null)
 		    return Calendar;
 	    
-      NestedCalendar lCalendar = new NestedCalendar();
-      return lCalendar;
+      return new NestedCalendar();
     }
 
 #endregion

@@ -785,9 +785,7 @@ namespace GarlaNia.DES
       public virtual DESTypeConverter GetDataType(string pDataTypeName )
       {
          // pDataTypeName is not used; a calendar converter is always returned.
-         CalendarDESTypeConverter lConverter = new CalendarDESTypeConverter();
-
-         return lConverter;
+         return new CalendarDESTypeConverter();
       }
       /// <summary>
       /// Writes the SelectedDate property as a string for rendering in

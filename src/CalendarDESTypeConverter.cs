@@ -37,8 +37,7 @@ namespace GarlaNia.DES
          {
             DateTimeFormatInfo lDateFormat = Globals.Page.CultureInfo.DateTimeFormat;
             // Any parse failure, including a null value, gives null.
-            DateTime lDateTime = Convert.ToDateTime(pValue, lDateFormat);
-            return lDateTime;
+            return Convert.ToDateTime(pValue, lDateFormat);
 
          }
          catch (System.Exception ex)

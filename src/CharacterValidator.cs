@@ -437,8 +437,7 @@ namespace GarlaNia.DES
     {
       // The action is built from this validator; its Condition must be a CharacterCondition, since
       // TransferProperties casts to that type.
-      GarlaNia.DES.CharacterValidatorAction aValidator = new GarlaNia.DES.CharacterValidatorAction(this);
-      return aValidator; 
+      return new GarlaNia.DES.CharacterValidatorAction(this);
     }
 
     /// <summary>

@@ -244,8 +244,7 @@ namespace GarlaNia.DES
 
         // Parsing uses the page culture's date format. Any failure, including a null or non-date
         // input, is reported as null.
-        System.DateTime result = System.Convert.ToDateTime(pValue, dtfi);
-        return result;
+        return System.Convert.ToDateTime(pValue, dtfi);
 
       }
       catch (System.Exception)

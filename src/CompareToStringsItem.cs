@@ -38,8 +38,7 @@ namespace GarlaNia.DES
       public virtual Object Clone()
       {
          // The copy has only Value, which is the item's only state.
-         CompareToStringsItem newItem = new CompareToStringsItem(this.Value);
-         return newItem;
+         return new CompareToStringsItem(this.Value);
       }
 
       #region Constructors

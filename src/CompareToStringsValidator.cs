@@ -423,8 +423,7 @@ namespace GarlaNia.DES {
     {
       // The action's Condition must be a CompareToStringsCondition, since TransferProperties casts
       // to that type.
-      CompareToStringsValidatorAction aValidator = new CompareToStringsValidatorAction(this);
-      return aValidator;  
+      return new CompareToStringsValidatorAction(this);
     }
 
     /// <summary>

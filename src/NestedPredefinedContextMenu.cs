@@ -42,8 +42,7 @@ namespace GarlaNia.DES
     /// that calendars tied to different SpecialDates get different shared menus.
     /// </summary>
     protected internal override string GetSharedOwnerName() {
-      string s = base.GetSharedOwnerName() + ((BaseCalendar) Parent).SpecialDatesControlID;
-      return s;
+      return base.GetSharedOwnerName() + ((BaseCalendar) Parent).SpecialDatesControlID;
     }
   }
 }

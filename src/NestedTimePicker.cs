@@ -96,9 +96,7 @@ namespace GarlaNia.DES
       // textbox type share a panel.
       if (Parent is PopupTimePickerForTimeTextBox)
       {
-        string result = ((PopupTimePickerForTimeTextBox)Parent).fOwner.GetType().Name;
-
-        return result;
+        return ((PopupTimePickerForTimeTextBox)Parent).fOwner.GetType().Name;
       }
       else
       {
@@ -364,8 +362,7 @@ namespace GarlaNia.DES
         return TimePicker;
       else
       {
-        TimePicker lTimePicker = CreateTimePicker();
-        return lTimePicker;
+        return CreateTimePicker();
       }
     }
     /// <summary>
@@ -1158,8 +1155,7 @@ namespace GarlaNia.DES
       {
         string lPattern = pTimePicker.PrepareTimePattern(out requiredTrim, out expectsLeadingZero);
 
-        string result = pTimePicker.FormatAsTime(TimeValue, lPattern);
-        return result;
+        return pTimePicker.FormatAsTime(TimeValue, lPattern);
       }
     }
 

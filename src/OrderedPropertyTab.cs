@@ -354,8 +354,7 @@ namespace GarlaNia.DES
 			{
 				// Loads the icon from an embedded resource named relative to this type's
 				// namespace. A renamed resource makes this throw.
-				Bitmap lBitmap = new Bitmap (GetType(), "DesignMode.OrderedEditor.bmp");
-				return lBitmap;
+				return new Bitmap (GetType(), "DesignMode.OrderedEditor.bmp");
 			}
 		}
 

@@ -271,8 +271,7 @@ namespace GarlaNia.DES
             {
                 // This is used only when no MonthYearPicker panel exists yet. Subclasses may
                 // supply a different panel type.
-                MonthYearPicker newPanel = new NestedMonthYearPicker();
-                return newPanel;
+                return new NestedMonthYearPicker();
             }
         }
 

@@ -316,8 +316,7 @@ namespace GarlaNia.DES
             throw new Exception("Value is not the right format.");
           // A non-numeric first piece also lands in the catch, so callers see a single wrapped
           // exception for any malformed value.
-          int result = Convert.ToInt32(pieces[0]);
-          return result;
+          return Convert.ToInt32(pieces[0]);
         }
         catch (Exception e)
         {
@@ -357,8 +356,7 @@ namespace GarlaNia.DES
           if (pieces.Length != 2)
             throw new Exception("Value is not the right format.");
           // The label is returned exactly as posted and is not checked against Items.
-          string result = pieces[1];
-          return result;
+          return pieces[1];
         }
         catch (Exception e)
         {

@@ -1274,14 +1274,12 @@ namespace GarlaNia.DES {
     }
     public virtual SpecialAnnualDate AddAnnualDate(short pMonth, short pWeekOffset, DayOfWeek pDayOfWeek, short pMinYear, short pMaxYear, SelectableState pSelectable, string pLabel)
     {
-      SpecialAnnualDate sad = this.AddAnnualDate(pMonth, pWeekOffset, pDayOfWeek, pMinYear, pMaxYear, pSelectable, pLabel, "", "", "", "");
-      return sad;
+      return this.AddAnnualDate(pMonth, pWeekOffset, pDayOfWeek, pMinYear, pMaxYear, pSelectable, pLabel, "", "", "", "");
 
     }
     public virtual SpecialAnnualDate AddAnnualDate(short pMonth, short pWeekOffset, DayOfWeek pDayOfWeek, short pMinYear, short pMaxYear, SelectableState pSelectable)
     {
-      SpecialAnnualDate sad = this.AddAnnualDate(pMonth, pWeekOffset, pDayOfWeek, pMinYear, pMaxYear, pSelectable, "", "", "", "", "");
-      return sad;
+      return this.AddAnnualDate(pMonth, pWeekOffset, pDayOfWeek, pMinYear, pMaxYear, pSelectable, "", "", "", "", "");
     }
 
 
@@ -1302,14 +1300,12 @@ namespace GarlaNia.DES {
     }
     public virtual SpecialAnnualDate AddAnnualDate(short pMonth, short pDayOffset, short pMinYear, short pMaxYear, SelectableState pSelectable, string pLabel)
     {
-      SpecialAnnualDate sad = this.AddAnnualDate(pMonth, pDayOffset, pMinYear, pMaxYear, pSelectable, pLabel, "", "", "", "");
-      return sad;
+      return this.AddAnnualDate(pMonth, pDayOffset, pMinYear, pMaxYear, pSelectable, pLabel, "", "", "", "");
 
     }
     public virtual SpecialAnnualDate AddAnnualDate(short pMonth, short pDayOffset, short pMinYear, short pMaxYear, SelectableState pSelectable)
     {
-      SpecialAnnualDate sad = this.AddAnnualDate(pMonth, pDayOffset, pMinYear, pMaxYear, pSelectable, "", "", "", "", "");
-      return sad;
+      return this.AddAnnualDate(pMonth, pDayOffset, pMinYear, pMaxYear, pSelectable, "", "", "", "", "");
     }
 
       #region ASP.NET Server control Overrides
@@ -2709,8 +2705,7 @@ namespace GarlaNia.DES {
       /// Do not call it directly. Do not modify it. 
       /// </summary>
       public virtual ExpandedPropertiesEditorForm.ControlDescription GetExpandedPropertiesDescription() {
-      ExpandedPropertiesEditorForm.ControlDescription c = new ExpandedPropertiesEditorForm.ControlDescription("SpecialDates", "Calendar_Icon");
-      return c;
+      return new ExpandedPropertiesEditorForm.ControlDescription("SpecialDates", "Calendar_Icon");
     }
       #region Caching
       /// <summary>

@@ -130,8 +130,7 @@ namespace GarlaNia.DES {
     {
       // This is the only member the class adds; the bounds and the blank-text flag come from the
       // base classes, and the action decides how words are counted.
-      GarlaNia.DES.WordCountValidatorAction aValidator = new GarlaNia.DES.WordCountValidatorAction(this);
-      return aValidator;
+      return new GarlaNia.DES.WordCountValidatorAction(this);
     }
     #endregion
 

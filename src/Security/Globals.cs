@@ -1973,8 +1973,7 @@ namespace GarlaNia.DES.Security
             if (fFindEscapeCodes == null)
                 throw new ArgumentException("Must call Globals.Prepare() first.");
 
-            string lStr = fFindEscapeCodes.Replace(pOrigTag, "!!");
-            return lStr;
+            return fFindEscapeCodes.Replace(pOrigTag, "!!");
         }//method: KillEscapeCodes
         /// <summary>
         /// HtmlDecode but preserve the tags. Rather then using HtmlDecode, which will decode 
