@@ -306,12 +306,9 @@ namespace GarlaNia.DES {
 			try {
 				int lnTicks = Environment.TickCount;
 
-				// Checks the file at most once every 5 seconds. Each call inside the window also
-				// moves fLastFileCheck forward, so calls made less than 5 seconds apart keep
-				// pushing the next real check back. Environment.TickCount wraps after about 24.9
-				// days, which can make this comparison misfire once.
-				if (lnTicks < fLastFileCheck + 5000) {	// 5 seconds for checking has past
-					fLastFileCheck = lnTicks;
+				// Checks the file at most once every 5 seconds after the last real check. The
+				// elapsed time is taken as unsigned, so Environment.TickCount wrapping does not matter.
+				if ((uint) (lnTicks - fLastFileCheck) < 5000) {	// 5 seconds have not past
 					return false;
 				}
 				fLastFileCheck = lnTicks;
@@ -328,8 +325,10 @@ namespace GarlaNia.DES {
 					return true;
 				}
 			} catch (Exception) {
-				// Any failure turns off change watching until the files are read again.
-				fHasCustomDESConfig = false;
+				// Watching goes on, so the next check reads the files again; the error reaches the caller.
+				fHasDESConfig = true;
+				fHasCustomDESConfig = true;
+				throw;
 			}
 			return false;
 		}
@@ -407,11 +406,10 @@ namespace GarlaNia.DES {
 				// custom file, so add-on files override custom definitions with the same name.
 				foreach (string lsFilePath in lFiles) {
 					string lsFile = Path.GetFileName(lsFilePath);
-					// The base and custom names are skipped case-insensitively; when the
-					// vam.config fallback is used, those two files are not skipped here and are
-					// merged a second time.
-					if (CaseInsensitiveComparer.Default.Compare(lsFile, cDESConfigFileName) != 0 &&
-						  CaseInsensitiveComparer.Default.Compare(lsFile, cDESCustomConfileFileName) != 0)
+					// The base and custom files read above, DES.config or vam.config pair, are
+					// skipped case-insensitively.
+					if (CaseInsensitiveComparer.Default.Compare(lsFile, Path.GetFileName(lFileName)) != 0 &&
+						  CaseInsensitiveComparer.Default.Compare(lsFile, Path.GetFileName(lCustomFileName)) != 0)
 						ReadFile(lsFilePath, true);
 				}
 
@@ -458,7 +456,7 @@ namespace GarlaNia.DES {
 			try {
 				// Pins the culture for the duration of parsing; the finally block restores the
 				// caller's culture even when the file fails to parse.
-				Thread.CurrentThread.CurrentCulture = CultureInfo.CurrentCulture;
+				Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 				XmlTextReader lReader = null;
 				try {
 					lReader = new XmlTextReader(pFilePath);
@@ -739,7 +737,7 @@ namespace GarlaNia.DES {
 
 			// add the Selectable controls
 			this.RequiredSelectionControls.Add(
-				new RequiredSelectionControl(typeof(System.Windows.Forms.ListView),
+				new RequiredSelectionControl(typeof(System.Web.UI.WebControls.ListView),
 					"", "SelectedIndex", -1));
 			this.RequiredSelectionControls.Add(
 				new RequiredSelectionControl(typeof(System.Web.UI.WebControls.DataList),
@@ -1078,9 +1076,8 @@ namespace GarlaNia.DES {
 							lsValue = "";
 						}
 
-						// Add appends rather than replaces, so a name defined in several files
-						// gets comma-joined values in the NameValueCollection.
-						pInstance.Add(lsName, lsValue);
+						// Set replaces, so a name defined again in a later file takes the new value.
+						pInstance.Set(lsName, lsValue);
 					} else
 						break;
 				}

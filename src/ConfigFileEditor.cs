@@ -483,7 +483,7 @@ namespace GarlaNia.DES
                   if (obj is string)
                     propertyvalue = (string) obj;
                   else
-                    propertyvalue = (string) tc.ConvertTo (obj, typeof (string));
+                    propertyvalue = tc.ConvertToInvariantString (obj);
                 }
               }
               catch (Exception)

@@ -66,7 +66,7 @@ namespace GarlaNia.DES.Security
             System.Globalization.CultureInfo savedCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
             try
             {
-                System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
                 XmlTextReader xr = null;
                 string filename = GarlaNia.DES.Globals.ConfigFilePath + ConfigFile.cConfigFileFolderName + System.IO.Path.DirectorySeparatorChar + pFileName;
                 if (!File.Exists(filename))
@@ -598,7 +598,7 @@ namespace GarlaNia.DES.Security
             System.Globalization.CultureInfo savedCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
             try
             {
-                System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
                 XmlTextReader xr = null;
                 // The file name is fixed. Unlike ReadFile, this always reads IP.config.
                 string filename = GarlaNia.DES.Globals.ConfigFilePath + ConfigFile.cConfigFileFolderName + System.IO.Path.DirectorySeparatorChar + "IP.config";
