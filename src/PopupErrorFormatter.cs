@@ -65,7 +65,7 @@ public class PopupErrorFormatter : BaseImageErrorFormatter {
         fPopupViewName = pPopupViewName;
  }
  /// <summary>Constructor</summary> 
- public PopupErrorFormatter(ValidatorDisplay pDisplay, Style pControlStyle, int pGapBefore, GapType pGapBeforeType, Boolean pBlinkAllowed, string pImageURL, string pPopupViewName) : base(pDisplay, pGapBefore, pGapBeforeType, pBlinkAllowed, pImageURL) { 
+ public PopupErrorFormatter(ValidatorDisplay pDisplay, Style pControlStyle, int pGapBefore, GapType pGapBeforeType, Boolean pBlinkAllowed, string pImageURL, string pPopupViewName) : base(pDisplay, pControlStyle, pGapBefore, pGapBeforeType, pBlinkAllowed, pImageURL) { 
         ImageURL = pImageURL;
         fPopupViewName = pPopupViewName;
  }
