@@ -584,6 +584,7 @@ namespace GarlaNia.DES
       fQueryStringRules = (GarlaNia.DES.Security.InputElementRules) ((PageSecurityCondition)pSource).QueryStringRules.Clone();
       NoChangesToQueryString = ((PageSecurityCondition)pSource).NoChangesToQueryString;
       DetectInjectionSymbolsInQueryString = ((PageSecurityCondition)pSource).DetectInjectionSymbolsInQueryString;
+      DetectDatabaseElementNamesInQueryString = ((PageSecurityCondition)pSource).DetectDatabaseElementNamesInQueryString;
       fCookieRules = (GarlaNia.DES.Security.InputElementRules) ((PageSecurityCondition)pSource).CookieRules.Clone();
       fHiddenFieldRules = (GarlaNia.DES.Security.InputElementRules) ((PageSecurityCondition)pSource).HiddenFieldRules.Clone();
     }
