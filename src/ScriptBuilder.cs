@@ -19,7 +19,6 @@ namespace GarlaNia.DES
   /// fScriptBuilder.StartArray();
   /// for (int index = 0; index < fCount; index++)
   /// {
-  ///   fScriptBuilder.AddComma();
   ///   fScriptBuilder.StartObject();
   ///  fScriptBuilder.RegisterValue("Text", ((fDESCriteria)fCal_CSS[index]).Text);
   ///  fScriptBuilder.RegisterValue("Code", ((DESCriteria)fCal_CSS[index]).Code);
@@ -511,8 +510,8 @@ namespace GarlaNia.DES
     /// <remarks>
     /// IMPORTANT: The object is the first thing in the function or after a comma.
     /// When we are the first thing in a function, there is no comma.  But if the
-    /// object is declared in an array, there needs to be a comma, so you MUST
-    /// call AddComma() to be sure that the comma is added.
+    /// object is declared in an array, there needs to be a comma, which StartElement()
+    /// adds, so do not call AddComma() first.
     /// </remarks>
     public virtual void StartObject() {
       StartElement("{", "}");
@@ -546,8 +545,8 @@ namespace GarlaNia.DES
     /// <remarks>
     /// IMPORTANT: The array is the first thing in the function or after a comma.
     /// When we are the first thing in a function, there is no comma.  But if the
-    /// array is declared in an array, there needs to be a comma, so you MUST
-    /// call AddComma() to be sure that the comma is added.
+    /// array is declared in an array, there needs to be a comma, which StartElement()
+    /// adds, so do not call AddComma() first.
     /// </remarks>
     public virtual void StartArray() {
       StartElement("new Array(", ")");
