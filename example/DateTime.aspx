@@ -6,6 +6,7 @@
     // Mono's page compiler cannot write DateTime attributes, so dated entries are added here.
     Sd1.Dates.Add(new SpecialSingleDate(new DateTime(2024, 3, 20), SelectableState.Unselectable, "Inventory day"));
     Sd1.Dates.Add(new SpecialDateRange(new DateTime(2024, 3, 25), new DateTime(2024, 3, 27), SelectableState.Unselectable, "Spring break"));
+    Sd1.Dates.Add(new SpecialSingleDate(new DateTime(2024, 3, 10), SelectableState.Selectable, "Open Sunday"));
     SpecialSingleDate lClass = new SpecialSingleDate(new DateTime(2024, 3, 14), SelectableState.Selectable, "Class");
     lClass.Rows.Add(new TimeRow(new TimeSpan(9, 0, 0)));
     Sd2.Dates.Add(lClass);
@@ -80,7 +81,7 @@
       <des:QuickDateItem Label="" />
       <des:QuickDateItem Label="Tomorrow" QuickRange="Tomorrow" />
     </des:QuickDateMenu>
-    <des:SpecialDates ID="Sd1" runat="server">
+    <des:SpecialDates ID="Sd1" runat="server" DayOfWeekConflictRule="AlwaysDate">
       <des:SpecialDayOfWeek DayOfWeek="Sunday" Selectable="Unselectable" Label="Closed on Sundays" />
       <des:SpecialAnnualDate Month="3" DayOffset="8" Selectable="Selectable" Label="Holiday" CssClass="DES_SDSelectable2" />
     </des:SpecialDates>

@@ -2413,10 +2413,10 @@ namespace GarlaNia.DES {
       this.FinalizeData();
       int iDayOfWeek = Convert.ToInt32(pDate.DayOfWeek);
 
-      // A weekday item that already holds the Precedence state wins outright, so the date list is
-      // not searched.
+      // Unless the AlwaysDate rule is set, a weekday item that already holds the Precedence state
+      // wins outright, so the date list is not searched.
       BaseSpecialDate dowBsd = this.FindOne(pDate, this.fCleanedUpDaysOfWeekA[iDayOfWeek]);
-      if (dowBsd !=null && dowBsd.Selectable == Precedence)
+      if (dowBsd !=null && dowBsd.Selectable == Precedence && this.DayOfWeekConflictRule != GarlaNia.DES.DayOfWeekConflictRule.AlwaysDate)
       {
         return dowBsd;
       }

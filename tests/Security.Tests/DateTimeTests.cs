@@ -123,6 +123,9 @@ namespace Security.Tests
       Assert.Contains("<span class='DESVALRuntimeToken'>Spring break</span> cannot be chosen.", lPage.Body);
       lPage = lBrowser.PostBack("Dtb2", "3/21/2024", "Submit", "Submit");
       Assert.DoesNotContain("cannot be chosen.</span></span>", lPage.Body);
+      // Sd1's DayOfWeekConflictRule is AlwaysDate, so the selectable date on Sunday the 10th wins over "Closed on Sundays".
+      lPage = lBrowser.PostBack("Dtb2", "3/10/2024", "Submit", "Submit");
+      Assert.DoesNotContain("cannot be chosen.</span></span>", lPage.Body);
 
       var lGecko = new Browser(fSite, Site.Gecko);
       lPage = lGecko.Get("DateTime.aspx");
