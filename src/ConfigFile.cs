@@ -1137,8 +1137,8 @@ namespace GarlaNia.DES {
 
 						Type lType = GetTypeAttribute(pReader, typeof(System.Web.UI.Control), "GetChildMethod");
 						if (lType != null) {
-							// Same rule as hookup methods: a duplicate type throws.
-							GetChildMethods.Add(lType, lsMethodName);
+							// A type defined again in a later file takes the new method.
+							GetChildMethods[lType] = lsMethodName;
 						}
 					} else
 						break;

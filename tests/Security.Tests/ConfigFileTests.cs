@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using GarlaNia.DES;
 using Xunit;
@@ -16,11 +17,14 @@ namespace Security.Tests
     {
       string lDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "config-" + Guid.NewGuid().ToString("N"))).FullName;
       string lCustom = Path.Combine(lDir, "custom.vam.config");
-      // The vam.config pair is used when there is no DES.config; each file is read once, so a GetChildMethod is no duplicate.
+      // The vam.config pair is used when there is no DES.config; each file is read once, and the custom file's names win.
+      const string cPanel = "type='System.Web.UI.WebControls.Panel, System.Web, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a'";
       File.WriteAllText(Path.Combine(lDir, "vam.config"), "<DESConfig><StringLookup><add name='Greeting' value='Hello' /></StringLookup>"
-        + "<GetChildMethods><GetChildMethod method='DES_Child' type='System.Web.UI.WebControls.Panel, System.Web, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a' /></GetChildMethods>"
+        + "<GetChildMethods><GetChildMethod method='DES_Child' " + cPanel + " /></GetChildMethods>"
+        + "<RequiredSelectionControls><RequiredSelectionControl " + cPanel.Replace("Panel", "ListBox") + " /></RequiredSelectionControls>"
         + "<DataTypes><DataType name='Half' type='GarlaNia.DES.DoubleDESTypeConverter'><Property name='OneMultiplier' value='0.5' /></DataType></DataTypes></DESConfig>");
-      File.WriteAllText(lCustom, "<DESConfig><StringLookup><add name='Greeting' value='Hi' /></StringLookup></DESConfig>");
+      File.WriteAllText(lCustom, "<DESConfig><StringLookup><add name='Greeting' value='Hi' /></StringLookup>"
+        + "<GetChildMethods><GetChildMethod method='DES_Child2' " + cPanel + " /></GetChildMethods></DESConfig>");
       var lConfig = new ConfigFile();
       CultureInfo lCulture = Thread.CurrentThread.CurrentCulture;
       Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
@@ -28,7 +32,8 @@ namespace Security.Tests
       finally { Thread.CurrentThread.CurrentCulture = lCulture; }
       Assert.Equal("Hi", lConfig.StringLookup["Greeting"]);
       Assert.Equal(0.5, lConfig.DataTypes.Find("Half").OneMultiplier);
-      Assert.Single(lConfig.GetChildMethods);
+      Assert.Equal("DES_Child2", lConfig.GetChildMethods[typeof(System.Web.UI.WebControls.Panel)]);
+      Assert.Single(lConfig.RequiredSelectionControls.Cast<RequiredSelectionControl>(), r => r.ControlType == typeof(System.Web.UI.WebControls.ListBox));
       Assert.NotNull(lConfig.RequiredSelectionControls.Find(typeof(System.Web.UI.WebControls.ListView)));
 
       // Polled every second, as an editor may: a bad edit is reported, and the mended file is read on a later check.
