@@ -7,6 +7,7 @@
     Sd1.Dates.Add(new SpecialSingleDate(new DateTime(2024, 3, 20), SelectableState.Unselectable, "Inventory day"));
     Sd1.Dates.Add(new SpecialDateRange(new DateTime(2024, 3, 25), new DateTime(2024, 3, 27), SelectableState.Unselectable, "Spring break"));
     Sd1.Dates.Add(new SpecialSingleDate(new DateTime(2024, 3, 10), SelectableState.Selectable, "Open Sunday"));
+    Sd1.Dates.Add(new SpecialSingleDate(new DateTime(2025, 3, 8), SelectableState.Unselectable, "Stocktaking"));
     SpecialSingleDate lClass = new SpecialSingleDate(new DateTime(2024, 3, 14), SelectableState.Selectable, "Class");
     lClass.Rows.Add(new TimeRow(new TimeSpan(9, 0, 0)));
     Sd2.Dates.Add(lClass);

@@ -2399,6 +2399,7 @@ namespace GarlaNia.DES {
               }
             }
             SpecialSingleDate parsedDate = new SpecialSingleDate(dt, pSpecialAnnualDate.Selectable, pSpecialAnnualDate.Label, pSpecialAnnualDate.Description, pSpecialAnnualDate.CssClass, pSpecialAnnualDate.OtherMonthCssClass, pSpecialAnnualDate.DayCellFormatting);
+            parsedDate.Owner = this;
             pList.Add(parsedDate);
           }
           catch (Exception)

@@ -130,6 +130,8 @@ namespace Security.Tests
       var lGecko = new Browser(fSite, Site.Gecko);
       lPage = lGecko.Get("DateTime.aspx");
       Assert.Contains("{SD:'2024|3|25',ED:'2024|3|27',Sel:false,Lbl:'Spring break'}", lPage.Body);
+      // The unselectable date on the annual Holiday of 2025 wins over it.
+      Assert.Contains("{SD:'2025|3|8',Sel:false,Lbl:'Stocktaking'}", lPage.Body);
       Assert.Matches("IDToEval:'Dtb2'[^;]*SDId:'Sd1'", lPage.Body);
     }
 
