@@ -294,7 +294,7 @@ namespace GarlaNia.DES {
 		/// <returns></returns>
 		public bool ReadFilesIfChanged(string pPath) {
 			// Only watches for changes after both files were loaded once; if there was no custom
-			// file, or the last check failed, this always returns false.
+			// file, this always returns false.
 			if (!fHasDESConfig || !fHasCustomDESConfig)
 				return false;
 
